@@ -1,0 +1,8 @@
+using System;
+
+namespace ZalriTra.Uran.Support
+{
+    class LicenseException : Exception
+    {
+    }
+}
