@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 
 namespace ZalriTra.Uran.Support
 {
@@ -17,6 +17,10 @@ namespace ZalriTra.Uran.Support
         KanagataIchiban = 1 << 9, // 型番一番！
         PlanowPlus = 1 << 10,
         MPlusOption = 1 << 11,
-        BcfTodoList = 1 << 12
+        BcfTodoList = 1 << 12,
+        Normal = 1 << 13,
+        WBS = 1 << 14,
+        ZalriTra_Authoring = 1 << 15,
+        Web明細化支援 = 1 << 16
     }
 }
