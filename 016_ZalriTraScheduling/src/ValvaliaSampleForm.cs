@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace ZalriTra.Scheduling
+{
+    public partial class ValvaliaSampleForm : Form
+    {
+    }
+}
