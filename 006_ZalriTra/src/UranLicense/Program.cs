@@ -21,8 +21,8 @@ namespace UranLicense
 
             Options options = new Options();
 
-            CommandLineParser parser = new CommandLineParser();
-            parser.ParseArguments(args, options);
+            Parser parser = new Parser();
+            parser.ParseArguments<Options>(args).WithParsed(o => options = o);
 
             // Without the batch flag the window opens and every other option is ignored.
             if (options.BatchMode)
@@ -76,18 +76,18 @@ namespace UranLicense
 
     class Options
     {
-        [Option("B", "batch",
-          DefaultValue = false, HelpText = "Batch Mode", Required = true)]
+        [Option('B', "batch",
+          Default = false, HelpText = "Batch Mode", Required = true)]
         public bool BatchMode { get; set; }
 
-        [Option("L", "lk", HelpText = "License Key", Required = false)]
+        [Option('L', "lk", HelpText = "License Key", Required = false)]
         public string LicenseKey { get; set; }
 
-        [Option("P", "pk",
+        [Option('P', "pk",
           HelpText = "Protect Key", Required = false)]
         public string ProtectKey { get; set; }
 
-        [Option("V", "switch-to-viewer",
+        [Option('V', "switch-to-viewer",
           HelpText = "Switch to Viewer mode", Required = false)]
         public bool SwitchToViewr { get; set; }
     }
