@@ -31,10 +31,9 @@ namespace Kouteizu.Network
             "S_LEADR", "S_DUR", "S_PROTYPE", "S_TYPEC", "S_DUC",
         };
 
-        /// <summary>The type a column's cells hold; A_GLOBAL's status is unsigned.</summary>
+        /// <summary>The type a column's cells hold.</summary>
         internal static Type ColumnType(string table, string column)
         {
-            if (table == "A_GLOBAL" && column == "S_STATUS") return typeof(uint);
             if (UPStringColumns.Contains(column)) return typeof(UPString);
             if (DateColumns.Contains(column)) return typeof(DateTime);
             if (DoubleColumns.Contains(column)) return typeof(double);
