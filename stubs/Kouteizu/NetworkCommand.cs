@@ -45,6 +45,11 @@ namespace Kouteizu.NetworkCommand
             SaveDocument2(StorageIOFactory.GetStorageIO(path), path, false, false, false, false);
         }
 
+        public void SaveDocument(string path, bool a, bool b, bool c, bool d, object options)
+        {
+            SaveDocument(path);
+        }
+
         public void SaveDocument2(StorageIO io, string path, bool a, bool b, bool c, bool d)
         {
             io.Write(path, Storage.Save(Document));

@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 
+// Windows Forms under Mono: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Enterprise.Tests
 {
     /// <summary>A temporary transport folder that a test writes its tables into.</summary>
