@@ -230,7 +230,7 @@ namespace Zalritra.Planow
         /// <param name="filePath"></param>
         /// <param name="extractPath"></param>
         public static void ExtractZip(String filePath, String extractPath) {
-            using (ZipFile zip = ZipFile.Read(filePath, System.Text.Encoding.GetEncoding("shift_jis"))) {
+            using (ZipFile zip = ZipFile.Read(filePath, new ReadOptions { Encoding = System.Text.Encoding.GetEncoding("shift_jis") })) {
 
                 string baseDir = Path.GetFullPath(string.IsNullOrEmpty(extractPath) ? "." : extractPath)
                     .TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);

@@ -57,7 +57,7 @@ namespace Zalritra.Planow
         {
             // The worker thread needs the UI culture so that resource messages read here match the
             // user's language.
-            System.Threading.Thread.CurrentThread.CurrentUICulture = KzTools.UiCulture.GetUICulture();
+            System.Threading.Thread.CurrentThread.CurrentUICulture = ZalriTra.KzdLib.KzTools.UiCulture.GetUICulture();
             Logger.Trace("option : " + Option);
 
             // URLが空の場合圧縮せずに終了する 
