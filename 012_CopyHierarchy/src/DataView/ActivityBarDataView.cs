@@ -699,7 +699,7 @@ namespace CopyHierarchy.DataView
 		{
 			foreach (KzTreeNode childNode in node.Nodes)
 			{
-				if (childNode.IsGroupNode() == true)
+				if (childNode.IsGroupNode == true)
 				{
 					if (recursive == true) {
 						MakeActivityBarList(list, childNode, recursive);

@@ -3,7 +3,6 @@ using Kouteizu.DataType;
 using Kouteizu.Network;
 using CopyHierarchy.Document;
 using CopyHierarchy.Document.Data;
-using CopyHierarchy.Document.Definition;
 
 namespace CopyHierarchy.DataView
 {

@@ -18,6 +18,8 @@ namespace CopyHierarchy.DataView
             EnableOnlyDuR = 1,
             /// <summary>作業量に対する算入操作(通常単位での算入時の投入量の再算出)をいつでも行う</summary>
             EnableAlways = 2,
+            /// <summary>EditResourceDialog's names: keep the quantity (DisableAlways) or reconvert it (EnableAlways)</summary>
+            Keep = DisableAlways, Result = EnableAlways,
         }
 
         Kouteizu.Network.ResourceBar rbar;

@@ -4,6 +4,7 @@ namespace CopyHierarchy.DataView {
     /// </summary>
     public enum ResourceProtype {
         Level,
-        Total
+        Total,
+        Unit = Level // the name ResourceBarItem uses for the per-unit (level) quantity
     }
 }
