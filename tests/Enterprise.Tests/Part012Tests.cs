@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CopyHierarchy;
 using CopyHierarchy.Document;
 using CopyHierarchy.Forms;
+using Kouteizu.DataType;
 using Kouteizu.Network;
 using Xunit;
 using R = ZalriTra.WbsEditor.Properties.Resources;
@@ -29,6 +30,7 @@ namespace Enterprise.Tests
                 .Table("A_ODOC", "EDIT_FROM,UNIT_DU", "2026/02/01,1440")
                 .Table("A_VIEW", "ID,NAME", "1,WBS")
                 .Table("A_RDEF", "CODE,DES", "W1,溶接工", "P1,塗装工")
+                .Table("A_WPNDEF", "WNUM,WDES", "0,標準", "1,土日休み")
                 .Table("A_ACT", "S_STORED_OBJID,S_CODE,S_DES,S_ES,S_EF,S_DU,S_NOTE1", "A1,T1,基礎,2026/02/02,2026/02/05,4320,10",
                     "A2,T2,鉄骨,2026/02/05,2026/02/10,7200,20.7", "A3,T3,外装,2026/03/01,2026/03/03,2880,5", "M1,MS1,上棟,2026/02/10,2026/02/10,0,")
                 .Table("A_RES", "S_STORED_OBJID,S_OWNER_OBJID,S_RES_CODE,S_QTY,S_PROTYPE", "R1,A1,W1,2,0")
@@ -80,6 +82,193 @@ namespace Enterprise.Tests
             DataGridView grid = form.GetControl();
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                 .Select(r => string.Join(" ", new[] { "CODE", "DES", "ES1", "EF1", "DU" }.Where(grid.Columns.Contains).Select(c => r.Cells[c].FormattedValue))).ToArray();
+        }
+
+
+        /// <summary>Types the text into a cell of the grid as a user does, and leaves the cell.</summary>
+        private static void Edit(MainForm form, int row, string column, string text)
+        {
+            DataGridView grid = form.GetControl();
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+        }
+
+        private static void SelectRows(MainForm form, params int[] rows)
+        {
+            DataGridView grid = form.GetControl();
+            grid.ClearSelection();
+            grid.CurrentCell = grid[0, rows[0]];
+            foreach (int row in rows)
+            {
+                grid.Rows[row].Selected = true;
+            }
+        }
+
+        private static void SelectCells(MainForm form, int row, params string[] columns)
+        {
+            DataGridView grid = form.GetControl();
+            grid.ClearSelection();
+            grid.CurrentCell = grid[columns[0], row];
+            foreach (string column in columns)
+            {
+                grid[column, row].Selected = true;
+            }
+        }
+
+        /// <summary>Opens the grid's (or tree's) context menu and clicks the item.</summary>
+        private static void ContextMenu(Control control, string item)
+        {
+            ContextMenuStrip menu = control.ContextMenuStrip;
+            menu.Show(control, new System.Drawing.Point(5, 5));
+            ToolStripItem found = menu.Items.Cast<ToolStripItem>().First(i => i.Text == item);
+            menu.Close();
+            found.PerformClick();
+        }
+
+        /// <summary>Clicks an item of the window's menu bar (its handler's name).</summary>
+        private static void MainMenu(MainForm form, string handler)
+        {
+            typeof(MainForm).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Runs the action; when it shows a dialog of type T, answer gets it (and closes it).</summary>
+        private static void Answer<T>(Action action, Action<T> answer) where T : Form
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        answer(dialog);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        private static ActivityBar Bar(UranDocument doc, string code)
+        {
+            return doc.ActivityBars.First(b => b.S_CODE == code);
+        }
+
+        [Fact]
+        public void EditedCellsGoToTheBarAsOneUndoStepEachAndAreSaved()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                Assert.Empty(MessageBoxes.Answer(() => {
+                Edit(form, 0, "CODE", "T1A");
+                Edit(form, 0, "DES", "基礎工事");
+                Edit(form, 0, "PC", "50");
+                Edit(form, 0, "QTY", "12.5");
+                Edit(form, 0, "Note2", "メモ");
+                Edit(form, 0, "Calendar", "土日休み");
+                Edit(form, 1, "EF1", "2026/02/12");
+                }));
+                Assert.Equal(new[] { "T1A 基礎工事 2026/02/02 2026/02/04 3", "T2 鉄骨 2026/02/05 2026/02/12 8" }, Rows(form));
+                Assert.True(Control<MenuStrip>(form, "menuMain").Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(m => m.Name == "menuUndo").Enabled);
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal("T2 鉄骨 2026/02/05 2026/02/09 5", Rows(form)[1]);
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                ActivityBar t1 = Bar(doc, "T1A");
+                Assert.Equal(new object[] { "基礎工事", 50, 12.5, "メモ", 1 }, new object[] { t1.S_DES, t1.S_PC, t1.S_QTY, t1.S_NOTE[1], t1.WorkPattern });
+                Assert.Equal(new DateTime(2026, 2, 13), Bar(doc, "T2").S_EF[0]);
+                Assert.Equal(8 * 1440, Bar(doc, "T2").S_DU);
+            }
+        }
+
+        [Fact]
+        public void TypingIntoTheNewRowAddsAnActivityToTheSelectedGroup()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                form.GetControl().CurrentCell = form.GetControl()[0, 1];
+                form.GetControl().CurrentCell = form.GetControl()[0, 2];
+                Edit(form, 2, "DES", "配筋");
+                Assert.Equal("配筋 2026/02/01 2026/02/01 1", Rows(form)[2].Trim());
+                form.SaveDocument(kzd);
+                form.Close();
+                ActivityBar bar = Reopen(kzd).ActivityBars.First(b => b.S_DES == "配筋");
+                Assert.Equal(new object[] { "躯体", new DateTime(2026, 2, 1), 1440 }, new object[] { bar.GetTreeNode(TreeId.WBS).Parent.S_DES, bar.S_ES[0], bar.S_DU });
+            }
+        }
+
+        [Fact]
+        public void InsertPutsNewActivitiesOnRowsBeforeTheSelectedOnes()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                SelectRows(form, 1);
+                ContextMenu(form.GetControl(), R.LANG_MSG_INSERT);
+                Assert.Equal(3, Rows(form).Length);
+                form.SaveDocument(kzd);
+                form.Close();
+                KzTreeNode group = Reopen(kzd).GetRootNode(TreeId.WBS).Nodes[0].Nodes[0];
+                Assert.Equal(new[] { "T1", "", "T2" }, group.Nodes.Select(n => (string)((ActivityBar)n.AbstractBars[0]).S_CODE));
+            }
+        }
+
+        [Fact]
+        public void DeletedRowsGoWithTheirResourcesAndUndoBringsThemBackInPlace()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                SelectRows(form, 0);
+                ContextMenu(form.GetControl(), R.LANG_MSG_DELETE);
+                Assert.Equal(new[] { "T2" }, Rows(form).Select(r => r.Split(' ')[0]));
+                Assert.Empty(form.Document.ResourceBars);
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal(new[] { "T1", "T2" }, Rows(form).Select(r => r.Split(' ')[0]));
+                Assert.Equal("溶接工(2)", form.GetControl().Rows[0].Cells["Resources"].FormattedValue);
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                Assert.Equal(new[] { "T2", "T3", "MS1" }, doc.ActivityBars.Select(b => (string)b.S_CODE));
+                Assert.Empty(doc.ResourceBars);
+                Assert.Single(doc.GetRootNode(TreeId.WBS).Nodes[0].Nodes[0].Nodes);
+            }
+        }
+
+        [Fact]
+        public void DeleteKeyClearsTheSelectedCellsButNotDatesAndClearsResources()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                SelectCells(form, 0, "DES", "Note1", "ES1", "Resources");
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(form.GetControl(), new object[] { new KeyEventArgs(Keys.Delete) });
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                ActivityBar t1 = Bar(doc, "T1");
+                Assert.Equal(new object[] { "", "", new DateTime(2026, 2, 2), 0 }, new object[] { t1.S_DES, t1.S_NOTE[0], t1.S_ES[0], t1.ResourceBars.Count });
+            }
         }
 
         [Fact]

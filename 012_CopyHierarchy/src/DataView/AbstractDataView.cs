@@ -48,6 +48,7 @@ namespace CopyHierarchy.DataView
             grid.CellBeginEdit += OnCellBeginEdit;
             grid.KeyDown += OnKeyDown;
             grid.ColumnWidthChanged += OnColumnWidthChanged;
+            grid.Leave += OnLeave;
         }
 
         public void Dispose()
@@ -56,6 +57,7 @@ namespace CopyHierarchy.DataView
             grid.CellBeginEdit -= OnCellBeginEdit;
             grid.KeyDown -= OnKeyDown;
             grid.ColumnWidthChanged -= OnColumnWidthChanged;
+            grid.Leave -= OnLeave;
             if (grid.ContextMenuStrip == menu)
             {
                 grid.ContextMenuStrip = null;
@@ -150,6 +152,15 @@ namespace CopyHierarchy.DataView
             if (!quiet)
             {
                 SaveColumnWidth();
+            }
+        }
+
+        /// <summary>Rows the grid began that never got a bar go when the grid loses the focus.</summary>
+        private void OnLeave(object sender, EventArgs e)
+        {
+            if (!grid.IsCurrentCellInEditMode)
+            {
+                RemoveInvalidRow();
             }
         }
 

@@ -315,6 +315,14 @@ namespace CopyHierarchy.Forms
         public void UpdateGridView()
         {
             view?.Dispose();
+            grid.AllowUserToAddRows = false;
+            if (grid.Rows.Count > 0 && grid.Columns.Count > 0)
+            {
+                // Mono's grid keeps its first shown column through the columns' rebuilding unless
+                // the current cell takes it back to the first column.
+                grid.CurrentCell = grid[0, 0];
+                grid.CurrentCell = null;
+            }
             view = GetTreeId() == TreeId.Sc ? new MilestoneDataView(document, this) : new ActivityBarDataView(document, this);
             if (SelectedRow != null)
             {
