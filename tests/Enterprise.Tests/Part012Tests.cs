@@ -272,6 +272,144 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void RowsAreCutCopiedAndPastedThroughTheEditorsClipboardButNotIntoMilestones()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                SelectRows(form, 0);
+                ContextMenu(form.GetControl(), R.LANG_MSG_COPY);
+                SelectRows(form, 1);
+                ContextMenu(form.GetControl(), R.LANG_MSG_PASTE);
+                SelectRows(form, 0);
+                ContextMenu(form.GetControl(), R.LANG_MSG_INSPASTE);
+                Assert.Equal(new[] { "T1", "T1", "T1" }, Rows(form).Select(r => r.Split(' ')[0]));
+                SelectRows(form, 0);
+                ContextMenu(form.GetControl(), R.LANG_MSG_CUT);
+                Select(form, "仕上");
+                SelectRows(form, 0);
+                ContextMenu(form.GetControl(), R.LANG_MSG_INSPASTE);
+                Assert.Equal(new[] { "T1", "T3" }, Rows(form).Select(r => r.Split(' ')[0]));
+                Control<ComboBox>(form, "comboView").SelectedItem = R.LANG_DATA_MSVIEW;
+                SelectRows(form, 0);
+                Assert.Equal(new[] { ": " + R.LANG_MSG_FAILPASTE }, MessageBoxes.Answer(() => ContextMenu(form.GetControl(), R.LANG_MSG_PASTE)));
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                Assert.Equal(new[] { "T1 基礎 躯体 3", "T1 基礎 躯体 3", "T3 外装 仕上 2", "T1 基礎 仕上 3" },
+                    doc.ActivityBars.Where(b => b.GetTreeNode(TreeId.WBS) != null).Select(b => b.S_CODE + " " + b.S_DES + " " + b.GetTreeNode(TreeId.WBS).Parent.S_DES + " " + b.S_DU / 1440));
+            }
+        }
+
+        [Fact]
+        public void TheResourceDialogSetsTheActivitysResourcesWithTheQuantityReconverted()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                SelectCells(form, 1, "Resources");
+                Answer<EditResourceDialog>(() => ContextMenu(form.GetControl(), R.LANG_MENU_RESOURCE_SETTING), dialog =>
+                {
+                    DataGridView grid = Control<DataGridView>(dialog, "dataGridUseResources");
+                    grid.ContextMenuStrip.Items["menuInsertNext"].PerformClick();
+                    var item = (CopyHierarchy.DataView.ResourceBarItem)grid.Rows[0].DataBoundItem;
+                    item.ResourceDef = form.Document.ResourceDefs[1];
+                    item.Quantity = 3;
+                    item.Protype = CopyHierarchy.DataView.ResourceProtype.Total;
+                    Control<Button>(dialog, "buttonOk").PerformClick();
+                });
+                Assert.Equal("塗装工(15)", form.GetControl().Rows[1].Cells["Resources"].FormattedValue);
+                form.SaveDocument(kzd);
+                form.Close();
+                ResourceBar rbar = Bar(Reopen(kzd), "T2").ResourceBars.Single();
+                Assert.Equal(new object[] { "P1", 15.0, 1 }, new object[] { (string)rbar.S_RES_CODE, rbar.S_QTY, rbar.S_PROTYPE });
+            }
+        }
+
+        [Fact]
+        public void AGroupCellMovesTheActivityToTheGroupChosenAndUndoMovesItBack()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                SelectCells(form, 0, "Group1");
+                Answer<AttachHierarchyDialog>(() => ContextMenu(form.GetControl(), "WBS" + R.LANG_MSG_SETTING), dialog =>
+                {
+                    TreeView tree = Control<TreeView>(dialog, "treeHierarchy");
+                    tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == "仕上");
+                    Control<Button>(dialog, "buttonOK").PerformClick();
+                });
+                Assert.Equal("仕上", form.GetControl().Rows[0].Cells["Group1"].FormattedValue);
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal(new[] { "T1", "T2" }, Rows(form).Select(r => r.Split(' ')[0]));
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                Assert.Equal("仕上", Bar(Reopen(kzd), "T1").GetTreeNode(TreeId.WBS).Parent.S_DES);
+            }
+        }
+
+        [Fact]
+        public void ColumnWidthsAreKeptForTheNextList()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Select(form, "躯体");
+                form.GetControl().Columns["DES"].Width = 222;
+                Select(form, "仕上");
+                Assert.Equal(222, form.GetControl().Columns["DES"].Width);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ChangingTheQuantityTypeReconvertsByTheWorkingDaysAndTheResourceUnit()
+        {
+            using (var dir = new TransportFolder())
+            {
+                UranDocument doc = Reopen(Plan(dir));
+                var item = new CopyHierarchy.DataView.ResourceBarItem(doc) { Rbar = Bar(doc, "T1").ResourceBars[0] };
+                item.Protype = CopyHierarchy.DataView.ResourceProtype.Total;
+                Assert.Equal(6, item.Quantity);
+                item.LeadR = 1440;
+                item.Protype = CopyHierarchy.DataView.ResourceProtype.Unit;
+                Assert.Equal(3, item.Quantity);
+                item.ReconversionMode = CopyHierarchy.DataView.ResourceBarItem.QuantityReconversionMode.EnableOnlyDuR;
+                item.Protype = CopyHierarchy.DataView.ResourceProtype.Total;
+                Assert.Equal(3, item.Quantity);
+                Assert.Throws<CopyHierarchy.DataView.InputValidationException>(() => item.LeadR = 5000);
+                Assert.Equal(1440, item.LeadR);
+            }
+        }
+
+        [Fact]
+        public void AChangedDurationMovesTheFinishAndAChangedStartKeepsTheDuration()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Select(form, "躯体");
+                Edit(form, 0, "DU", "2");
+                Edit(form, 0, "ES1", "2026/02/10");
+                Edit(form, 1, "EF1", "2026/02/03");
+                Assert.Equal(new[] { "T1 基礎 2026/02/10 2026/02/11 2", "T2 鉄骨 2026/02/05 2026/02/04 0" }, Rows(form));
+                Control<ComboBox>(form, "comboView").SelectedItem = R.LANG_DATA_MSVIEW;
+                Edit(form, 0, "EF1", "2026/02/20");
+                ActivityBar milestone = Bar(form.Document, "MS1");
+                Assert.Equal(new object[] { new DateTime(2026, 2, 21), new DateTime(2026, 2, 21), 0 }, new object[] { milestone.S_ES[0], milestone.S_EF[0], milestone.S_DU });
+                form.Document.Modified = false;
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void CommandLineOpensTheDocumentWithItsGroupTreeActivitiesAndMilestones()
         {
             using (var dir = new TransportFolder())
