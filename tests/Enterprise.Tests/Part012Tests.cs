@@ -410,6 +410,89 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void MilestonesAreInsertedAndTheirDateIsSetWithTheDateDialog()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Control<ComboBox>(form, "comboView").SelectedItem = R.LANG_DATA_MSVIEW;
+                SelectRows(form, 0);
+                ContextMenu(form.GetControl(), R.LANG_MSG_INSERT);
+                Edit(form, 0, "DES", "着工");
+                SelectCells(form, 1, "ES1");
+                Answer<DateSettingDialog>(() => ContextMenu(form.GetControl(), R.LANG_MSG_DATESET), dialog =>
+                {
+                    dialog.Date = new DateTime(2026, 2, 15);
+                    dialog.AcceptButton.PerformClick();
+                });
+                Assert.Equal(new[] { " 着工 2026/02/01 2026/01/31", "MS1 上棟 2026/02/15 2026/02/14" }, Rows(form));
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                Assert.Equal(new[] { "着工", "上棟" }, doc.GetRootNode(TreeId.Sc).Nodes.Select(n => ((ActivityBar)n.AbstractBars[0]).S_DES));
+                Assert.Equal(new DateTime(2026, 2, 15), Bar(doc, "MS1").S_EF[0]);
+            }
+        }
+
+        [Fact]
+        public void ACopiedGroupIsPastedWithItsActivitiesAndMergedIntoAGroupOfTheSameName()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                ContextMenu(form.TreeViewControl, R.LANG_MSG_COPY);
+                Select(form, "仕上");
+                ContextMenu(form.TreeViewControl, R.LANG_MSG_PASTE);
+                Select(form, "建築");
+                var boxes = MessageBoxes.Answer(() => ContextMenu(form.TreeViewControl, R.LANG_MSG_PASTE), DialogResult.No);
+                Assert.Equal(new[] { R.LANG_MSG_CONF + ": " + R.LANG_MSG_THISGROUP1 + "躯体" + R.LANG_MSG_THISGROUP2 + R.LANG_MSG_MERGEGROUP }, boxes);
+                Assert.Equal(new[] { "WBS", "建築", "躯体", "仕上", "躯体" }, Nodes(form.TreeViewControl.Nodes).Select(n => n.Text));
+                Select(form, "仕上");
+                Answer<PasteDialog>(() => ContextMenu(form.TreeViewControl, "詳細貼り付け..."), dialog =>
+                {
+                    Control<RadioButton>(dialog, "radioInsert").Checked = true;
+                    Control<CheckBox>(dialog, "checkCopyBars").Checked = false;
+                    dialog.AcceptButton.PerformClick();
+                });
+                form.SaveDocument(kzd);
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal(5, Nodes(form.TreeViewControl.Nodes).Length);
+                MessageBoxes.Answer(form.Close, DialogResult.No);
+                UranDocument doc = Reopen(kzd);
+                KzTreeNode building = doc.GetRootNode(TreeId.WBS).Nodes[0];
+                Func<KzTreeNode, string> code = n => n.AbstractBars.Count == 0 ? n.S_DES : (string)((ActivityBar)n.AbstractBars[0]).S_CODE;
+                Assert.Equal(new[] { "T1", "T2", "T1", "T2" }, building.Nodes[0].Nodes.Select(code));
+                Assert.Equal(new[] { "T3", "躯体", "T1", "T2", "躯体", "", "" }, building.Nodes[1].EnumerateDescendants().Select(code));
+                Assert.Equal(8, doc.ActivityBars.Count);
+                Assert.Equal(3, doc.ResourceBars.Count(r => r.S_RES_CODE == "W1"));
+            }
+        }
+
+        [Fact]
+        public void DeletingAGroupAsksFirstAndTakesItsActivitiesUntilUndone()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                Assert.Equal(new[] { R.LANG_MSG_CONF + ": " + R.LANG_MSG_SAMETIMEDELBAR }, MessageBoxes.Answer(() => ContextMenu(form.TreeViewControl, R.LANG_MSG_DELETE)));
+                Assert.Equal(new[] { "WBS", "建築", "仕上" }, Nodes(form.TreeViewControl.Nodes).Select(n => n.Text));
+                Assert.Equal(new[] { "T3", "MS1" }, form.Document.ActivityBars.Select(b => (string)b.S_CODE));
+                MainMenu(form, "ClickMenuUndo");
+                Select(form, "躯体");
+                Assert.Equal(new[] { "T1", "T2" }, Rows(form).Select(r => r.Split(' ')[0]));
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                Assert.Equal(new[] { "T3", "MS1" }, Reopen(kzd).ActivityBars.Select(b => (string)b.S_CODE));
+            }
+        }
+
+        [Fact]
         public void CommandLineOpensTheDocumentWithItsGroupTreeActivitiesAndMilestones()
         {
             using (var dir = new TransportFolder())

@@ -419,7 +419,7 @@ namespace CopyHierarchy.Forms
         {
             if (TreeFocused)
             {
-                treeHandler.OnPaste();
+                PasteTree(false);
             }
             else
             {
@@ -430,7 +430,22 @@ namespace CopyHierarchy.Forms
 
         private void ClickMenuPasteDetail(object sender, EventArgs e)
         {
-            treeHandler.OnPasteDetail();
+            PasteTree(true);
+        }
+
+        /// <summary>Pastes the copied groups under the selected one, as one undo step.</summary>
+        private void PasteTree(bool detail)
+        {
+            document.BeginUndoChunk();
+            if (detail ? treeHandler.OnPasteDetail() : treeHandler.OnPaste())
+            {
+                document.EndUndoChunk();
+            }
+            else
+            {
+                document.CancelUndoChunk();
+            }
+            UpdateTitle();
         }
 
         private void ClickMenuDelete(object sender, EventArgs e)
@@ -460,17 +475,18 @@ namespace CopyHierarchy.Forms
 
         private void ClickMenuTreePaste(object sender, EventArgs e)
         {
-            treeHandler.OnPaste();
+            PasteTree(false);
         }
 
         private void ClickMenuTreePasteDetail(object sender, EventArgs e)
         {
-            treeHandler.OnPasteDetail();
+            PasteTree(true);
         }
 
         private void ClickMenuTreeDelete(object sender, EventArgs e)
         {
             treeHandler.OnDeleteTree();
+            UpdateTitle();
         }
 
         private void ClickMenuSearch(object sender, EventArgs e)
