@@ -493,6 +493,136 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void SearchFindsTheNextAndPreviousCellWithTheCaseWidthAndWholeCellOptions()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Select(form, "躯体");
+                DataGridView grid = form.GetControl();
+                grid.CurrentCell = grid[0, 0];
+                MainMenu(form, "ClickMenuSearch");
+                SearchDialog dialog = Application.OpenForms.OfType<SearchDialog>().Single();
+                Action<string, bool, bool, bool, string> search = (text, caseSensitive, widthSensitive, whole, button) =>
+                {
+                    Control<TextBox>(dialog, "textSearchText").Text = text;
+                    Control<CheckBox>(dialog, "checkDistinguishCapitalAndSmallLetter").Checked = caseSensitive;
+                    Control<CheckBox>(dialog, "checkDistinguishEmAndNormalWidth").Checked = widthSensitive;
+                    Control<CheckBox>(dialog, "checkAgressCompletely").Checked = whole;
+                    Control<Button>(dialog, button).PerformClick();
+                };
+                search("鉄", true, true, false, "buttonSearchNext");
+                Assert.Equal(new[] { 3, 1 }, new[] { grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex });
+                search("t1", true, true, false, "buttonSearchPrev");
+                Assert.Equal(1, grid.CurrentCell.RowIndex);
+                search("ｔ１", false, false, false, "buttonSearchPrev");
+                Assert.Equal(new[] { 2, 0 }, new[] { grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex });
+                search("基", true, true, true, "buttonSearchNext");
+                Assert.Equal(0, grid.CurrentCell.RowIndex);
+                search("基礎", true, true, true, "buttonSearchNext");
+                Assert.Equal(new[] { 3, 0 }, new[] { grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex });
+                dialog.Close();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void NarrowingShowsOnlyTheGroupsWhoseActivitiesOrResourcesMatch()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Answer<NarrowingDialog>(() => MainMenu(form, "ClickMenuNarrow"), dialog =>
+                {
+                    dialog.Controls.OfType<TextBox>().ElementAt(5).Text = "溶接";
+                    dialog.AcceptButton.PerformClick();
+                });
+                Assert.Equal(new[] { "WBS", "建築", "躯体" }, Nodes(form.TreeViewControl.Nodes).Select(n => n.Text));
+                MainMenu(form, "ClickMenuNarrowClear");
+                Answer<NarrowingDialog>(() => MainMenu(form, "ClickMenuNarrow"), dialog =>
+                {
+                    dialog.Controls.OfType<TextBox>().ElementAt(3).Text = "外";
+                    dialog.AcceptButton.PerformClick();
+                });
+                Assert.Equal(new[] { "WBS", "建築", "仕上" }, Nodes(form.TreeViewControl.Nodes).Select(n => n.Text));
+                form.Close();
+            }
+        }
+
+        /// <summary>Answers Mono's save dialog with the path.</summary>
+        private static void SaveAs(Action action, string path)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && All(f).Any(c => c.GetType().Name == "DirComboBox"));
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text.Length > 0 && !c.Text.Contains("*")).Text = path;
+                        All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        private static Control[] All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
+        }
+
+        [Fact]
+        public void TheMonthlyCountListSubtotalsTheNotesAndIsCopiedAndWrittenAsCsv()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Select(form, "建築");
+                Control<CheckBox>(form, "checkDescendant").Checked = true;
+                string csv = Path.Combine(dir.Path, "count.csv");
+                string[] shown = null;
+                Answer<CountListDialog>(() => MainMenu(form, "ClickMenuCountList"), dialog =>
+                {
+                    DataGridView grid = Control<DataGridView>(dialog, "dataGridCount");
+                    shown = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Take(7).Select(c => c.FormattedValue))).ToArray();
+                    grid.SelectAll();
+                    grid.ContextMenuStrip.Items["CopyToolStripMenuItem"].PerformClick();
+                    MessageBoxes.Answer(() => SaveAs(() => Control<Button>(dialog, "buttonOutputCsv").PerformClick(), csv));
+                    dialog.Close();
+                });
+                Func<string, string> month = m => "2026" + R.LANG_TITLE_YEAR + m + R.LANG_TITLE_MONTH_TOTAL;
+                Assert.Equal(new[] { "1,202602,,躯体,T1,基礎,10", "2,202602,,躯体,T2,鉄骨,20", "3,," + month("02") + ",,,,30",
+                    "4,202603,,仕上,T3,外装,5", "5,," + month("03") + ",,,,5", "6,," + R.LANG_TITLE_GRANDTOTAL + ",,,,35" }, shown);
+                Assert.Contains("鉄骨", Clipboard.GetText());
+                string[] lines = File.ReadAllLines(csv, System.Text.Encoding.GetEncoding("shift_jis"));
+                Assert.Equal("No.," + R.LANG_MSG_YM + ",," + R.LANG_MSG_CUTEGORY + "," + R.LANG_MSG_TASKID + "," + R.LANG_MSG_TASKNAME + "," + R.LANG_MSG_NOTE1, string.Join(",", lines[0].Split(',').Take(7)));
+                Assert.Equal("6,," + R.LANG_TITLE_GRANDTOTAL + ",,,,35", string.Join(",", lines[6].Split(',').Take(7)));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void EditCopyPutsTheRowsOnTheClipboardAsQuotedTabbedTextIndentedByDepth()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Select(form, "建築");
+                Control<CheckBox>(form, "checkDescendant").Checked = true;
+                SelectRows(form, 0, 2);
+                MainMenu(form, "ClickMenuCopy");
+                string[] lines = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                Assert.Equal(new[] { "\"1\"\t\"3\"\t\"T1\"\t\"　　基礎\"\t\"溶接工(2)\"", "\"3\"\t\"3\"\t\"T3\"\t\"　　外装\"\t" },
+                    lines.Select(l => string.Join("\t", l.Split('\t').Take(5))));
+                Assert.IsType<ClipboardDataSet<CopyHierarchy.DataView.ActivityBarItem>>(ZalriTra.WbsEditor.Program.clipboard.Get());
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void CommandLineOpensTheDocumentWithItsGroupTreeActivitiesAndMilestones()
         {
             using (var dir = new TransportFolder())

@@ -209,7 +209,7 @@ namespace CopyHierarchy.Forms
             if (clipboardContent != null)
             {
                 // Only the two text formats are placed on the clipboard.
-                dataObject.SetData("Unicode Text", clipboardContent.GetData("Unicode Text"));
+                dataObject.SetData(DataFormats.UnicodeText, clipboardContent.GetData(DataFormats.UnicodeText));
                 dataObject.SetData(DataFormats.Text, clipboardContent.GetData(DataFormats.Text));
                 try
                 {
