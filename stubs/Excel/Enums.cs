@@ -5,9 +5,9 @@ namespace Microsoft.Office.Interop.Excel
 
     public enum XlPaperSize { xlPaperA3 = 8, xlPaperA4 = 9 }
 
-    public enum XlHAlign { xlHAlignGeneral = 1, xlHAlignCenter = -4108, xlHAlignLeft = -4131, xlHAlignRight = -4152 }
+    public enum XlHAlign { xlHAlignGeneral = 1, xlHAlignCenter = -4108, xlHAlignLeft = -4131, xlHAlignRight = -4152, xlHAlignCenterAcrossSelection = 7 }
 
-    public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignTop = -4160 }
+    public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignTop = -4160, xlVAlignDistributed = -4117 }
 
     public enum XlPattern { xlPatternNone = -4142, xlPatternSolid = 1 }
 

@@ -93,6 +93,7 @@ namespace Microsoft.Office.Interop.Excel
             foreach (RangeFormat f in formats) writer.WriteLine("  " + f);
             writer.WriteLine("Shapes (back to front):");
             foreach (Shape s in Shapes) s.Write(writer, "  ");
+            WriteCellsAndCharts(writer);
         }
 
         internal static string Num(double value)

@@ -7,7 +7,7 @@ namespace ZalriTra.GanttWithSCurve.Controls {
     /// Marker shared by the style and width choices offered for chart lines.
     /// </summary>
     public interface LineAttribute {
-
+        Pen CreatePen(Color color, float width);
     }
 
     public class LineStyle: LineAttribute {
