@@ -163,7 +163,7 @@ namespace BarRelocator
 				// 0 of S_STATUS set. With no such rows, Aggregate returns its seed, false.
 				rowControl.IsReadOnly = (from row in kzDocument.KZDataSet.Tables["A_GLOBAL"].Rows.OfType<DataRow>()
 										where row["S_KEY"] as UPString == rowControl.TreeId.ToUPString() || row["S_KEY"] as UPString == new UPString("DOCUMENT")
-										where 0u != ((uint)row["S_STATUS"] & 1u)
+										where 0u != (Convert.ToUInt32(row["S_STATUS"]) & 1u)
 										select true)
 										.Aggregate(false, /*WORKAROUND Sum*/(v, a) => a || v);
 

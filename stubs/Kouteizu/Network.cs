@@ -111,12 +111,12 @@ namespace Kouteizu.Network
         public DateTime GetProjectEditUntil() { return KZConvert.To<DateTime>(GetOption("EDIT_UNTIL")); }
         public DateTime GetTimeNow() { return KZConvert.To<DateTime>(GetOption("TIME_NOW")); }
 
-        /// <summary>The title of a view, from the table A_VIEW (ID, NAME); the enum name when it has none.</summary>
+        /// <summary>The title of a view, from the table A_VIEW (ID, NAME); null when it has none.</summary>
         public string GetViewName(TreeId id)
         {
             DataTable table = KZDataSet.Tables["A_VIEW"];
             DataRow row = table?.Rows.Cast<DataRow>().FirstOrDefault(r => KZConvert.To<int>(r["ID"]) == (int)id);
-            return row != null ? KZConvert.To<string>(row["NAME"]) : id.ToString();
+            return row != null ? KZConvert.To<string>(row["NAME"]) : null;
         }
 
         internal IEnumerable<AbstractBar> AllBars()
@@ -249,6 +249,12 @@ namespace Kouteizu.Network
 
         public DateTime GetES(int k) { return S_ES[k]; }
         public DateTime GetEF(int k) { return S_EF[k]; }
+
+        /// <summary>An activity bar sits on the rows of the five activity views; a group's summary bar on none.</summary>
+        public bool CanAttachToTreeNode(TreeId id)
+        {
+            return !IsGroupBar() && id >= TreeId.Cts1 && id <= TreeId.Cts5;
+        }
 
         public void SetTreeNode(TreeId id, KzTreeNode node)
         {
