@@ -41,8 +41,18 @@ namespace ZalriTra.ToolsCsvEditor
             Shell32.SHFILEINFO sfi = new Shell32.SHFILEINFO();
             // A zero return means no icon was retrieved, so the generic application icon is shown
             // instead.
-            if (Shell32.SHGetFileInfo(myAssemblyInfo.Location, 0, ref sfi,
-                 (uint)Marshal.SizeOf(sfi), 0x100) != IntPtr.Zero)
+            IntPtr found;
+            try
+            {
+                found = Shell32.SHGetFileInfo(myAssemblyInfo.Location, 0, ref sfi,
+                    (uint)Marshal.SizeOf(sfi), 0x100);
+            }
+            catch (DllNotFoundException)
+            {
+                // shell32.dll exists only on Windows (not under Mono): take the generic icon below.
+                found = IntPtr.Zero;
+            }
+            if (found != IntPtr.Zero)
             {
                 wIcon = Icon.FromHandle(sfi.hIcon);
             }

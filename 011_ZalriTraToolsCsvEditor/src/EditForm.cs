@@ -1503,6 +1503,7 @@ namespace ZalriTra.ToolsCsvEditor
 			{
 				items[index] = popup.DropDownItems[index];
 			}
+			popupMenu.Items.Clear();
 			popupMenu.Items.AddRange(items);
 		}
 
@@ -1525,6 +1526,9 @@ namespace ZalriTra.ToolsCsvEditor
 			{
 				toolStripItemArray2[index] = ((ToolStripMenuItem)popupMenu).DropDownItems[index];
 			}
+			// Mono leaves a moved item in its old collection too, so both are emptied first.
+			((ToolStripMenuItem)mainMenu).DropDownItems.Clear();
+			((ToolStripMenuItem)popupMenu).DropDownItems.Clear();
 			((ToolStripMenuItem)mainMenu).DropDownItems.AddRange(toolStripItemArray2);
 			((ToolStripMenuItem)popupMenu).DropDownItems.AddRange(toolStripItemArray);
 		}

@@ -7,7 +7,7 @@ using System.IO;
 namespace ZalriTra.KzdLib.KzTools
 {
     /// <summary>The user-interface culture the scheduling application runs in.</summary>
-    public static class UiCulture
+    public static partial class UiCulture
     {
         public static CultureInfo GetUICulture()
         {
