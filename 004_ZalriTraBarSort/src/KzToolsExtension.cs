@@ -8,7 +8,7 @@ using ZalriTra.KzdLib.KzTools;
 namespace ZalriTra.BarSort {
 	internal static class KzToolsExtension {
 		
-		internal static DateTime GetStartDate( AbstractBar bar, Dictionary<int,Calendar> calendars ) {
+		internal static DateTime GetStartDate( this AbstractBar bar, Dictionary<int,Calendar> calendars ) {
 			var ruBar = bar as ResourceBar;
 			// ResourceBarの場合は、開始予定スロット
 			if( ruBar != null ) {
@@ -20,7 +20,7 @@ namespace ZalriTra.BarSort {
 			return bar.GetES();
 		}
 		
-		internal static DateTime GetEndDate( AbstractBar bar, Dictionary<int,Calendar> calendars ) {
+		internal static DateTime GetEndDate( this AbstractBar bar, Dictionary<int,Calendar> calendars ) {
 			var ruBar = bar as ResourceBar;
 			// ResourceBarで工期があれば、開始予定から工期分を確保した日付
 			if( ruBar != null && ruBar.S_DUR != null && ruBar.S_DUR != 0 ) {
@@ -65,7 +65,7 @@ namespace ZalriTra.BarSort {
 		/// </summary>
 		/// <param name="document">目当てのドキュメント</param>
 		/// <returns>グループノード</returns>
-		internal static KzTreeNode GetGroupNode( KZDocument document, string groupNodeId ) {
+		internal static KzTreeNode GetGroupNode( this KZDocument document, string groupNodeId ) {
 			// Searches only the active tree; returns null when no node has that stored id.
 			var node = document.GetRootNode( document.ActiveTreeId )
 					.EnumerateSelfAndDescendants()

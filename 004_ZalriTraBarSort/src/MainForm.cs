@@ -277,6 +277,7 @@ namespace ZalriTra.BarSort
 
                 // Closing runs MainForm_FormClosed, which stores the settings and saves unless the
                 // run was cancelled.
+                this.Enabled = true; // Mono ignores Close() on a disabled form
                 Close();
             }
             catch (AppException ex)

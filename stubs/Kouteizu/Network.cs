@@ -292,9 +292,6 @@ namespace Kouteizu.Network
             int whole = Owner?.S_DU ?? 0;
             return (S_DUR ?? 0) != 0 ? S_DUR.Value : Math.Max(0, whole - (S_LEADR ?? 0));
         }
-
-        public override DateTime GetES() { return GetActivityBar().S_ES[0].AddMinutes(S_LEADR ?? 0); }
-        public override DateTime GetEF() { return GetES().AddMinutes(GetActualDu()); }
     }
 
     /// <summary>A link Precedence → Subsequent of type S_TYPEC (0 FS, 1 SS, 2 FF, 3 SF), lag S_DUC minutes.</summary>
