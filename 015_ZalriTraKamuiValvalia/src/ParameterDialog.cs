@@ -931,6 +931,7 @@ new EarlyTargetComboBoxItem(EarlyTarget.PlanStart , TargetComboBoxItems.PlanStar
 
             this.DisplaySchedulingSpan();
             DisplaySchedulingOptions();
+            this.EnableLicensedControls();
             this.DisplayNumberOfObjects();
             // Writes the displayed state back at once, so Network.SchedulingOptions matches the
             // dialog even if the user changes nothing.

@@ -274,7 +274,7 @@ namespace ZalriTra.Kamui.Valvalia
                         this.Requirements.Remove(oldReq);
                     }
 
-                    this.Requirements.Add(new ValvaliaActivityRequirement(activity, resource, RequirementProfile.Rectangle, quantity, TimeSpan.Zero, null));
+                    this.Requirements.Add(new ValvaliaActivityRequirement(activity, resource, RequirementProfile.Rectangle, quantity, TimeSpan.Zero, null, item.All(req => req.IsBreakable)));
                 }
 
                 // Crasingを行わない場合,資源必要量の上限（最大量）を資源必要量に設定する。
@@ -386,15 +386,15 @@ namespace ZalriTra.Kamui.Valvalia
             var stretchDelay = Properties.Settings.Default.StretchDelay;
 
             if (SchedulingOptions.Requirement
-                && SchedulingOptions.LimitType == LimitPattern.Limit
+                && SchedulingOptions.LimitType == LimitPattern.ResourceOptimizing
                 && !SchedulingOptions.Crashing
                 && !SchedulingOptions.SlowDown
-                && SchedulingOptions.ThickConstraint == ThickConstraintMode.None
+                && SchedulingOptions.ThickConstraint == ThickConstraint.None
                 && !SchedulingOptions.StartCalendar
                 && !SchedulingOptions.Split
-                && SchedulingOptions.EarlyTarget == TargetMode.Immediate
-                && SchedulingOptions.LateTarget == TargetMode.Immediate
-                && SchedulingOptions.AlternativePattern == AlternativeMethod.FirstIsHighest
+                && SchedulingOptions.EarlyTarget == EarlyTarget.None
+                && SchedulingOptions.LateTarget == LateTarget.None
+                && SchedulingOptions.AlternativePattern == AlternativeMethod.Delay
                 && SchedulingOptions.Priorities.Count == 1
                 )
             {

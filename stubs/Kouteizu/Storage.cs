@@ -3,7 +3,7 @@
 //   A_NODE<v>(S_STORED_NODEID, S_CODE, S_DES, S_STATUS, S_GROUP, S_UNSORTED, S_NOTE1..10) the rows of view v,
 //   A_TREE<v>(S_STORED_NODEID, S_PARENT_STORED_NODEID) their order and parents (the root has no parent),
 //   A_REL<v>(S_STORED_OBJID, S_STORED_NODEID) the row each bar sits on,
-//   A_ACT activity bars, A_RES resource bars, A_CON constraints,
+//   A_ACT activity bars, A_RES resource bars, A_CON constraints (S_THICK: thick in view n at bit n),
 //   A_ODOC (one row) the document options, A_VIEW(ID, NAME) the view titles;
 // v is R (view All, the resources), 1..5, MS (Milestone), LS (List), EVM.
 using System;
@@ -28,7 +28,7 @@ namespace Kouteizu.Network
         {
             "RN", "ID", "WNUM", "UNIT_CAL", "UNIT_RES", "UNIT_DU", "BGCAL", "ACTIVE_VIEW", "S_STATUS", "S_GROUP", "S_UNSORTED",
             "S_DU", "S_CDU", "S_RDU", "S_PC", "S_WPN", "S_TFLOAT", "S_LATEST", "S_NO_ANALYSE", "S_HOMETREEID",
-            "S_LEADR", "S_DUR", "S_PROTYPE", "S_TYPEC", "S_DUC",
+            "S_LEADR", "S_DUR", "S_PROTYPE", "S_TYPEC", "S_DUC", "S_THICK",
         };
 
         /// <summary>The type a column's cells hold; A_GLOBAL's status is unsigned.</summary>
@@ -122,6 +122,7 @@ namespace Kouteizu.Network
                     S_TYPEC = Get<int>(row, "S_TYPEC"),
                     S_DUC = Get<int>(row, "S_DUC"),
                     WorkPattern = Get<int>(row, "S_WPN"),
+                    S_THICK = Get<int>(row, "S_THICK"),
                     S_NOTE = Notes(row),
                 };
                 constraint.Attach((ActivityBar)bars[Get<UPString>(row, "S_PRE_OBJID")], (ActivityBar)bars[Get<UPString>(row, "S_SUC_OBJID")]);
@@ -197,10 +198,10 @@ namespace Kouteizu.Network
             {
                 res.Rows.Add(new object[] { r.S_STORED_OBJID, r.GetActivityBar().S_STORED_OBJID, r.S_RES_CODE, r.S_QTY, r.S_LEADR, r.S_DUR, r.S_PROTYPE }.Select(Db).ToArray());
             }
-            DataTable con = NewTable(set, "A_CON", new[] { "S_PRE_OBJID", "S_SUC_OBJID", "S_TYPEC", "S_DUC", "S_WPN" }.Concat(notes));
+            DataTable con = NewTable(set, "A_CON", new[] { "S_PRE_OBJID", "S_SUC_OBJID", "S_TYPEC", "S_DUC", "S_WPN", "S_THICK" }.Concat(notes));
             foreach (Constraint c in doc.Constraints)
             {
-                con.Rows.Add(new object[] { c.Precedence.S_STORED_OBJID, c.Subsequent.S_STORED_OBJID, c.S_TYPEC, c.S_DUC, c.WorkPattern }.Concat(c.S_NOTE).Select(Db).ToArray());
+                con.Rows.Add(new object[] { c.Precedence.S_STORED_OBJID, c.Subsequent.S_STORED_OBJID, c.S_TYPEC, c.S_DUC, c.WorkPattern, c.S_THICK }.Concat(c.S_NOTE).Select(Db).ToArray());
             }
 
             foreach (TreeId id in KZDocument.TreeIds)

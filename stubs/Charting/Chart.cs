@@ -1,0 +1,143 @@
+// Stand-in for System.Windows.Forms.DataVisualization.Charting (Mono's build throws
+// NotImplementedException on Points.AddXY and ChartAreas.Add): a plain chart control with the
+// members the tools call. It draws its enabled series as lines over the range of their points,
+// the X axis' custom labels under the plot and a legend of the series names.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+
+namespace System.Windows.Forms.DataVisualization.Charting
+{
+    public enum SeriesChartType { Point, Line, Column }
+    public enum LabelMarkStyle { None, SideMark, LineSideMark, Box }
+
+    /// <summary>A list whose items are also found by name.</summary>
+    public class NamedCollection<T> : List<T> where T : INamed
+    {
+        public T this[string name] => this.First(item => item.Name == name);
+    }
+
+    public interface INamed { string Name { get; } }
+
+    public class DataPoint
+    {
+        public DataPoint(double x, double y) { XValue = x; YValues = new[] { y }; }
+        public double XValue { get; set; }
+        public double[] YValues { get; set; }
+    }
+
+    public class DataPointCollection : List<DataPoint>
+    {
+        public int AddXY(double x, double y) { Add(new DataPoint(x, y)); return Count - 1; }
+
+        /// <summary>A date is placed at its OLE automation value, as the chart does.</summary>
+        public int AddXY(object x, double y) { return AddXY(x is DateTime d ? d.ToOADate() : Convert.ToDouble(x), y); }
+    }
+
+    public class Series : INamed
+    {
+        public string Name { get; set; }
+        public string ChartArea { get; set; }
+        public string Legend { get; set; }
+        public SeriesChartType ChartType { get; set; } = SeriesChartType.Column;
+        public int BorderWidth { get; set; } = 1;
+        public bool Enabled { get; set; } = true;
+        public Color Color { get; set; } = Color.Empty;
+        public DataPointCollection Points { get; } = new DataPointCollection();
+    }
+
+    public class CustomLabel
+    {
+        public CustomLabel() { }
+
+        public CustomLabel(double fromPosition, double toPosition, string text, int rowIndex, LabelMarkStyle markStyle)
+        {
+            FromPosition = fromPosition;
+            ToPosition = toPosition;
+            Text = text;
+            RowIndex = rowIndex;
+            LabelMark = markStyle;
+        }
+
+        public double FromPosition { get; set; }
+        public double ToPosition { get; set; }
+        public string Text { get; set; }
+        public int RowIndex { get; set; }
+        public LabelMarkStyle LabelMark { get; set; }
+    }
+
+    public class Axis
+    {
+        public string Title { get; set; }
+        public List<CustomLabel> CustomLabels { get; } = new List<CustomLabel>();
+    }
+
+    public class ChartArea : INamed
+    {
+        public ChartArea() { }
+        public ChartArea(string name) { Name = name; }
+        public string Name { get; set; }
+        public Axis AxisX { get; } = new Axis();
+        public Axis AxisY { get; } = new Axis();
+    }
+
+    public class Legend : INamed
+    {
+        public Legend() { }
+        public Legend(string name) { Name = name; }
+        public string Name { get; set; }
+        public string DockedToChartArea { get; set; }
+    }
+
+    public class Chart : Control, ISupportInitialize
+    {
+        private static readonly Color[] Palette = { Color.SteelBlue, Color.OrangeRed, Color.SeaGreen, Color.Goldenrod, Color.MediumPurple, Color.Gray };
+
+        public Chart()
+        {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
+            BackColor = Color.White;
+        }
+
+        public NamedCollection<ChartArea> ChartAreas { get; } = new NamedCollection<ChartArea>();
+        public NamedCollection<Legend> Legends { get; } = new NamedCollection<Legend>();
+        public NamedCollection<Series> Series { get; } = new NamedCollection<Series>();
+
+        public void BeginInit() { }
+        public void EndInit() { Invalidate(); }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Graphics g = e.Graphics;
+            var plot = new Rectangle(40, 10, Math.Max(1, Width - 60), Math.Max(1, Height - 50));
+            g.DrawRectangle(Pens.Black, plot);
+            List<Series> shown = Series.Where(s => s.Enabled && s.Points.Count > 0).ToList();
+            List<CustomLabel> labels = ChartAreas.SelectMany(a => a.AxisX.CustomLabels).ToList();
+            var xs = shown.SelectMany(s => s.Points.Select(p => p.XValue)).Concat(labels.SelectMany(l => new[] { l.FromPosition, l.ToPosition })).ToList();
+            if (xs.Count == 0) return;
+            double x0 = xs.Min(), x1 = Math.Max(xs.Max(), x0 + 1);
+            double y1 = Math.Max(1, shown.SelectMany(s => s.Points.Select(p => p.YValues[0])).DefaultIfEmpty().Max());
+            Func<double, float> px = x => (float)(plot.Left + (x - x0) / (x1 - x0) * plot.Width);
+            Func<double, float> py = y => (float)(plot.Bottom - y / y1 * plot.Height);
+            g.DrawString(y1.ToString("0.##"), Font, Brushes.Black, 2, plot.Top);
+            foreach (CustomLabel label in labels)
+            {
+                g.DrawString(label.Text, Font, Brushes.Black, px((label.FromPosition + label.ToPosition) / 2) - 10, plot.Bottom + 4 + 14 * label.RowIndex);
+            }
+            for (int i = 0; i < shown.Count; i++)
+            {
+                Color color = shown[i].Color.IsEmpty ? Palette[i % Palette.Length] : shown[i].Color;
+                using (var pen = new Pen(color, Math.Max(1, shown[i].BorderWidth)))
+                {
+                    PointF[] points = shown[i].Points.Select(p => new PointF(px(p.XValue), py(p.YValues[0]))).ToArray();
+                    if (points.Length > 1) g.DrawLines(pen, points);
+                    else g.DrawEllipse(pen, points[0].X - 2, points[0].Y - 2, 4, 4);
+                    g.DrawLine(pen, plot.Right - 90, plot.Top + 10 + 14 * i, plot.Right - 75, plot.Top + 10 + 14 * i);
+                }
+                g.DrawString(shown[i].Name, Font, Brushes.Black, plot.Right - 72, plot.Top + 3 + 14 * i);
+            }
+        }
+    }
+}
