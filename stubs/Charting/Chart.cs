@@ -122,9 +122,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Func<double, float> px = x => (float)(plot.Left + (x - x0) / (x1 - x0) * plot.Width);
             Func<double, float> py = y => (float)(plot.Bottom - y / y1 * plot.Height);
             g.DrawString(y1.ToString("0.##"), Font, Brushes.Black, 2, plot.Top);
+            float free = float.MinValue;
             foreach (CustomLabel label in labels)
             {
-                g.DrawString(label.Text, Font, Brushes.Black, px((label.FromPosition + label.ToPosition) / 2) - 10, plot.Bottom + 4 + 14 * label.RowIndex);
+                // Labels that would overlap the previous one are left out.
+                SizeF size = g.MeasureString(label.Text, Font);
+                float x = px((label.FromPosition + label.ToPosition) / 2) - size.Width / 2;
+                if (x < free) continue;
+                g.DrawString(label.Text, Font, Brushes.Black, x, plot.Bottom + 4 + 14 * label.RowIndex);
+                free = x + size.Width + 4;
             }
             for (int i = 0; i < shown.Count; i++)
             {

@@ -1,9 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
+using Kouteizu.Network;
+using Kouteizu.NetworkCommand;
 using Xunit;
 using ZalriTra.Kamui.Valvalia;
+using ZalriTra.Kamui.Valvalia.KzdAccess;
 
 namespace Enterprise.Tests
 {
@@ -60,7 +68,9 @@ namespace Enterprise.Tests
         internal static string[] Bars(string kzdOrFolder)
         {
             string text = Directory.Exists(kzdOrFolder) ? File.ReadAllText(Path.Combine(kzdOrFolder, "A_ACT.csv")) : Entry(kzdOrFolder, "A_ACT.csv");
-            return Rows(text).Select(c => $"{c[0]} {c[3].Substring(5, 5)}-{c[4].Substring(5, 5)} {c[17]}").ToArray();
+            string[] head = text.Substring(0, text.IndexOf('\r')).Split(',');
+            Func<string[], string, string> cell = (c, name) => Array.IndexOf(head, name) < 0 ? "0" : c[Array.IndexOf(head, name)];
+            return Rows(text).Select(c => $"{c[0]} {cell(c, "S_ES").Substring(5, 5)}-{cell(c, "S_EF").Substring(5, 5)} {cell(c, "S_STATUS")}").ToArray();
         }
 
         private static string[][] Rows(string csv)
@@ -179,4 +189,261 @@ namespace Enterprise.Tests
     /// <summary>015's tests drive windows and the engine's static settings: they run alone.</summary>
     [CollectionDefinition("Part015", DisableParallelization = true)]
     public class Part015Collection { }
+
+    /// <summary>015: the modes that open windows, each job driven through its own handlers.</summary>
+    [Collection("Part015")]
+    public class Part015WindowTests
+    {
+        private static readonly string[] Scheduled = { "A1 04/01-04/03 0", "A2 04/03-04/04 0", "A3 04/03-04/04 0" };
+        private static readonly string[] Unchanged = { "A1 04/10-04/12 0", "A2 04/10-04/11 0", "A3 04/10-04/11 0" };
+
+        private static T Find<T>(Control form, string name) where T : Control { return (T)form.Controls.Find(name, true)[0]; }
+
+        /// <summary>Clicks a control the way the form does: through its Click handler.</summary>
+        private static void Click(Form form, string control)
+        {
+            form.GetType().GetMethod(control + "_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void ScheduleFromTheDialogWritesTheResultsIntoTheFolder()
+        {
+            using (var chart = Part015Tests.Chart())
+            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonRun"))))
+            {
+                Assert.Equal(ExitCode.Normal, new ValvaliaMain().KamuiSchedule(chart.Path, null));
+                robot.AssertDone();
+                Assert.Equal(Scheduled, Part015Tests.Bars(chart.Path));
+                Assert.Contains("ValvaliaOptions", File.ReadAllText(Path.Combine(chart.Path, "A_OPRDES.csv")));
+            }
+        }
+
+        [Fact]
+        public void WithAGroupOnlyTheGroupsBarsMove()
+        {
+            using (var chart = Part015Tests.Chart()
+                .Table("A_NODE1", "S_STORED_NODEID,S_GROUP", "V,0", "G1,1", "N1,0", "N2,0", "N3,0")
+                .Table("A_TREE1", "S_STORED_NODEID,S_PARENT_STORED_NODEID", "V,", "G1,V", "N1,G1", "N2,G1", "N3,V")
+                .Table("A_REL1", "S_STORED_OBJID,S_STORED_NODEID", "A1,N1", "A2,N2", "A3,N3"))
+            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonRun"))))
+            {
+                Assert.Equal(ExitCode.Normal, new ValvaliaMain().KamuiSchedule(chart.Path, "G1"));
+                robot.AssertDone();
+                Assert.Equal(new[] { "A1 04/01-04/03 0", "A2 04/03-04/04 0", "A3 04/10-04/11 0" }, Part015Tests.Bars(chart.Path));
+            }
+        }
+
+        [Fact]
+        public void ScheduleIntoANewDocumentWritesANewKzdAndKeepsTheFolder()
+        {
+            using (var chart = Part015Tests.Chart())
+            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonNewKouteizu")), Robot.Answer(DialogResult.No)))
+            {
+                string[] before = Directory.GetFiles(Path.GetTempPath(), "*.kzd");
+                try
+                {
+                    new ValvaliaMain().KamuiSchedule(chart.Path, null);
+                }
+                catch (Win32Exception)
+                {
+                    // Opening the new document needs a program associated with .kzd; there is none here.
+                }
+                robot.AssertDone();
+                string kzd = Directory.GetFiles(Path.GetTempPath(), "*.kzd").Except(before).Single();
+                try
+                {
+                    Assert.Equal(Scheduled, Part015Tests.Bars(kzd));
+                    Assert.Equal(Unchanged, Part015Tests.Bars(chart.Path));
+                }
+                finally
+                {
+                    File.Delete(kzd);
+                }
+            }
+        }
+
+        [Fact]
+        public void CancelKeepsTheBarsAndSavesTheOptionsWhenAsked()
+        {
+            using (var chart = Part015Tests.Chart())
+            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonCancel")), Robot.Answer(DialogResult.No)))
+            {
+                Assert.Equal(ExitCode.Normal, new ValvaliaMain().KamuiSchedule(chart.Path, null));
+                robot.AssertDone();
+                Assert.Equal(Unchanged, Part015Tests.Bars(chart.Path));
+                Assert.Contains("<key>EarlyStart</key>", File.ReadAllText(Path.Combine(chart.Path, "A_OPRDES.csv")));
+            }
+        }
+
+        private static ParameterDialog Dialog(TransportFolder chart)
+        {
+            var command = new KZCommand(new KZDocument());
+            command.LoadDocument(chart.Path, false);
+            var dialog = new ParameterDialog(ValvaliaKzdConverter.KzdToValvalia(KzdNetwork.LoadFromKzd(command, null)));
+            dialog.Show();
+            return dialog;
+        }
+
+        [Fact]
+        public void PriorityUpAndDownReorderTheRulesAndOnlyTheFreeModeIsEnabled()
+        {
+            using (var chart = Part015Tests.Chart())
+            using (var dialog = Dialog(chart))
+            {
+                var list = Find<CheckedListBox>(dialog, "checkedListBoxPriority");
+                list.SelectedIndex = 1;
+                Click(dialog, "buttonPriorityDown");
+                Assert.Equal(new[] { PrioirtyItemKey.Group, PrioirtyItemKey.TotalFloat, PrioirtyItemKey.EarlyStart }, list.Items.Cast<PriorityItem>().Take(3).Select(i => i.Key).ToArray());
+                Click(dialog, "buttonPriorityUp");
+                Click(dialog, "buttonPriorityUp");
+                Assert.Equal(PrioirtyItemKey.EarlyStart, ((PriorityItem)list.Items[0]).Key);
+                Assert.True(list.GetItemChecked(0));
+                // No licence: run, options files, priorities and splitting stay disabled; the new-document run does not.
+                Assert.False(Find<Button>(dialog, "buttonRun").Enabled || list.Enabled || Find<CheckBox>(dialog, "checkBoxSplit").Enabled);
+                Assert.True(Find<Button>(dialog, "buttonNewKouteizu").Enabled);
+            }
+        }
+
+        [Fact]
+        public void OptionsAreSavedToAndLoadedFromAFile()
+        {
+            using (var chart = Part015Tests.Chart())
+            using (var dir = new TransportFolder())
+            using (var dialog = Dialog(chart))
+            {
+                string file = Path.Combine(dir.Path, "saved.xml");
+                using (var robot = new Robot(Robot.FileName(file)))
+                {
+                    Click(dialog, "buttonOptionSave");
+                    robot.AssertDone();
+                }
+                Assert.Contains("<direction>Forward</direction>", File.ReadAllText(file));
+                File.WriteAllText(file, Part015Tests.Basic.Replace("Forward", "Backward").Replace("EarlyStart", "LateFinish"));
+                using (var robot = new Robot(Robot.FileName(file)))
+                {
+                    Click(dialog, "buttonOptionLoad");
+                    robot.AssertDone();
+                }
+                Assert.True(Find<RadioButton>(dialog, "radioButtonBackward").Checked);
+                Assert.Equal(PrioirtyItemKey.LateFinish, Find<CheckedListBox>(dialog, "checkedListBoxPriority").CheckedItems.Cast<PriorityItem>().Single().Key);
+            }
+        }
+
+        [Fact]
+        public void SkillEditingWritesHoldersOrderAndRatiosToTheResourceMaster()
+        {
+            // SK1 is held by R1 then R2; R2 is moved first and given ratios 2 (duration) and 1.5 (quantity).
+            using (var chart = Part015Tests.Chart()
+                .Table("A_RDEF", "CODE,DES", "R1,worker", "R2,crane", "SK1,R1;R2")
+                .Table("A_NODER", "S_STORED_NODEID,S_CODE,S_GROUP", "RR,,0", "N1,R1,1", "N2,R2,1", "N3,SK1,1")
+                .Table("A_TREER", "S_STORED_NODEID,S_PARENT_STORED_NODEID", "RR,", "N1,RR", "N2,RR", "N3,RR"))
+            using (var robot = new Robot(
+                Robot.On<RealResourcesDialog>(d =>
+                {
+                    var resources = Find<ComboBox>(d, "comboBoxResources");
+                    resources.SelectedIndex = resources.Items.Cast<object>().ToList().FindIndex(i => i.ToString().StartsWith("R2"));
+                    Find<CheckedListBox>(d, "checkedListBoxSkills").SelectedIndex = 0;
+                    Click(d, "buttonPriority");
+                    Click(d, "buttonEditRatio");
+                    Click(d, "buttonEnd");
+                }),
+                Robot.On<SkillPrioritiesDialog>(d =>
+                {
+                    Find<ListBox>(d, "listBoxAlternatives").SelectedIndex = 1;
+                    Click(d, "buttonUp");
+                    Click(d, "buttonSave");
+                }),
+                Robot.On<SkillRatioDialog>(d =>
+                {
+                    Find<TextBox>(d, "textBoxDurationRatio").Text = "2";
+                    Find<TextBox>(d, "textBoxQuantityRatio").Text = "1.5";
+                    Click(d, "buttonSave");
+                }),
+                Robot.Answer(DialogResult.Yes)))
+            {
+                Assert.Equal(ExitCode.Normal, new ValvaliaMain().SkillEdit(chart.Path));
+                robot.AssertDone();
+                Assert.Contains("SK1,R2:2:1.5;R1", chart.Rows("A_RDEF"));
+            }
+        }
+
+        [Fact]
+        public void HelpShowsTheVersionAndNoLicence()
+        {
+            using (var help = new HelpDialog())
+            {
+                help.Show();
+                Assert.StartsWith("ZalriTra.Kamui.Valvalia 1.0.0.0", Find<Label>(help, "labelVersion").Text);
+                Assert.Matches("^[0-9A-F]{4}-[0-9A-F]{4}-[0-9A-F]{4}$", Find<TextBox>(help, "textBoxPCID").Text);
+                Assert.False(Find<CheckBox>(help, "checkBoxBasic").Checked || Find<CheckBox>(help, "checkBoxSkills").Checked);
+            }
+        }
+    }
+
+    /// <summary>Acts, in order, on the windows a job opens, from the message loop's idle time. A
+    /// message box no step expects is answered Cancel and noted, so that nothing waits for a user.</summary>
+    internal sealed class Robot : IDisposable
+    {
+        private readonly Queue<(Func<Form, bool> match, Action<Form> act)> steps;
+        private readonly List<string> unexpected = new List<string>();
+
+        internal Robot(params (Func<Form, bool>, Action<Form>)[] steps)
+        {
+            this.steps = new Queue<(Func<Form, bool>, Action<Form>)>(steps);
+            Application.Idle += OnIdle;
+        }
+
+        private static bool IsMessageBox(Form form) { return form.GetType().Name == "MessageBoxForm"; }
+
+        internal static (Func<Form, bool>, Action<Form>) On<T>(Action<T> act) where T : Form
+        {
+            return (f => f is T, f => act((T)f));
+        }
+
+        internal static (Func<Form, bool>, Action<Form>) Answer(DialogResult answer)
+        {
+            return (IsMessageBox, f => f.DialogResult = answer);
+        }
+
+        /// <summary>Types the file name into an open or save dialog and accepts it.</summary>
+        internal static (Func<Form, bool>, Action<Form>) FileName(string path)
+        {
+            return (f => f.GetType().Name == "DialogForm", f =>
+            {
+                var controls = All(f).ToList();
+                controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.")).Text = path;
+                controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            });
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        private void OnIdle(object sender, EventArgs e)
+        {
+            List<Form> forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToList();
+            Form target = steps.Count > 0 ? forms.FirstOrDefault(steps.Peek().match) : null;
+            if (target != null)
+            {
+                steps.Dequeue().act(target);
+                return;
+            }
+            Form box = forms.FirstOrDefault(IsMessageBox);
+            if (box != null)
+            {
+                unexpected.Add(box.Text + ": " + string.Join(" ", All(box).Select(c => c.Text)));
+                box.DialogResult = DialogResult.Cancel;
+            }
+        }
+
+        internal void AssertDone()
+        {
+            Assert.Empty(unexpected);
+            Assert.Empty(steps);
+        }
+
+        public void Dispose() { Application.Idle -= OnIdle; }
+    }
 }
