@@ -102,13 +102,15 @@ namespace Kouteizu.Network
                 {
                     calendarDefinitions = defs;
                     calendarRows = rows;
+                    string Cell(DataRow row, string column) =>
+                        row.Table.Columns.Contains(column) ? KZConvert.To<string>(row[column]) : null;
                     var items = (rows?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>()).ToLookup(r => KZConvert.To<int>(r["WNUM"]), r => new CalendarItem
                     {
                         DateFrom = KZConvert.To<DateTime>(r["dateFrom"]),
                         DateUntil = KZConvert.To<DateTime>(r["dateUntil"]),
-                        TimeFrom = KZConvert.To<string>(r["timeFrom"]),
-                        TimeUntil = KZConvert.To<string>(r["timeUntil"]),
-                        DayOfWeek = Calendar.ParseDayOfWeek(KZConvert.To<string>(r["szDayOfWeek"])),
+                        TimeFrom = Cell(r, "timeFrom"),
+                        TimeUntil = Cell(r, "timeUntil"),
+                        DayOfWeek = Calendar.ParseDayOfWeek(Cell(r, "szDayOfWeek")),
                     });
                     IEnumerable<int> ids = (defs?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>()).Select(r => KZConvert.To<int>(r["WNUM"]));
                     calendars = ids.Concat(items.Select(g => g.Key)).Distinct().ToDictionary(id => id, id => new Calendar(id, items[id].ToList()));
