@@ -20,7 +20,7 @@ namespace PMTC {
         /// </summary>
         public override double GetValue(ActivityBar bar, DateTime day, int where) {
             var arg2 = (double)GetCalcNewTerm(bar.S_ES[0], day, bar) / DurationDisplayUnit;
-            var td = (double)CalcDuration(bar) / DurationDisplayUnit;
+            var td = (double)CalcDuration(bar, 0) / DurationDisplayUnit;
             // A missing percent complete counts as zero progress.
             var pc = (double)(bar.S_PC ?? 0) / 100.0;
             switch (where) {
@@ -40,7 +40,7 @@ namespace PMTC {
         /// </summary>
         public override double GetTotal(List<ActivityBar> bars) {
             return (double)bars.Sum(bar => {
-               return CalcDuration(bar);
+               return CalcDuration(bar, 0);
             }) / DurationDisplayUnit;
         }
     }

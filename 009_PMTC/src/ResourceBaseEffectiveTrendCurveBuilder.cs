@@ -46,7 +46,7 @@ namespace PMTC {
         /// fixed amount.
         /// </summary>
         private double GetResourceSum(ActivityBar bar) {
-            return CalcDuration(bar) * bar.GetLevelResourceSum() / ResourceUnit + bar.GetTotalResourceSum();
+            return CalcDuration(bar, 0) * bar.GetLevelResourceSum() / ResourceUnit + bar.GetTotalResourceSum();
         }
     }
 }

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Kouteizu.Network;
+using PMTC.Documents;
+using PMTC.Util;
+using Resources = PMTC.Properties.Resources;
+
+namespace PMTC
+{
+	/// <summary>
+	/// 進行度曲線の画面：グループ毎の予定・実績の進行度曲線、曲線の種類、表示期間の変更とCSV出力
+	/// </summary>
+	public class PmtcForm : Form
+	{
+		private readonly DocumentManager manager;
+		private PlotParams plotParams;
+		private List<GroupItem> groupItems = new List<GroupItem>();
+		private TrendCurve.TrendType trendType = TrendCurve.TrendType.ByDays;
+
+		internal readonly Chart chart = new Chart { Dock = DockStyle.Fill };
+		internal readonly CheckedListBox lbGroups = new CheckedListBox { Dock = DockStyle.Left, Width = 180, CheckOnClick = true };
+		internal readonly ComboBox cbTrendType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 120 };
+
+		/// <summary>
+		/// 起動時に描画するものが無かった（画面を開かずに終了する）
+		/// </summary>
+		public bool UserCancel { get; private set; }
+
+		public PmtcForm(DocumentManager manager)
+		{
+			this.manager = manager;
+			Text = "PMTC";
+			Size = new Size(900, 600);
+			var btnPeriod = new Button { Text = "Period...", AutoSize = true };
+			var btnCsv = new Button { Text = "CSV...", AutoSize = true };
+			btnPeriod.Click += (s, e) => { using (var form = new DisplayPeriodForm(this, plotParams)) form.ShowDialog(this); };
+			btnCsv.Click += (s, e) =>
+			{
+				using (var dialog = new SaveFileDialog { Filter = Resources.LANG_FILTER_CSV, Title = Resources.LANG_TITLE_SAVEAS })
+				{
+					if (dialog.ShowDialog(this) == DialogResult.OK) SaveCsv(dialog.FileName);
+				}
+			};
+			cbTrendType.Items.AddRange(new object[] { Resources.LANG_TABULATED_DAY, Resources.LANG_TABULATED_MANHOUR, Resources.LANG_TABULATED_GUANTITY });
+			cbTrendType.SelectedIndex = 0;
+			cbTrendType.SelectedIndexChanged += (s, e) => { trendType = (TrendCurve.TrendType)cbTrendType.SelectedIndex; ShowCurves(); };
+			lbGroups.ItemCheck += (s, e) => ShowGroup(e.Index, e.NewValue == CheckState.Checked);
+			var tools = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
+			tools.Controls.AddRange(new Control[] { cbTrendType, btnPeriod, btnCsv });
+			Controls.AddRange(new Control[] { chart, lbGroups, tools });
+
+			UpdateChart(manager.MakeInitialPlotParams(), true);
+		}
+
+		/// <summary>
+		/// 期間内の工程をグループ毎に集めて進行度曲線を作り直す。描画するものが無ければfalse（起動時なら終了）
+		/// </summary>
+		public bool UpdateChart(PlotParams newParams, bool startUp)
+		{
+			IList<ActivityBar> plnBars, newBars;
+			bool outOfBound = false;
+			BarCollector collector = newParams.MakeBarCollector();
+			collector.SelectBars(out plnBars, out newBars, ref outOfBound);
+			List<GroupItem> items = collector.GetGroupItems(newBars, plnBars);
+			if (items.Count == 0)
+			{
+				MessageBox.Show(Resources.LANG_MSG_NO_BARS_TO_DRAW, Resources.LANG_MSGTITLE_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				UserCancel = startUp;
+				return false;
+			}
+			if (outOfBound)
+			{
+				MessageBox.Show(Resources.LANG_MSG_OUT_OF_BOUND_DATA_EXIST, Resources.LANG_MSGTITLE_INFO, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+
+			// X値は週の始まりから表示期間の終わりまで
+			newParams.MinDate = PMTCUtils.GetFloorDate(newParams.FromDate, Properties.Settings.Default.StartOfWeek);
+			newParams.MaxDate = newParams.ToDate;
+			foreach (GroupItem item in items)
+			{
+				var trendCurve = new TrendCurve(manager);
+				List<ActivityBar> planned = item.PlannedBars ?? new List<ActivityBar>();
+				if (planned.Any())
+				{
+					trendCurve.BuildPlannedSeries(planned, newParams.MinDate, planned.Max(bar => bar.S_EF[1]), manager.Today);
+				}
+				trendCurve.BuildActualSeries(item.ActualBars, newParams.MinDate, item.ActualBars.Max(bar => bar.S_EF[0]), manager.Today);
+				item.GroupSeries = new GroupSeries(item.Name, trendCurve, newParams.MinDate, newParams.MaxDate);
+			}
+
+			plotParams = newParams;
+			groupItems = items;
+			lbGroups.Items.Clear();
+			chart.Series.Clear();
+			foreach (GroupItem item in items)
+			{
+				lbGroups.Items.Add(item.Name, true);
+				chart.Series.Add(item.GroupSeries.ActualSeries);
+				chart.Series.Add(item.GroupSeries.PlannedSeries);
+			}
+			lbGroups.Invalidate();
+			ShowCurves();
+			return true;
+		}
+
+		private void ShowCurves()
+		{
+			for (int i = 0; i < groupItems.Count; i++)
+			{
+				switch (trendType)
+				{
+					case TrendCurve.TrendType.ByDays: groupItems[i].GroupSeries.ViewByDays(); break;
+					case TrendCurve.TrendType.ByWorks: groupItems[i].GroupSeries.ViewByWorks(); break;
+					case TrendCurve.TrendType.ByQuantity: groupItems[i].GroupSeries.ViewByQuantity(); break;
+				}
+				ShowGroup(i, lbGroups.GetItemChecked(i));
+			}
+		}
+
+		private void ShowGroup(int index, bool show)
+		{
+			groupItems[index].GroupSeries.ActualSeries.Enabled = show;
+			groupItems[index].GroupSeries.PlannedSeries.Enabled = show;
+			chart.Invalidate();
+		}
+
+		/// <summary>
+		/// 選択中のグループの進行度曲線（表示中の種類）をCSVに保存する
+		/// </summary>
+		internal void SaveCsv(string path)
+		{
+			try
+			{
+				using (var writer = new StreamWriter(path, false, Encoding.UTF8))
+				{
+					CsvUtil.WriteTrendCurve(writer, groupItems.Where((item, i) => lbGroups.GetItemChecked(i)).ToList(), trendType, plotParams.MinDate, plotParams.MaxDate);
+				}
+				MessageBox.Show(Resources.LANG_MSG_SAVED_CSV, Resources.LANG_MSGTITLE_INFO, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+			catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+			{
+				MessageBox.Show(string.Format(Resources.LANG_MSG_FAILED_SAVE, ex.Message), Resources.LANG_MSGTITLE_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+	}
+}
