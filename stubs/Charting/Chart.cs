@@ -1,107 +1,142 @@
-// Stand-in for System.Windows.Forms.DataVisualization.Charting (Mono's throws NotImplementedException
-// on Points.AddXY and ChartAreas.Add): a chart control with the members the parts call, drawing each
-// enabled series as a line over common axes, with its legend. DateTime x values are kept as OLE
-// Automation dates, as the framework's chart keeps them, and labelled as dates.
-using System;
-using System.Collections.ObjectModel;
+// Stand-in for System.Windows.Forms.DataVisualization.Charting (Mono's build throws
+// NotImplementedException on Points.AddXY and ChartAreas.Add): a plain chart control with the
+// members the tools call. It draws its enabled series as lines over the range of their points,
+// the X axis' custom labels under the plot and a legend of the series names.
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public enum SeriesChartType { Line }
+    public enum SeriesChartType { Point, Line, Column }
+    public enum LabelMarkStyle { None, SideMark, LineSideMark, Box }
+
+    /// <summary>A list whose items are also found by name.</summary>
+    public class NamedCollection<T> : List<T> where T : INamed
+    {
+        public T this[string name] => this.First(item => item.Name == name);
+    }
+
+    public interface INamed { string Name { get; } }
 
     public class DataPoint
     {
+        public DataPoint(double x, double y) { XValue = x; YValues = new[] { y }; }
         public double XValue { get; set; }
         public double[] YValues { get; set; }
     }
 
-    public class DataPointCollection : Collection<DataPoint>
+    public class DataPointCollection : List<DataPoint>
     {
-        internal bool XIsDate;
+        public int AddXY(double x, double y) { Add(new DataPoint(x, y)); return Count - 1; }
 
-        public int AddXY(object xValue, params object[] yValue)
-        {
-            XIsDate |= xValue is DateTime;
-            Add(new DataPoint { XValue = ToDouble(xValue), YValues = yValue.Select(ToDouble).ToArray() });
-            return Count - 1;
-        }
-
-        private static double ToDouble(object value)
-        {
-            return value is DateTime ? ((DateTime)value).ToOADate() : Convert.ToDouble(value);
-        }
+        /// <summary>A date is placed at its OLE automation value, as the chart does.</summary>
+        public int AddXY(object x, double y) { return AddXY(x is DateTime d ? d.ToOADate() : Convert.ToDouble(x), y); }
     }
 
-    public class Series
+    public class Series : INamed
     {
-        public Series() { }
-        public Series(string name) { Name = name; }
-
         public string Name { get; set; }
-        public SeriesChartType ChartType { get; set; }
+        public string ChartArea { get; set; }
+        public string Legend { get; set; }
+        public SeriesChartType ChartType { get; set; } = SeriesChartType.Column;
         public int BorderWidth { get; set; } = 1;
         public bool Enabled { get; set; } = true;
         public Color Color { get; set; } = Color.Empty;
         public DataPointCollection Points { get; } = new DataPointCollection();
     }
 
-    public class SeriesCollection : Collection<Series>
+    public class CustomLabel
     {
-        public Series this[string name] { get { return this.First(s => s.Name == name); } }
+        public CustomLabel() { }
+
+        public CustomLabel(double fromPosition, double toPosition, string text, int rowIndex, LabelMarkStyle markStyle)
+        {
+            FromPosition = fromPosition;
+            ToPosition = toPosition;
+            Text = text;
+            RowIndex = rowIndex;
+            LabelMark = markStyle;
+        }
+
+        public double FromPosition { get; set; }
+        public double ToPosition { get; set; }
+        public string Text { get; set; }
+        public int RowIndex { get; set; }
+        public LabelMarkStyle LabelMark { get; set; }
     }
 
-    public class Chart : Control
+    public class Axis
     {
-        private static readonly Color[] Palette = { Color.RoyalBlue, Color.OrangeRed, Color.ForestGreen, Color.DarkOrchid, Color.Goldenrod, Color.Teal, Color.Crimson, Color.SaddleBrown };
+        public string Title { get; set; }
+        public List<CustomLabel> CustomLabels { get; } = new List<CustomLabel>();
+    }
+
+    public class ChartArea : INamed
+    {
+        public ChartArea() { }
+        public ChartArea(string name) { Name = name; }
+        public string Name { get; set; }
+        public Axis AxisX { get; } = new Axis();
+        public Axis AxisY { get; } = new Axis();
+    }
+
+    public class Legend : INamed
+    {
+        public Legend() { }
+        public Legend(string name) { Name = name; }
+        public string Name { get; set; }
+        public string DockedToChartArea { get; set; }
+    }
+
+    public class Chart : Control, ISupportInitialize
+    {
+        private static readonly Color[] Palette = { Color.SteelBlue, Color.OrangeRed, Color.SeaGreen, Color.Goldenrod, Color.MediumPurple, Color.Gray };
 
         public Chart()
         {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
             BackColor = Color.White;
-            DoubleBuffered = true;
-            ResizeRedraw = true;
         }
 
-        public SeriesCollection Series { get; } = new SeriesCollection();
+        public NamedCollection<ChartArea> ChartAreas { get; } = new NamedCollection<ChartArea>();
+        public NamedCollection<Legend> Legends { get; } = new NamedCollection<Legend>();
+        public NamedCollection<Series> Series { get; } = new NamedCollection<Series>();
+
+        public void BeginInit() { }
+        public void EndInit() { Invalidate(); }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            var shown = Series.Where(s => s.Enabled && s.Points.Count > 0).ToList();
-            if (shown.Count == 0) return;
-            var points = shown.SelectMany(s => s.Points).ToList();
-            double x0 = points.Min(p => p.XValue), x1 = points.Max(p => p.XValue);
-            double y0 = Math.Min(0, points.Min(p => p.YValues[0])), y1 = points.Max(p => p.YValues[0]);
-            if (x1 <= x0) x1 = x0 + 1;
-            if (y1 <= y0) y1 = y0 + 1;
             Graphics g = e.Graphics;
-            int legend = Math.Min(Width / 3, 200);
-            var plot = new Rectangle(50, 10, Math.Max(1, Width - legend - 70), Math.Max(1, Height - 40));
+            var plot = new Rectangle(40, 10, Math.Max(1, Width - 60), Math.Max(1, Height - 50));
+            g.DrawRectangle(Pens.Black, plot);
+            List<Series> shown = Series.Where(s => s.Enabled && s.Points.Count > 0).ToList();
+            List<CustomLabel> labels = ChartAreas.SelectMany(a => a.AxisX.CustomLabels).ToList();
+            var xs = shown.SelectMany(s => s.Points.Select(p => p.XValue)).Concat(labels.SelectMany(l => new[] { l.FromPosition, l.ToPosition })).ToList();
+            if (xs.Count == 0) return;
+            double x0 = xs.Min(), x1 = Math.Max(xs.Max(), x0 + 1);
+            double y1 = Math.Max(1, shown.SelectMany(s => s.Points.Select(p => p.YValues[0])).DefaultIfEmpty().Max());
             Func<double, float> px = x => (float)(plot.Left + (x - x0) / (x1 - x0) * plot.Width);
-            Func<double, float> py = y => (float)(plot.Bottom - (y - y0) / (y1 - y0) * plot.Height);
-            g.DrawRectangle(Pens.Gray, plot);
-            for (int i = 0; i <= 4; i++)
+            Func<double, float> py = y => (float)(plot.Bottom - y / y1 * plot.Height);
+            g.DrawString(y1.ToString("0.##"), Font, Brushes.Black, 2, plot.Top);
+            foreach (CustomLabel label in labels)
             {
-                double y = y0 + (y1 - y0) * i / 4;
-                g.DrawLine(Pens.Gainsboro, plot.Left, py(y), plot.Right, py(y));
-                g.DrawString(y.ToString("0.##"), Font, Brushes.Black, 2, py(y) - 6);
+                g.DrawString(label.Text, Font, Brushes.Black, px((label.FromPosition + label.ToPosition) / 2) - 10, plot.Bottom + 4 + 14 * label.RowIndex);
             }
-            bool dates = shown.Any(s => s.Points.XIsDate);
-            Func<double, string> label = x => dates ? DateTime.FromOADate(x).ToString("yyyy/MM/dd") : x.ToString("0.##");
-            g.DrawString(label(x0), Font, Brushes.Black, plot.Left, plot.Bottom + 4);
-            SizeF last = g.MeasureString(label(x1), Font);
-            g.DrawString(label(x1), Font, Brushes.Black, plot.Right - last.Width, plot.Bottom + 4);
             for (int i = 0; i < shown.Count; i++)
             {
-                Series s = shown[i];
-                Color color = s.Color.IsEmpty ? Palette[Series.IndexOf(s) % Palette.Length] : s.Color;
-                using (var pen = new Pen(color, s.BorderWidth))
+                Color color = shown[i].Color.IsEmpty ? Palette[i % Palette.Length] : shown[i].Color;
+                using (var pen = new Pen(color, Math.Max(1, shown[i].BorderWidth)))
                 {
-                    if (s.Points.Count > 1) g.DrawLines(pen, s.Points.Select(p => new PointF(px(p.XValue), py(p.YValues[0]))).ToArray());
-                    g.DrawLine(pen, plot.Right + 10, 18 + i * 16, plot.Right + 30, 18 + i * 16);
+                    PointF[] points = shown[i].Points.Select(p => new PointF(px(p.XValue), py(p.YValues[0]))).ToArray();
+                    if (points.Length > 1) g.DrawLines(pen, points);
+                    else g.DrawEllipse(pen, points[0].X - 2, points[0].Y - 2, 4, 4);
+                    g.DrawLine(pen, plot.Right - 90, plot.Top + 10 + 14 * i, plot.Right - 75, plot.Top + 10 + 14 * i);
                 }
-                g.DrawString(s.Name, Font, Brushes.Black, plot.Right + 34, 11 + i * 16);
+                g.DrawString(shown[i].Name, Font, Brushes.Black, plot.Right - 72, plot.Top + 3 + 14 * i);
             }
         }
     }

@@ -16,7 +16,7 @@ namespace Enterprise.Tests
         private static TransportFolder Document(string tree = "R,|G1,R|N1,G1|N2,G1|G2,R|N3,G2", string unsorted = "0")
         {
             return new TransportFolder()
-                .Table("A_ODOC", "EDIT_FROM,EDIT_UNTIL,TIME_NOW,ACTIVE_VIEW", "2026/03/02,2026/04/27,2026/03/23,1")
+                .Table("A_ODOC", "EDIT_FROM,EDIT_UNTIL,TIME_NOW,ACTIVE_VIEW,UNIT_DU,UNIT_RES", "2026/03/02,2026/04/27,2026/03/23,1,1440,1440")
                 .Table("A_WPNDEF", "WNUM,WDES").Table("A_WPN", "WNUM,dateFrom,dateUntil,timeFrom,timeUntil,szDayOfWeek,szType")
                 .Table("A_ACT", "S_STORED_OBJID,S_DES,S_ES,S_EF,S_ES2,S_EF2,S_DU,S_PC,S_QTY",
                     "A1,Dig,2026/03/02,2026/03/16,2026/03/02,2026/03/16,20160,100,30",
