@@ -54,6 +54,7 @@ namespace PMTC
 			var tools = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
 			tools.Controls.AddRange(new Control[] { cbTrendType, btnPeriod, btnCsv });
 			Controls.AddRange(new Control[] { chart, lbGroups, tools });
+			chart.ChartAreas.Add(new ChartArea("PMTC"));
 
 			UpdateChart(manager.MakeInitialPlotParams(), true);
 		}
@@ -98,6 +99,12 @@ namespace PMTC
 			groupItems = items;
 			lbGroups.Items.Clear();
 			chart.Series.Clear();
+			// X軸の目盛：週の始まりの日付
+			chart.ChartAreas[0].AxisX.CustomLabels.Clear();
+			foreach (DateTime week in PMTCUtils.GetWeekDateList(newParams.MinDate, newParams.MaxDate))
+			{
+				chart.ChartAreas[0].AxisX.CustomLabels.Add(new CustomLabel(week.ToOADate(), week.ToOADate(), week.ToString("MM/dd"), 0, LabelMarkStyle.None));
+			}
 			foreach (GroupItem item in items)
 			{
 				lbGroups.Items.Add(item.Name, true);
