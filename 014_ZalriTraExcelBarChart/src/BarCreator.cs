@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CalenDbAliases;
 using Kouteizu.Network;
 using KZCalendar;
-using UserCondition;
+using static ZalriTra.ExcelBarChart.UserCondition;
 using ZalriTra.ExcelBarChart.Excel;
 using ZalriTra.ExcelBarChart.Properties;
 

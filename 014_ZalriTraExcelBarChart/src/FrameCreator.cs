@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Excel = Microsoft.Office.Interop.Excel;
+using ExcelInterop = Microsoft.Office.Interop.Excel;
 
 namespace ZalriTra.ExcelBarChart
 {
@@ -83,10 +83,10 @@ namespace ZalriTra.ExcelBarChart
             // row 3.
             helper.SetLine(
                 ToColumnString(constColFrom - 1) + "1:" + ToColumnString(constColFrom - 1) + "4",
-                Excel.XlBordersIndex.xlEdgeLeft,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeLeft,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
         }
 
         /// <summary>
@@ -102,10 +102,10 @@ namespace ZalriTra.ExcelBarChart
             CreateYearLine(constColFrom, constColTo, indicateLine);
             helper.SetLine(
                 ToColumnString(constColFrom - 1) + "1:" + ToColumnString(constColFrom - 1) + "2",
-                Excel.XlBordersIndex.xlEdgeLeft,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeLeft,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
         }
 
         /// <summary>
@@ -122,10 +122,10 @@ namespace ZalriTra.ExcelBarChart
             CreateYearLine(constColFrom, constColTo, indicateLine);
             helper.SetLine(
                 ToColumnString(constColFrom - 1) + "1:" + ToColumnString(constColFrom - 1) + "3",
-                Excel.XlBordersIndex.xlEdgeLeft,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeLeft,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
         }
 
         /// <summary>
@@ -142,8 +142,8 @@ namespace ZalriTra.ExcelBarChart
             {
                 int localCol = constColFrom + i;
                 helper.SetValue2(ToColumnString(localCol) + "3", sday.Day.ToString());
-                helper.SetValuePosition(ToColumnString(localCol) + "3", Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
-                helper.SetValuePosition(ToColumnString(localCol) + "4", Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
+                helper.SetValuePosition(ToColumnString(localCol) + "3", ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
+                helper.SetValuePosition(ToColumnString(localCol) + "4", ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
                 helper.SetValue2(ToColumnString(localCol) + "4", GetWeekString(sday));
                 DateTime eday = sday.AddDays(1);
                 // Shades the column from row 3 to the last image row with color index 38 when the
@@ -160,18 +160,18 @@ namespace ZalriTra.ExcelBarChart
             {
                 helper.SetLine(
                     ToColumnString(constColFrom) + "3:" + ToColumnString(constColTo - 1) + icond._ImageExcelRowCount.ToString(),
-                    Excel.XlBordersIndex.xlInsideVertical,
-                    Excel.XlLineStyle.xlContinuous,
-                    Excel.XlBorderWeight.xlHairline,
-                    Excel.XlColorIndex.xlColorIndexAutomatic);
+                    ExcelInterop.XlBordersIndex.xlInsideVertical,
+                    ExcelInterop.XlLineStyle.xlContinuous,
+                    ExcelInterop.XlBorderWeight.xlHairline,
+                    ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             }
             //日欄の下線
             helper.SetLine(
                 ToColumnString(constColFrom - 1) + "3:" + ToColumnString(constColTo - 1) + "3",
-                Excel.XlBordersIndex.xlEdgeBottom,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlHairline,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlHairline,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             //日欄の見出し
             helper.SetValue2(ToColumnString(constColFrom - 1) + "3:" + ToColumnString(constColFrom - 1) + "3", Properties.Resources.LANG_MSG_DATE);
             //曜日欄の見出し
@@ -235,17 +235,17 @@ namespace ZalriTra.ExcelBarChart
                 {
                     int colDst = localDstCol;
                     helper.SetValue2(ToColumnString(colDst) + "2", GetMonthString(startYearMonthDay));
-                    helper.SetValuePosition(ToColumnString(colDst) + "2", Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
+                    helper.SetValuePosition(ToColumnString(colDst) + "2", ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
 
                     //日の区切り線
                     if (constColFrom != constColTo - 1)
                     {
                         helper.SetLine(
                             ToColumnString(constColFrom) + "3:" + ToColumnString(constColTo - 1) + icond._ImageExcelRowCount.ToString(),
-                            Excel.XlBordersIndex.xlInsideVertical,
-                            Excel.XlLineStyle.xlContinuous,
-                            Excel.XlBorderWeight.xlHairline,
-                            Excel.XlColorIndex.xlColorIndexAutomatic);
+                            ExcelInterop.XlBordersIndex.xlInsideVertical,
+                            ExcelInterop.XlLineStyle.xlContinuous,
+                            ExcelInterop.XlBorderWeight.xlHairline,
+                            ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
                     }
                     startYearMonthDay = startYearMonthDay.AddMonths(1);
                     localDstCol++;
@@ -262,19 +262,19 @@ namespace ZalriTra.ExcelBarChart
                 {
                     helper.SetLine(
                         ToColumnString(localDstCol) + "2:" + ToColumnString(localDstCol) + icond._ImageExcelRowCount.ToString(),
-                        Excel.XlBordersIndex.xlEdgeLeft,
-                        Excel.XlLineStyle.xlContinuous,
-                        Excel.XlBorderWeight.xlThin,
-                        Excel.XlColorIndex.xlColorIndexAutomatic);
+                        ExcelInterop.XlBordersIndex.xlEdgeLeft,
+                        ExcelInterop.XlLineStyle.xlContinuous,
+                        ExcelInterop.XlBorderWeight.xlThin,
+                        ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
                 }
             }
             //月欄の下線
             helper.SetLine(
                 ToColumnString(constColFrom - 1) + "2:" + ToColumnString(constColTo - 1) + "2",
-                Excel.XlBordersIndex.xlEdgeBottom,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             //月欄の見出し
             helper.SetValue2(ToColumnString(constColFrom - 1) + "2:" + ToColumnString(constColFrom - 1) + "2",
                 Properties.Resources.LANG_MSG_MONTH);
@@ -388,19 +388,19 @@ namespace ZalriTra.ExcelBarChart
                 {
                     helper.SetLine(
                         ToColumnString(localCol) + "1:" + ToColumnString(localCol) + icond._ImageExcelRowCount.ToString(),
-                        Excel.XlBordersIndex.xlEdgeLeft,
-                        Excel.XlLineStyle.xlContinuous,
-                        Excel.XlBorderWeight.xlThin,
-                        Excel.XlColorIndex.xlColorIndexAutomatic);
+                        ExcelInterop.XlBordersIndex.xlEdgeLeft,
+                        ExcelInterop.XlLineStyle.xlContinuous,
+                        ExcelInterop.XlBorderWeight.xlThin,
+                        ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
                 }
             }
             //年欄の下線
             helper.SetLine(
                 ToColumnString(constColFrom - 1) + "1:" + ToColumnString(constColTo - 1) + "1",
-                Excel.XlBordersIndex.xlEdgeBottom,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             //年欄の見出し
             helper.SetValue2(ToColumnString(constColFrom - 1) + "1:" + ToColumnString(constColFrom - 1) + "1", Properties.Resources.LANG_MSG_YEAR);
         }
@@ -464,25 +464,25 @@ namespace ZalriTra.ExcelBarChart
             {
                 int localCol = constColFrom + i;
                 helper.SetValue2(ToColumnString(localCol) + "3", icond.WeekDays[i].Day.ToString());
-                helper.SetValuePosition(ToColumnString(localCol) + "3", Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
+                helper.SetValuePosition(ToColumnString(localCol) + "3", ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
             }
             //日の区切り線
             if (constColFrom != constColTo - 1)
             {
                 helper.SetLine(
                     ToColumnString(constColFrom) + "3:" + ToColumnString(constColTo - 1) + icond._ImageExcelRowCount.ToString(),
-                    Excel.XlBordersIndex.xlInsideVertical,
-                    Excel.XlLineStyle.xlContinuous,
-                    Excel.XlBorderWeight.xlHairline,
-                    Excel.XlColorIndex.xlColorIndexAutomatic);
+                    ExcelInterop.XlBordersIndex.xlInsideVertical,
+                    ExcelInterop.XlLineStyle.xlContinuous,
+                    ExcelInterop.XlBorderWeight.xlHairline,
+                    ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             }
             //日欄の下線
             helper.SetLine(
                 ToColumnString(constColFrom - 1) + "3:" + ToColumnString(constColTo - 1) + "3",
-                Excel.XlBordersIndex.xlEdgeBottom,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlHairline,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlHairline,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             //日欄の見出し
             helper.SetValue2(ToColumnString(constColFrom - 1) + "3:" + ToColumnString(constColFrom - 1) + "3",
                 Properties.Resources.LANG_MSG_WEEK);
@@ -503,28 +503,28 @@ namespace ZalriTra.ExcelBarChart
             string line2 = "A1:" + ToColumnString(icond._ImageColumnCount) + icond._ImageExcelRowCount.ToString();
             helper.SetLine(
                 line2,
-                Excel.XlBordersIndex.xlEdgeLeft,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeLeft,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             helper.SetLine(
                 line2,
-                Excel.XlBordersIndex.xlEdgeBottom,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             helper.SetLine(
                 line2,
-                Excel.XlBordersIndex.xlEdgeRight,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeRight,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             helper.SetLine(
                 line2,
-                Excel.XlBordersIndex.xlEdgeTop,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeTop,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
         }
 
         /// <summary>
@@ -535,17 +535,17 @@ namespace ZalriTra.ExcelBarChart
             int line1 = icond._CalendarArea_ExcelRowCount;
             helper.SetLine(
                 "A" + line1.ToString() + ":" + ToColumnString(icond._ImageColumnCount) + line1.ToString(),
-                Excel.XlBordersIndex.xlEdgeBottom,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             line1 = icond._CalendarArea_ExcelRowCount + icond._MilestoneArea_ExcelRowCount;
             helper.SetLine(
                 "A" + line1.ToString() + ":" + ToColumnString(icond._ImageColumnCount) + line1.ToString(),
-                Excel.XlBordersIndex.xlEdgeBottom,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
 
             // Item rows come in pairs after the calendar and milestone areas, so a hairline goes
             // under every second row until the last image row. The final edge comes from the
@@ -555,10 +555,10 @@ namespace ZalriTra.ExcelBarChart
             {
                 helper.SetLine(
                     "A" + line1.ToString() + ":" + ToColumnString(icond._ImageColumnCount) + line1.ToString(),
-                    Excel.XlBordersIndex.xlEdgeBottom,
-                    Excel.XlLineStyle.xlContinuous,
-                    Excel.XlBorderWeight.xlHairline,
-                    Excel.XlColorIndex.xlColorIndexAutomatic);
+                    ExcelInterop.XlBordersIndex.xlEdgeBottom,
+                    ExcelInterop.XlLineStyle.xlContinuous,
+                    ExcelInterop.XlBorderWeight.xlHairline,
+                    ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             }
         }
 
@@ -569,16 +569,16 @@ namespace ZalriTra.ExcelBarChart
         {
             helper.SetLine(
                 ToColumnString(icond._GroupNameArea_ExcelCell.Right - 1) + "1:" + ToColumnString(icond._GroupNameArea_ExcelCell.Right - 1) + icond._ImageExcelRowCount.ToString(),
-                Excel.XlBordersIndex.xlEdgeRight,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeRight,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             helper.SetLine(
                 ToColumnString(icond._BarchartArea_ExcelCell.Right - 1) + "1:" + ToColumnString(icond._BarchartArea_ExcelCell.Right - 1) + icond._ImageExcelRowCount.ToString(),
-                Excel.XlBordersIndex.xlEdgeRight,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeRight,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
         }
 
         private void CreateRemarksAreas()
@@ -611,10 +611,10 @@ namespace ZalriTra.ExcelBarChart
                 }
                 helper.SetLine(
                     ToColumnString(col) + "1:" + ToColumnString(col) + icond._ImageExcelRowCount.ToString(),
-                    Excel.XlBordersIndex.xlEdgeLeft,
-                    Excel.XlLineStyle.xlContinuous,
-                    Excel.XlBorderWeight.xlThin,
-                    Excel.XlColorIndex.xlColorIndexAutomatic);
+                    ExcelInterop.XlBordersIndex.xlEdgeLeft,
+                    ExcelInterop.XlLineStyle.xlContinuous,
+                    ExcelInterop.XlBorderWeight.xlThin,
+                    ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
             }
         }
 
@@ -624,25 +624,25 @@ namespace ZalriTra.ExcelBarChart
             string cell = ToColumnString(icond._GroupNameArea_ExcelCell.Left) + "1:" + ToColumnString(icond._GroupNameArea_ExcelCell.Left) + row2.ToString();
             helper.MergeCells(cell);
             helper.SetValue2(cell, "No.");
-            helper.SetValuePosition(cell, Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
+            helper.SetValuePosition(cell, ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
 
             row2 = icond._ImageExcelRowCount;
             helper.SetLine(
                 ToColumnString(icond._GroupNameArea_ExcelCell.Left) + "1:" + ToColumnString(icond._GroupNameArea_ExcelCell.Left) + row2.ToString(),
-                Excel.XlBordersIndex.xlEdgeRight,
-                Excel.XlLineStyle.xlContinuous,
-                Excel.XlBorderWeight.xlThin,
-                Excel.XlColorIndex.xlColorIndexAutomatic);
+                ExcelInterop.XlBordersIndex.xlEdgeRight,
+                ExcelInterop.XlLineStyle.xlContinuous,
+                ExcelInterop.XlBorderWeight.xlThin,
+                ExcelInterop.XlColorIndex.xlColorIndexAutomatic);
 
             row2 = icond._CalendarArea_ExcelCell.Bottom - 1;
             cell = ToColumnString(icond._GroupNameArea_ExcelCell.Left + 1) + "1:" + ToColumnString(icond._GroupNameArea_ExcelCell.Right - 2) + row2.ToString();
             helper.MergeCells(cell);
             helper.SetValue2(cell, Properties.Resources.LANG_MSG_ITEM);
-            helper.SetValuePosition(cell, Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
+            helper.SetValuePosition(cell, ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
             // Whole-column ranges, such as "C:C", center every cell in the number column and in
             // the last group-name column, not only the header cells.
-            helper.SetValuePosition(ToColumnString(icond._GroupNameArea_ExcelCell.Left) + ":" + ToColumnString(icond._GroupNameArea_ExcelCell.Left), Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
-            helper.SetValuePosition(ToColumnString(icond._GroupNameArea_ExcelCell.Right - 1) + ":" + ToColumnString(icond._GroupNameArea_ExcelCell.Right - 1), Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
+            helper.SetValuePosition(ToColumnString(icond._GroupNameArea_ExcelCell.Left) + ":" + ToColumnString(icond._GroupNameArea_ExcelCell.Left), ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
+            helper.SetValuePosition(ToColumnString(icond._GroupNameArea_ExcelCell.Right - 1) + ":" + ToColumnString(icond._GroupNameArea_ExcelCell.Right - 1), ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
         }
 
         private void WriteNumber()
@@ -674,7 +674,7 @@ namespace ZalriTra.ExcelBarChart
             cell = ToColumnString(icond._NoteArea_ExcelCell.Left) + "1:" + ToColumnString(icond._NoteArea_ExcelCell.Left) + row2.ToString();
             helper.MergeCells(cell);
             helper.SetValue2(cell, Properties.Resources.LANG_NOTE);
-            helper.SetValuePosition(cell, Excel.XlHAlign.xlHAlignCenter, Excel.XlVAlign.xlVAlignCenter);
+            helper.SetValuePosition(cell, ExcelInterop.XlHAlign.xlHAlignCenter, ExcelInterop.XlVAlign.xlVAlignCenter);
         }
 
         private static string ToColumnString(int column)

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Kouteizu.Network;
 using Kouteizu.NetworkCommand;
-using UserCondition;
+using static ZalriTra.ExcelBarChart.UserCondition;
 using ZalriTra.ExcelBarChart.Properties;
 
 namespace ZalriTra.ExcelBarChart

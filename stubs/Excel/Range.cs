@@ -73,15 +73,18 @@ namespace Microsoft.Office.Interop.Excel
             get { return sheet.ColumnWidth(Column); }
             set
             {
-                if (AllColumns)
+                sheet.ChangeCells(() =>
                 {
-                    sheet.columnWidths.Clear();
-                    sheet.defaultColumnWidth = value;
-                }
-                else
-                {
-                    foreach (int c in ColumnNumbers) sheet.columnWidths[c] = value;
-                }
+                    if (AllColumns)
+                    {
+                        sheet.columnWidths.Clear();
+                        sheet.defaultColumnWidth = value;
+                    }
+                    else
+                    {
+                        foreach (int n in ColumnNumbers) sheet.columnWidths[n] = value;
+                    }
+                });
             }
         }
 
@@ -91,15 +94,18 @@ namespace Microsoft.Office.Interop.Excel
             get { return sheet.RowHeight(Row); }
             set
             {
-                if (AllRows)
+                sheet.ChangeCells(() =>
                 {
-                    sheet.rowHeights.Clear();
-                    sheet.defaultRowHeight = value;
-                }
-                else
-                {
-                    foreach (int r in RowNumbers) sheet.rowHeights[r] = value;
-                }
+                    if (AllRows)
+                    {
+                        sheet.rowHeights.Clear();
+                        sheet.defaultRowHeight = value;
+                    }
+                    else
+                    {
+                        foreach (int n in RowNumbers) sheet.rowHeights[n] = value;
+                    }
+                });
             }
         }
 
@@ -225,7 +231,8 @@ namespace Microsoft.Office.Interop.Excel
         public override string ToString()
         {
             var parts = new List<string>();
-            if (HorizontalAlignment != null || VerticalAlignment != null) parts.Add("align " + HorizontalAlignment + " " + VerticalAlignment);
+            if (HorizontalAlignment != null) parts.Add("align " + HorizontalAlignment);
+            if (VerticalAlignment != null) parts.Add("align " + VerticalAlignment);
             if (Interior.ColorIndex != null) parts.Add("fill " + Interior);
             parts.AddRange(Borders.Select(b => "border " + b));
             return Address + ": " + string.Join("; ", parts);

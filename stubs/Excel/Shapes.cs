@@ -40,7 +40,6 @@ namespace Microsoft.Office.Interop.Excel
         {
             var box = new Shape(this, "TextBox", Left, Top, Width, Height);
             box.TextFrame.Orientation = Orientation;
-            box.Line.Visible = MsoTriState.msoFalse;
             return Add(box);
         }
 
@@ -138,6 +137,26 @@ namespace Microsoft.Office.Interop.Excel
         public void Delete()
         {
             shapes.items.Remove(this);
+        }
+
+        /// <summary>Moves the shape to the corners its cells give it; only an xlMoveAndSize shape
+        /// takes the new size (a line or a group keeps its size).</summary>
+        internal void Place(float left, float top, float right, float bottom)
+        {
+            Shift(left - Left, top - Top);
+            if (Placement == XlPlacement.xlMoveAndSize && Ends == null && GroupItems.Count == 0)
+            {
+                Width = right - left;
+                Height = bottom - top;
+            }
+        }
+
+        private void Shift(float dx, float dy)
+        {
+            Left += dx;
+            Top += dy;
+            if (Ends != null) Ends = new[] { Ends[0] + dx, Ends[1] + dy, Ends[2] + dx, Ends[3] + dy };
+            foreach (Shape item in GroupItems) item.Shift(dx, dy);
         }
 
         internal void Write(TextWriter writer, string indent)

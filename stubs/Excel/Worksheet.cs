@@ -59,6 +59,38 @@ namespace Microsoft.Office.Interop.Excel
             return (width < 1 ? Math.Round(width * 12) : Math.Round(width * 7 + 5)) * 0.75;
         }
 
+        private double ColumnPointsAt(int column) { return ColumnPoints(ColumnWidth(column)); }
+
+        /// <summary>Changes column widths or row heights keeping the shapes on their cells, as Excel
+        /// does: each keeps the cell and offset of its top-left corner, and an xlMoveAndSize shape
+        /// also those of its bottom-right corner; xlFreeFloating shapes stay.</summary>
+        internal void ChangeCells(Action change)
+        {
+            var anchors = Shapes.items.Where(s => s.Placement != XlPlacement.xlFreeFloating).Select(s => new
+            {
+                s, left = Anchor(s.Left, ColumnPointsAt), top = Anchor(s.Top, RowHeight),
+                right = Anchor(s.Left + s.Width, ColumnPointsAt), bottom = Anchor(s.Top + s.Height, RowHeight),
+            }).ToList();
+            change();
+            foreach (var a in anchors)
+            {
+                a.s.Place(Position(a.left, ColumnPointsAt), Position(a.top, RowHeight), Position(a.right, ColumnPointsAt), Position(a.bottom, RowHeight));
+            }
+        }
+
+        private static (int cell, double offset) Anchor(double at, Func<int, double> size)
+        {
+            int cell = 1;
+            double start = 0;
+            for (; start + size(cell) <= at && cell < MaxRows; cell++) start += size(cell);
+            return (cell, at - start);
+        }
+
+        private static float Position((int cell, double offset) anchor, Func<int, double> size)
+        {
+            return (float)(Enumerable.Range(1, anchor.cell - 1).Sum(size) + Math.Min(anchor.offset, size(anchor.cell)));
+        }
+
         internal RangeFormat Format(string address)
         {
             RangeFormat format = formats.Find(f => f.Address == address);
