@@ -1,8 +1,8 @@
 // Stand-in for the product library's KZCalendar: work patterns (calendars) built from the A_WPN rows.
 // A row (WNUM, dateFrom, dateUntil, timeFrom, timeUntil, szDayOfWeek, szType) gives the working time
 // timeFrom..timeUntil ("HH:mm"; an empty or "00:00" end is 24:00) on the days dateFrom..dateUntil,
-// on every day or only on the szDayOfWeek given (0-6 or a DayOfWeek name). A szType beginning with
-// "H" makes the row a holiday: it takes that time away instead. A pattern without rows always works.
+// on every day or only on the szDayOfWeek given (0-6 or a DayOfWeek name), as in Calendar.cs; szType
+// is not read. A pattern without rows always works; past its last row's day the time runs on the clock.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,8 +30,7 @@ namespace KZCalendar
             {
                 From = dateFrom.Date, Until = dateUntil.Date,
                 Start = Minutes(timeFrom), End = Minutes(timeUntil) == 0 ? 24 * 60 : Minutes(timeUntil),
-                Day = string.IsNullOrEmpty(dayOfWeek) ? (DayOfWeek?)null : (DayOfWeek)Enum.Parse(typeof(DayOfWeek), dayOfWeek, true),
-                Holiday = type != null && type.StartsWith("H", StringComparison.OrdinalIgnoreCase),
+                Day = ZalriTra.KzTools.Document.Calendar.ParseDayOfWeek(dayOfWeek),
             });
         }
 
@@ -68,13 +67,12 @@ namespace KZCalendar
             internal DateTime From, Until;
             internal int Start, End;
             internal DayOfWeek? Day;
-            internal bool Holiday;
         }
 
         internal readonly List<Record> records = new List<Record>();
         private readonly Dictionary<DateTime, List<(long from, long until)>> days = new Dictionary<DateTime, List<(long, long)>>();
 
-        public string Description { get; internal set; }
+        internal string Description { get; set; }
 
         public void Creation_Complete()
         {
@@ -105,17 +103,19 @@ namespace KZCalendar
         {
             if (durTicks <= 0 && !isStart) return startTicks;
             long left = Math.Max(0, durTicks);
-            DateTime first = new DateTime(startTicks).Date;
-            for (DateTime day = first; day < first.AddYears(100); day = day.AddDays(1))
+            long at = startTicks;
+            DateTime lastDay = records.Count == 0 ? DateTime.MaxValue.Date : records.Max(r => r.Until);
+            for (DateTime day = new DateTime(startTicks).Date; day <= lastDay; day = day.AddDays(1))
             {
                 foreach (var w in WorkingTime(day).Where(w => w.until > startTicks))
                 {
                     long from = Math.Max(w.from, startTicks);
                     if (left <= w.until - from) return from + left;
                     left -= w.until - from;
+                    at = w.until;
                 }
             }
-            throw new InvalidOperationException("The work pattern has no working time left: " + Description);
+            return at + left;
         }
 
         private List<(long from, long until)> WorkingTime(DateTime day)
@@ -125,7 +125,7 @@ namespace KZCalendar
             if (records.Count == 0) minutes = Enumerable.Repeat(true, minutes.Length).ToArray();
             foreach (Record r in records.Where(r => r.From <= day && day <= r.Until && (r.Day == null || r.Day == day.DayOfWeek)))
             {
-                for (int m = r.Start; m < r.End; m++) minutes[m] = !r.Holiday;
+                for (int m = r.Start; m < r.End; m++) minutes[m] = true;
             }
             time = new List<(long, long)>();
             for (int m = 0; m < minutes.Length; m++)

@@ -27,9 +27,9 @@ namespace Enterprise.Tests
             return new TransportFolder()
                 .Table("A_ODOC", "ACTIVE_VIEW,BGCAL", "1,1")
                 .Table("A_WPNDEF", "WNUM,WDES", "1,Weekdays")
-                .Table("A_WPN", new[] { "WNUM,dateFrom,dateUntil,timeFrom,timeUntil,szDayOfWeek,szType" }
-                    .Concat(Enumerable.Range(1, 5).Select(d => "1,2026/01/01,2026/12/31,08:00,17:00," + d + ","))
-                    .Concat(new[] { "1,2026/03/20,2026/03/20,,,,H" }).ToArray())
+                .Table("A_WPN", new[] { "WNUM,dateFrom,dateUntil,timeFrom,timeUntil,szDayOfWeek,szType",
+                        "1,2026/01/01,2026/03/19,08:00,17:00,5,", "1,2026/03/21,2026/12/31,08:00,17:00,5," }
+                    .Concat(Enumerable.Range(1, 4).Select(d => "1,2026/01/01,2026/12/31,08:00,17:00," + d + ",")).ToArray())
                 .Table("A_ACT", "S_STORED_OBJID,S_DES,S_ES,S_EF,S_ES2,S_EF2,S_PC,S_WPN,S_CSYM,S_LSYM,S_RSYM",
                     "A1,Design,2026/03/02 08:00,2026/03/13 17:00,2026/03/02 08:00,2026/03/11 17:00,50,1,1,1,1",
                     "A2,Build,2026/03/16 08:00,2026/03/27 17:00,,,0,1,1,1,1",
