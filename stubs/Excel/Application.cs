@@ -101,11 +101,8 @@ namespace Microsoft.Office.Interop.Excel
 
     public partial class Sheets : List<Worksheet>
     {
-        /// <summary>The sheet by its 1-based number or its name.</summary>
-        public Worksheet this[object index]
-        {
-            get { return index is string name ? Find(s => s.Name == name) : base[Convert.ToInt32(index) - 1]; }
-        }
+        /// <summary>The sheet by its 1-based number.</summary>
+        public new Worksheet this[int index] { get { return base[index - 1]; } }
     }
 
     public partial class Styles

@@ -28,7 +28,6 @@ namespace Microsoft.Office.Interop.Excel
         public int Column { get; }
         internal int LastRow { get; }
         internal int LastColumn { get; }
-        public Worksheet Worksheet { get { return sheet; } }
 
         /// <summary>"A1" style: "A:C" for whole columns, "5:10" for whole rows.</summary>
         public string Address
@@ -59,13 +58,8 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Width in points: the sum of the columns.</summary>
         public double Width { get { return ColumnNumbers.Sum(c => Worksheet.ColumnPoints(sheet.ColumnWidth(c))); } }
 
-        /// <summary>Height in points: the sum of the rows.</summary>
-        public double Height { get { return RowNumbers.Sum(r => sheet.RowHeight(r)); } }
-
         /// <summary>Distance in points from the top of the sheet: the sum of the rows above.</summary>
         public double Top { get { return Enumerable.Range(1, Row - 1).Sum(r => sheet.RowHeight(r)); } }
-
-        public double Left { get { return Enumerable.Range(1, Column - 1).Sum(c => Worksheet.ColumnPoints(sheet.ColumnWidth(c))); } }
 
         /// <summary>The width in characters of the first column (Excel gives null when the columns differ).</summary>
         public double ColumnWidth

@@ -14,8 +14,6 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly List<Shape> items = new List<Shape>();
         private int created;
 
-        public int Count { get { return items.Count; } }
-
         /// <summary>The shape by its 1-based place in the z-order or its name.</summary>
         public Shape Item(object index)
         {
@@ -76,8 +74,6 @@ namespace Microsoft.Office.Interop.Excel
             this.members = members;
         }
 
-        public int Count { get { return members.Count; } }
-
         /// <summary>Replaces the shapes by one group holding them, placed where the frontmost was.</summary>
         public Shape Group()
         {
@@ -130,13 +126,6 @@ namespace Microsoft.Office.Interop.Excel
             int to = ZOrderCmd == MsoZOrderCmd.msoBringToFront ? shapes.items.Count : ZOrderCmd == MsoZOrderCmd.msoSendToBack ? 0
                 : Math.Max(0, Math.Min(shapes.items.Count, place + (ZOrderCmd == MsoZOrderCmd.msoBringForward ? 1 : -1)));
             shapes.items.Insert(to, this);
-        }
-
-        public void Select(object Replace = null) { }
-
-        public void Delete()
-        {
-            shapes.items.Remove(this);
         }
 
         /// <summary>Moves the shape to the corners its cells give it; only an xlMoveAndSize shape
