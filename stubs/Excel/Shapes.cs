@@ -14,8 +14,6 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly List<Shape> items = new List<Shape>();
         private int created;
 
-        public int Count { get { return items.Count; } }
-
         /// <summary>The shape by its 1-based place in the z-order or its name.</summary>
         public Shape Item(object index)
         {
@@ -40,7 +38,6 @@ namespace Microsoft.Office.Interop.Excel
         {
             var box = new Shape(this, "TextBox", Left, Top, Width, Height);
             box.TextFrame.Orientation = Orientation;
-            box.Line.Visible = MsoTriState.msoFalse;
             return Add(box);
         }
 
@@ -76,8 +73,6 @@ namespace Microsoft.Office.Interop.Excel
             this.shapes = shapes;
             this.members = members;
         }
-
-        public int Count { get { return members.Count; } }
 
         /// <summary>Replaces the shapes by one group holding them, placed where the frontmost was.</summary>
         public Shape Group()
@@ -133,11 +128,24 @@ namespace Microsoft.Office.Interop.Excel
             shapes.items.Insert(to, this);
         }
 
-        public void Select(object Replace = null) { }
-
-        public void Delete()
+        /// <summary>Moves the shape to the corners its cells give it; only an xlMoveAndSize shape
+        /// takes the new size (a line or a group keeps its size).</summary>
+        internal void Place(float left, float top, float right, float bottom)
         {
-            shapes.items.Remove(this);
+            Shift(left - Left, top - Top);
+            if (Placement == XlPlacement.xlMoveAndSize && Ends == null && GroupItems.Count == 0)
+            {
+                Width = right - left;
+                Height = bottom - top;
+            }
+        }
+
+        private void Shift(float dx, float dy)
+        {
+            Left += dx;
+            Top += dy;
+            if (Ends != null) Ends = new[] { Ends[0] + dx, Ends[1] + dy, Ends[2] + dx, Ends[3] + dy };
+            foreach (Shape item in GroupItems) item.Shift(dx, dy);
         }
 
         internal void Write(TextWriter writer, string indent)

@@ -111,12 +111,12 @@ namespace Kouteizu.Network
         public DateTime GetProjectEditUntil() { return KZConvert.To<DateTime>(GetOption("EDIT_UNTIL")); }
         public DateTime GetTimeNow() { return KZConvert.To<DateTime>(GetOption("TIME_NOW")); }
 
-        /// <summary>The title of a view, from the table A_VIEW (ID, NAME); the enum name when it has none.</summary>
+        /// <summary>The title of a view, from the table A_VIEW (ID, NAME); null when it has none.</summary>
         public string GetViewName(TreeId id)
         {
             DataTable table = KZDataSet.Tables["A_VIEW"];
             DataRow row = table?.Rows.Cast<DataRow>().FirstOrDefault(r => KZConvert.To<int>(r["ID"]) == (int)id);
-            return row != null ? KZConvert.To<string>(row["NAME"]) : id.ToString();
+            return row != null ? KZConvert.To<string>(row["NAME"]) : null;
         }
 
         internal IEnumerable<AbstractBar> AllBars()
@@ -250,6 +250,12 @@ namespace Kouteizu.Network
         public DateTime GetES(int k) { return S_ES[k]; }
         public DateTime GetEF(int k) { return S_EF[k]; }
 
+        /// <summary>An activity bar sits on the rows of the five activity views; a group's summary bar on none.</summary>
+        public bool CanAttachToTreeNode(TreeId id)
+        {
+            return !IsGroupBar() && id >= TreeId.Cts1 && id <= TreeId.Cts5;
+        }
+
         public void SetTreeNode(TreeId id, KzTreeNode node)
         {
             KzTreeNode old = GetTreeNode(id);
@@ -292,9 +298,6 @@ namespace Kouteizu.Network
             int whole = Owner?.S_DU ?? 0;
             return (S_DUR ?? 0) != 0 ? S_DUR.Value : Math.Max(0, whole - (S_LEADR ?? 0));
         }
-
-        public override DateTime GetES() { return GetActivityBar().S_ES[0].AddMinutes(S_LEADR ?? 0); }
-        public override DateTime GetEF() { return GetES().AddMinutes(GetActualDu()); }
     }
 
     /// <summary>A link Precedence → Subsequent of type S_TYPEC (0 FS, 1 SS, 2 FF, 3 SF), lag S_DUC minutes.</summary>
