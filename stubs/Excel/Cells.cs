@@ -67,6 +67,14 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
+        internal Worksheet Sheet { get { return sheet; } }
+
+        /// <summary>Distance in points from the sheet's left edge: the sum of the columns before.</summary>
+        public double Left { get { return Enumerable.Range(1, Column - 1).Sum(c => Worksheet.ColumnPoints(sheet.ColumnWidth(c))); } }
+
+        /// <summary>Height in points: the sum of the rows.</summary>
+        public double Height { get { return Enumerable.Range(Row, LastRow - Row + 1).Sum(r => sheet.RowHeight(r)); } }
+
         public object Value { get { return Value2; } set { Value2 = value; } }
 
         /// <summary>The formula is kept as the cell's content; the stand-in does not calculate.</summary>
@@ -90,6 +98,8 @@ namespace Microsoft.Office.Interop.Excel
 
     public partial class Sheets
     {
+        public Worksheet this[string name] { get { return Find(s => s.Name == name); } }
+
         /// <summary>A new sheet after After, else before Before, else before the first sheet; named
         /// Sheet1, Sheet2, … by the number of sheets.</summary>
         public Worksheet Add(object Before, object After, object Count, object Type)

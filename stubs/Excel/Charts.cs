@@ -43,6 +43,8 @@ namespace Microsoft.Office.Interop.Excel
     public partial class Shape
     {
         public Chart Chart { get; internal set; }
+
+        public void Select(object Replace = null) { }
     }
 
     public partial class LineFormat
@@ -83,8 +85,8 @@ namespace Microsoft.Office.Interop.Excel
             series.Clear();
             for (int i = 0; i < count; i++)
             {
-                series.Add(byRows ? new Series(Source.Worksheet, Source.Row + i, Source.Column, Source.Row + i, Source.LastColumn)
-                    : new Series(Source.Worksheet, Source.Row, Source.Column + i, Source.LastRow, Source.Column + i));
+                series.Add(byRows ? new Series(Source.Sheet, Source.Row + i, Source.Column, Source.Row + i, Source.LastColumn)
+                    : new Series(Source.Sheet, Source.Row, Source.Column + i, Source.LastRow, Source.Column + i));
             }
         }
 
@@ -96,7 +98,7 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void Write(TextWriter writer, string name)
         {
-            writer.WriteLine(string.Format("  {0}: {1}, style {2}, source {3}", name, ChartType, Style, source == null ? "none" : source.Worksheet.Name + "!" + source.Address));
+            writer.WriteLine(string.Format("  {0}: {1}, style {2}, source {3}", name, ChartType, Style, source == null ? "none" : source.Sheet.Name + "!" + source.Address));
             writer.WriteLine("    plot area inside " + PlotArea);
             foreach (var axis in axes.OrderBy(a => a.Key)) writer.WriteLine("    axis " + axis.Key + ": " + axis.Value);
             foreach (Series s in series) writer.WriteLine("    series " + s);

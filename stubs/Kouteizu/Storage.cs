@@ -29,7 +29,7 @@ namespace Kouteizu.Network
             "RN", "ID", "WNUM", "UNIT_CAL", "UNIT_RES", "UNIT_DU", "BGCAL", "ACTIVE_VIEW", "S_STATUS", "S_GROUP", "S_UNSORTED",
             "S_DU", "S_CDU", "S_RDU", "S_PC", "S_WPN", "S_TFLOAT", "S_LATEST", "S_NO_ANALYSE", "S_HOMETREEID",
             "S_LEADR", "S_DUR", "S_PROTYPE", "S_TYPEC", "S_DUC", "S_THICK",
-            "S_CSYM", "S_LSYM", "S_RSYM",
+            "S_CSYM", "S_LSYM", "S_RSYM", "S_CCOL",
         };
 
         /// <summary>The type a column's cells hold.</summary>
@@ -96,6 +96,7 @@ namespace Kouteizu.Network
                     S_STATUS = (NODESTATUS)Get<int>(row, "S_STATUS"),
                     S_NOTE = Notes(row),
                     S_CSYM = new[] { Get<int>(row, "S_CSYM") }, S_LSYM = new[] { Get<int>(row, "S_LSYM") }, S_RSYM = new[] { Get<int>(row, "S_RSYM") },
+                    S_CCOL = new[] { Get<int>(row, "S_CCOL") },
                 };
                 doc.ActivityBars.Add(bar);
                 bars[bar.S_STORED_OBJID] = bar;
@@ -188,11 +189,11 @@ namespace Kouteizu.Network
             string[] notes = Enumerable.Range(1, 10).Select(i => "S_NOTE" + i).ToArray();
 
             DataTable act = NewTable(set, "A_ACT", new[] { "S_STORED_OBJID", "S_CODE", "S_DES", "S_ES", "S_EF", "S_ES2", "S_EF2", "S_DU", "S_CDU", "S_RDU",
-                "S_PC", "S_QTY", "S_WPN", "S_TFLOAT", "S_LATEST", "S_NO_ANALYSE", "S_HOMETREEID", "S_STATUS", "S_CSYM", "S_LSYM", "S_RSYM" }.Concat(notes));
+                "S_PC", "S_QTY", "S_WPN", "S_TFLOAT", "S_LATEST", "S_NO_ANALYSE", "S_HOMETREEID", "S_STATUS", "S_CSYM", "S_LSYM", "S_RSYM", "S_CCOL" }.Concat(notes));
             foreach (ActivityBar b in doc.ActivityBars)
             {
                 act.Rows.Add(new object[] { b.S_STORED_OBJID, b.S_CODE, b.S_DES, b.S_ES[0], b.S_EF[0], b.S_ES[1], b.S_EF[1], b.S_DU, b.S_CDU, b.S_RDU,
-                    b.S_PC, b.S_QTY, b.S_WPN, b.S_TFLOAT, b.S_LATEST, b.S_NO_ANALYSE, b.S_HOMETREEID, (int)b.S_STATUS, b.S_CSYM[0], b.S_LSYM[0], b.S_RSYM[0] }.Concat(b.S_NOTE).Select(Db).ToArray());
+                    b.S_PC, b.S_QTY, b.S_WPN, b.S_TFLOAT, b.S_LATEST, b.S_NO_ANALYSE, b.S_HOMETREEID, (int)b.S_STATUS, b.S_CSYM[0], b.S_LSYM[0], b.S_RSYM[0], b.S_CCOL[0] }.Concat(b.S_NOTE).Select(Db).ToArray());
             }
             DataTable res = NewTable(set, "A_RES", new[] { "S_STORED_OBJID", "S_OWNER_OBJID", "S_RES_CODE", "S_QTY", "S_LEADR", "S_DUR", "S_PROTYPE" });
             foreach (ResourceBar r in doc.ResourceBars)
