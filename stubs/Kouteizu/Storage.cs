@@ -3,7 +3,7 @@
 //   A_NODE<v>(S_STORED_NODEID, S_CODE, S_DES, S_STATUS, S_GROUP, S_UNSORTED, S_NOTE1..10) the rows of view v,
 //   A_TREE<v>(S_STORED_NODEID, S_PARENT_STORED_NODEID) their order and parents (the root has no parent),
 //   A_REL<v>(S_STORED_OBJID, S_STORED_NODEID) the row each bar sits on,
-//   A_ACT activity bars, A_RES resource bars, A_CON constraints,
+//   A_ACT activity bars, A_RES resource bars, A_CON constraints (S_THICK: thick in view n at bit n),
 //   A_ODOC (one row) the document options, A_VIEW(ID, NAME) the view titles;
 // v is R (view All, the resources), 1..5, MS (Milestone), LS (List), EVM.
 using System;
@@ -28,13 +28,13 @@ namespace Kouteizu.Network
         {
             "RN", "ID", "WNUM", "UNIT_CAL", "UNIT_RES", "UNIT_DU", "BGCAL", "ACTIVE_VIEW", "S_STATUS", "S_GROUP", "S_UNSORTED",
             "S_DU", "S_CDU", "S_RDU", "S_PC", "S_WPN", "S_TFLOAT", "S_LATEST", "S_NO_ANALYSE", "S_HOMETREEID",
-            "S_LEADR", "S_DUR", "S_PROTYPE", "S_TYPEC", "S_DUC",
+            "S_LEADR", "S_DUR", "S_PROTYPE", "S_TYPEC", "S_DUC", "S_THICK",
+            "S_CSYM", "S_LSYM", "S_RSYM", "S_CCOL",
         };
 
-        /// <summary>The type a column's cells hold; A_GLOBAL's status is unsigned.</summary>
+        /// <summary>The type a column's cells hold.</summary>
         internal static Type ColumnType(string table, string column)
         {
-            if (table == "A_GLOBAL" && column == "S_STATUS") return typeof(uint);
             if (UPStringColumns.Contains(column)) return typeof(UPString);
             if (DateColumns.Contains(column)) return typeof(DateTime);
             if (DoubleColumns.Contains(column)) return typeof(double);
@@ -95,6 +95,8 @@ namespace Kouteizu.Network
                     S_HOMETREEID = Get<int?>(row, "S_HOMETREEID") ?? -1,
                     S_STATUS = (NODESTATUS)Get<int>(row, "S_STATUS"),
                     S_NOTE = Notes(row),
+                    S_CSYM = new[] { Get<int>(row, "S_CSYM") }, S_LSYM = new[] { Get<int>(row, "S_LSYM") }, S_RSYM = new[] { Get<int>(row, "S_RSYM") },
+                    S_CCOL = new[] { Get<int>(row, "S_CCOL") },
                 };
                 doc.ActivityBars.Add(bar);
                 bars[bar.S_STORED_OBJID] = bar;
@@ -122,6 +124,7 @@ namespace Kouteizu.Network
                     S_TYPEC = Get<int>(row, "S_TYPEC"),
                     S_DUC = Get<int>(row, "S_DUC"),
                     WorkPattern = Get<int>(row, "S_WPN"),
+                    S_THICK = Get<int>(row, "S_THICK"),
                     S_NOTE = Notes(row),
                 };
                 constraint.Attach((ActivityBar)bars[Get<UPString>(row, "S_PRE_OBJID")], (ActivityBar)bars[Get<UPString>(row, "S_SUC_OBJID")]);
@@ -186,21 +189,21 @@ namespace Kouteizu.Network
             string[] notes = Enumerable.Range(1, 10).Select(i => "S_NOTE" + i).ToArray();
 
             DataTable act = NewTable(set, "A_ACT", new[] { "S_STORED_OBJID", "S_CODE", "S_DES", "S_ES", "S_EF", "S_ES2", "S_EF2", "S_DU", "S_CDU", "S_RDU",
-                "S_PC", "S_QTY", "S_WPN", "S_TFLOAT", "S_LATEST", "S_NO_ANALYSE", "S_HOMETREEID", "S_STATUS" }.Concat(notes));
+                "S_PC", "S_QTY", "S_WPN", "S_TFLOAT", "S_LATEST", "S_NO_ANALYSE", "S_HOMETREEID", "S_STATUS", "S_CSYM", "S_LSYM", "S_RSYM", "S_CCOL" }.Concat(notes));
             foreach (ActivityBar b in doc.ActivityBars)
             {
                 act.Rows.Add(new object[] { b.S_STORED_OBJID, b.S_CODE, b.S_DES, b.S_ES[0], b.S_EF[0], b.S_ES[1], b.S_EF[1], b.S_DU, b.S_CDU, b.S_RDU,
-                    b.S_PC, b.S_QTY, b.S_WPN, b.S_TFLOAT, b.S_LATEST, b.S_NO_ANALYSE, b.S_HOMETREEID, (int)b.S_STATUS }.Concat(b.S_NOTE).Select(Db).ToArray());
+                    b.S_PC, b.S_QTY, b.S_WPN, b.S_TFLOAT, b.S_LATEST, b.S_NO_ANALYSE, b.S_HOMETREEID, (int)b.S_STATUS, b.S_CSYM[0], b.S_LSYM[0], b.S_RSYM[0], b.S_CCOL[0] }.Concat(b.S_NOTE).Select(Db).ToArray());
             }
             DataTable res = NewTable(set, "A_RES", new[] { "S_STORED_OBJID", "S_OWNER_OBJID", "S_RES_CODE", "S_QTY", "S_LEADR", "S_DUR", "S_PROTYPE" });
             foreach (ResourceBar r in doc.ResourceBars)
             {
                 res.Rows.Add(new object[] { r.S_STORED_OBJID, r.GetActivityBar().S_STORED_OBJID, r.S_RES_CODE, r.S_QTY, r.S_LEADR, r.S_DUR, r.S_PROTYPE }.Select(Db).ToArray());
             }
-            DataTable con = NewTable(set, "A_CON", new[] { "S_PRE_OBJID", "S_SUC_OBJID", "S_TYPEC", "S_DUC", "S_WPN" }.Concat(notes));
+            DataTable con = NewTable(set, "A_CON", new[] { "S_PRE_OBJID", "S_SUC_OBJID", "S_TYPEC", "S_DUC", "S_WPN", "S_THICK" }.Concat(notes));
             foreach (Constraint c in doc.Constraints)
             {
-                con.Rows.Add(new object[] { c.Precedence.S_STORED_OBJID, c.Subsequent.S_STORED_OBJID, c.S_TYPEC, c.S_DUC, c.WorkPattern }.Concat(c.S_NOTE).Select(Db).ToArray());
+                con.Rows.Add(new object[] { c.Precedence.S_STORED_OBJID, c.Subsequent.S_STORED_OBJID, c.S_TYPEC, c.S_DUC, c.WorkPattern, c.S_THICK }.Concat(c.S_NOTE).Select(Db).ToArray());
             }
 
             foreach (TreeId id in KZDocument.TreeIds)

@@ -34,9 +34,9 @@ namespace Enterprise.Tests
             return new TransportFolder()
                 .Table("A_ODOC", "UNIT_CAL", "60")
                 .Table("A_RDEF", "CODE,DES", "W1,作業者1")
-                .Table("A_WPN", new[] { "WNUM,dateFrom,dateUntil,timeFrom,timeUntil,szDayOfWeek,szType" }.Concat(calendar ? new[] {
-                    "0,2026/01/01,2026/12/31,08:00,12:00,,W", "0,2026/01/01,2026/12/31,13:00,17:00,,W",
-                    "0,2026/01/01,2026/12/31,,,Saturday,H", "0,2026/01/01,2026/12/31,,,Sunday,H" } : new string[0]).ToArray())
+                .Table("A_WPN", new[] { "WNUM,dateFrom,dateUntil,timeFrom,timeUntil,szDayOfWeek,szType" }.Concat(
+                    from day in Enumerable.Range(calendar ? 1 : 0, calendar ? 5 : 0) from time in new[] { "08:00,12:00", "13:00,17:00" }
+                    select "0,2026/01/01,2026/12/31," + time + "," + day + ",").ToArray())
                 .Table("A_ACT", "S_STORED_OBJID,S_DES,S_ES,S_EF,S_DU",
                     "A1,切削,2026/03/02 08:00:00,2026/03/02 12:00:00,240", "A2,研磨,2026/03/01 20:00:00,2026/03/02 00:00:00,240")
                 .Table("A_RES", "S_STORED_OBJID,S_OWNER_OBJID,S_RES_CODE,S_QTY", "RB1,A1,W1,1")
@@ -192,16 +192,56 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void DeleteRemovesTheRowWithItsSubtree()
+        public void DeleteAsksThenRemovesTheSelectedRowWithItsSubtree()
         {
             using (var doc = Document())
             using (var window = Open(doc.Path))
             {
+                TreeView tree = Get<TreeView>(window, "treeOrderList");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                var asked = MessageBoxes.Answer(() => Call(window, "OnContextMenuItemClicked_Delete", null, EventArgs.Empty), DialogResult.Yes);
+                Assert.Equal(new[] { "削除: '部品X'と関連バーを削除してよろしいですか？" }, asked);
                 KZDocument d = Doc(window);
-                Call(window, "DeleteNode", d.GetRootNode(TreeId.WBS).Nodes[0].Nodes[0]);
                 Assert.Equal("A100:製番A|:未分類", Rows(d.GetRootNode(TreeId.WBS)));
                 Assert.Null(d.ActivityBars[0].GetTreeNode(TreeId.WBS));
-                Assert.Equal(0, Get<TreeView>(window, "treeOrderList").Nodes[0].Nodes.Count);
+                Assert.Equal(0, tree.Nodes[0].Nodes.Count);
+            }
+        }
+
+        [Fact]
+        public void ADuplicateCodeIsAddedOnlyWhenConfirmed()
+        {
+            using (var doc = Document())
+            using (var window = Open(doc.Path))
+            {
+                Get<TextBox>(window, "textCODE").Text = "A100";
+                Get<TextBox>(window, "textDES").Text = "製番A2";
+                var asked = MessageBoxes.Answer(() => Assert.False(window.AddNewOrder(false)), DialogResult.Cancel);
+                Assert.Equal(new[] { "確認: 指定された製番（グループＩＤ）は、使われていますがよろしいですか？" }, asked);
+                Assert.Equal(2, Doc(window).GetRootNode(TreeId.WBS).Nodes.Count);
+                MessageBoxes.Answer(() => Assert.True(window.AddNewOrder(false)), DialogResult.OK);
+                Assert.Equal(3, Doc(window).GetRootNode(TreeId.WBS).Nodes.Count);
+            }
+        }
+
+        [Fact]
+        public void FileDeleteAsksThenDeletesTheSelectedTemplates()
+        {
+            using (var doc = Document())
+            using (var dir = new TransportFolder())
+            using (var window = Open(doc.Path))
+            {
+                string file = Template(dir, "a.kzt", "Z1", "工程Z", "2020/01/01", 60, "2020/01/01", 60);
+                Template(dir, "b.kzt", "Z1", "工程Z", "2020/01/01", 60, "2020/01/01", 60);
+                Get<TextBox>(window, "textSharedFolderPath").Text = dir.Path;
+                window.RecreateKZTListViewShared();
+                ListView list = Get<ListView>(window, "listViewShared");
+                Select(list, "a.kzt");
+                // The menu as opened on the list (Mono keeps its source control in this field).
+                typeof(ContextMenuStrip).GetField("source_control", Any).SetValue(Get<ContextMenuStrip>(window, "contextMenuForKzd"), list);
+                var asked = MessageBoxes.Answer(() => Call(window, "OnMenuFileDeleteClick", Get<ToolStripMenuItem>(window, "mnuFileDelete"), EventArgs.Empty), DialogResult.Yes);
+                Assert.Equal(new[] { "ファイル削除: 選択されているファイルを削除してもよろしいですか？" }, asked);
+                Assert.Equal(new[] { "b.kzt" }, Directory.GetFiles(dir.Path).Select(Path.GetFileName));
             }
         }
 
@@ -322,6 +362,8 @@ namespace Enterprise.Tests
         [Fact]
         public void InstallWritesTheToolRowIntoTheApplicationsToolList()
         {
+            // Mono fixes HKLM's folder at its first use: take the test store that Part006Tests sets up.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Part006Tests).TypeHandle);
             using (var home = new TransportFolder())
             {
                 string option = Path.Combine(home.Path, "localdata", "ifnew", "option");
