@@ -27,7 +27,7 @@ namespace Enterprise.Tests
         private static string Plan(TransportFolder dir, string name = "plan.kzd")
         {
             using (var doc = new TransportFolder()
-                .Table("A_ODOC", "EDIT_FROM,UNIT_DU", "2026/02/01,1440")
+                .Table("A_ODOC", "EDIT_FROM,UNIT_DU,UNIT_CAL,UNIT_RES", "2026/02/01,1440,1440,1440")
                 .Table("A_VIEW", "ID,NAME", "1,WBS")
                 .Table("A_RDEF", "CODE,DES", "W1,溶接工", "P1,塗装工")
                 .Table("A_WPNDEF", "WNUM,WDES", "0,標準", "1,土日休み")

@@ -42,14 +42,11 @@ namespace CopyHierarchy.Document
             return KZConvert.To<int>(table.Rows[0][column]);
         }
 
-        /// <summary>Minutes of the unit durations are shown and entered in (UNIT_DU; a day by default).</summary>
-        public int DurationDisplayUnit { get { return Option("UNIT_DU", Unit.Day); } }
+        /// <summary>Minutes of the unit durations are shown and entered in.</summary>
+        public int DurationDisplayUnit { get { return new UranCommand(this).DurationDisplayUnit; } }
 
-        /// <summary>Minutes dates are rounded to (UNIT_CAL; a day by default, so no times are shown).</summary>
-        public int CalendarUnit { get { return Option("UNIT_CAL", Unit.Day); } }
-
-        /// <summary>Minutes of one resource unit (UNIT_RES; a day by default).</summary>
-        public int GetResourceUnit() { return Option("UNIT_RES", Unit.Day); }
+        /// <summary>Minutes dates are rounded to; below a day the grids show times.</summary>
+        public int CalendarUnit { get { return new UranCommand(this).CalendarUnit; } }
 
         /// <summary>Resource quantities may be given as totals (RES_TOTAL, on by default).</summary>
         public bool TotalResourceUsable { get { return Option("RES_TOTAL", 1) != 0; } }
