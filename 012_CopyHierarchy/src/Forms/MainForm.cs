@@ -54,6 +54,7 @@ namespace CopyHierarchy.Forms
             var empty = new UranDocument();
             new UranCommand(empty).InitializeDocument();
             SetDocument(empty, null);
+            Application.Idle += OnIdle;
         }
 
         /// <summary>The first window: opens the document the command line names.</summary>
@@ -113,7 +114,11 @@ namespace CopyHierarchy.Forms
 
         private void UpdateTitle()
         {
-            Text = Resources.LANG_TITLE + " - " + ProjectName + (document.Modified ? " *" : "");
+            string title = Resources.LANG_TITLE + " - " + ProjectName + (document.Modified ? " *" : "");
+            if (Text != title)
+            {
+                Text = title;
+            }
         }
 
         private string ProjectName
@@ -235,8 +240,15 @@ namespace CopyHierarchy.Forms
             e.Cancel = answer == DialogResult.Cancel || (answer == DialogResult.Yes && !Save(false));
         }
 
+        /// <summary>Keeps the changed mark of the title up to date after edits in the grid.</summary>
+        private void OnIdle(object sender, EventArgs e)
+        {
+            UpdateTitle();
+        }
+
         private void FormClosedMainForm(object sender, FormClosedEventArgs e)
         {
+            Application.Idle -= OnIdle;
             view?.Dispose();
             FormManager.RemoveForm(id);
         }
