@@ -104,8 +104,6 @@ namespace ZalriTra.GanttWithSCurve {
                 progressBar.Value = 0;
                 progressBar.Maximum = builder.TotalSteps;
                 builder.CreateBarChart();
-            } catch (Util.PmtcException ex) {
-                MessageBox.Show(this, ex.Message, Text);
             } catch (ApplicationException ex) {
                 MessageBox.Show(this, ex.Message, Text);
             }

@@ -86,10 +86,9 @@ namespace PMTC
 			foreach (GroupItem item in items)
 			{
 				var trendCurve = new TrendCurve(manager);
-				List<ActivityBar> planned = item.PlannedBars ?? new List<ActivityBar>();
-				if (planned.Any())
+				if (item.PlannedBars != null)
 				{
-					trendCurve.BuildPlannedSeries(planned, newParams.MinDate, planned.Max(bar => bar.S_EF[1]), manager.Today);
+					trendCurve.BuildPlannedSeries(item.PlannedBars, newParams.MinDate, item.PlannedBars.Max(bar => bar.S_EF[1]), manager.Today);
 				}
 				trendCurve.BuildActualSeries(item.ActualBars, newParams.MinDate, item.ActualBars.Max(bar => bar.S_EF[0]), manager.Today);
 				item.GroupSeries = new GroupSeries(item.Name, trendCurve, newParams.MinDate, newParams.MaxDate);

@@ -10,7 +10,6 @@ namespace ZalriTra.ExcelBarChart.Excel
     public class LineShape : ShapeObject
     {
         public LineShape(ExcelHelper helper, PointF from, PointF to, float weight, bool dashed, Color color)
-            : base(helper)
         {
             objShape = helper.Sheet.Shapes.AddLine(from.X, from.Y, to.X, to.Y);
             objShape.Line.ForeColor.RGB = ColorTranslator.ToOle(color);
@@ -25,7 +24,6 @@ namespace ZalriTra.ExcelBarChart.Excel
     public class FilledShape : ShapeObject
     {
         protected FilledShape(ExcelHelper helper, MsoAutoShapeType type, RectangleF rect, Color border, Color inside)
-            : base(helper)
         {
             objShape = helper.Sheet.Shapes.AddShape(type, rect.Left, rect.Top, rect.Width, rect.Height);
             objShape.Line.ForeColor.RGB = ColorTranslator.ToOle(border);

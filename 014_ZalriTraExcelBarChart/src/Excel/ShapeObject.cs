@@ -10,13 +10,7 @@ namespace ZalriTra.ExcelBarChart.Excel
     /// </summary>
     public class ShapeObject
     {
-        protected ExcelHelper Helper { get; }
         protected Shape objShape;
-
-        protected ShapeObject(ExcelHelper helper)
-        {
-            Helper = helper;
-        }
 
         public string Name { get { return objShape.Name; } }
 
@@ -46,7 +40,6 @@ namespace ZalriTra.ExcelBarChart.Excel
     public class GroupShape : ShapeObject
     {
         public GroupShape(ExcelHelper helper, IEnumerable<ShapeObject> shapes)
-            : base(helper)
         {
             objShape = helper.Sheet.Shapes.get_Range(shapes.Select(s => s.Name).ToArray()).Group();
         }

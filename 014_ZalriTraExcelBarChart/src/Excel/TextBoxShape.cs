@@ -1,6 +1,5 @@
 using System.Drawing;
 using Microsoft.Office.Core;
-using Font = System.Drawing.Font;
 
 namespace ZalriTra.ExcelBarChart.Excel
 {
@@ -10,7 +9,6 @@ namespace ZalriTra.ExcelBarChart.Excel
     public class TextBoxShape : ShapeObject
     {
         protected TextBoxShape(ExcelHelper helper, MsoTextOrientation orientation, string text, RectangleF rect, Font font)
-            : base(helper)
         {
             objShape = helper.Sheet.Shapes.AddTextbox(orientation, rect.Left, rect.Top, rect.Width, rect.Height);
             objShape.Line.Visible = MsoTriState.msoFalse;
