@@ -9,8 +9,8 @@ using System.Linq;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public enum SeriesChartType { Point, Line, Column }
-    public enum LabelMarkStyle { None, SideMark, LineSideMark, Box }
+    public enum SeriesChartType { Line }
+    public enum LabelMarkStyle { None, SideMark }
 
     /// <summary>A list whose items are also found by name.</summary>
     public class NamedCollection<T> : List<T> where T : INamed
@@ -40,7 +40,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Name { get; set; }
         public string ChartArea { get; set; }
         public string Legend { get; set; }
-        public SeriesChartType ChartType { get; set; } = SeriesChartType.Column;
+        public SeriesChartType ChartType { get; set; }
         public int BorderWidth { get; set; } = 1;
         public bool Enabled { get; set; } = true;
         public Color Color { get; set; } = Color.Empty;
@@ -49,27 +49,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class CustomLabel
     {
-        public CustomLabel() { }
-
         public CustomLabel(double fromPosition, double toPosition, string text, int rowIndex, LabelMarkStyle markStyle)
         {
             FromPosition = fromPosition;
             ToPosition = toPosition;
             Text = text;
             RowIndex = rowIndex;
-            LabelMark = markStyle;
         }
 
         public double FromPosition { get; set; }
         public double ToPosition { get; set; }
         public string Text { get; set; }
         public int RowIndex { get; set; }
-        public LabelMarkStyle LabelMark { get; set; }
     }
 
     public class Axis
     {
-        public string Title { get; set; }
         public List<CustomLabel> CustomLabels { get; } = new List<CustomLabel>();
     }
 
@@ -79,7 +74,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ChartArea(string name) { Name = name; }
         public string Name { get; set; }
         public Axis AxisX { get; } = new Axis();
-        public Axis AxisY { get; } = new Axis();
     }
 
     public class Legend : INamed

@@ -17,7 +17,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Application()
         {
-            Workbooks = new Workbooks(this);
+            Workbooks = new Workbooks();
         }
 
         public Workbooks Workbooks { get; }
@@ -48,13 +48,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public partial class Workbooks : List<Workbook>
     {
-        private readonly Application application;
         private int added;
-
-        internal Workbooks(Application application)
-        {
-            this.application = application;
-        }
 
         /// <summary>A new workbook, named Book1, Book2, … as Excel names them, with one sheet.</summary>
         public Workbook Add(object Template = null)

@@ -27,9 +27,7 @@ namespace Microsoft.Office.Interop.Excel
             Parent.ActiveSheet = this;
         }
 
-        partial void WriteCellsAndCharts(TextWriter writer);
-
-        partial void WriteCellsAndCharts(TextWriter writer)
+        private void WriteCellsAndCharts(TextWriter writer)
         {
             writer.WriteLine("Cell font: " + CellFont);
             writer.WriteLine("Number formats:");

@@ -23,7 +23,7 @@ namespace Microsoft.Office.Interop.Excel
         public Shape AddShape(MsoAutoShapeType Type, float Left, float Top, float Width, float Height)
         {
             string kind = Type == MsoAutoShapeType.msoShapeOval ? "Oval" : "Rectangle";
-            return Add(new Shape(this, kind, Left, Top, Width, Height) { AutoShapeType = Type });
+            return Add(new Shape(this, kind, Left, Top, Width, Height));
         }
 
         public Shape AddLine(float BeginX, float BeginY, float EndX, float EndY)
@@ -105,7 +105,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public string Name { get; set; }
-        public MsoAutoShapeType AutoShapeType { get; internal set; }
         public float Left { get; set; }
         public float Top { get; set; }
         public float Width { get; set; }

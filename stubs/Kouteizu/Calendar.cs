@@ -102,15 +102,13 @@ namespace Kouteizu.Network
                 {
                     calendarDefinitions = defs;
                     calendarRows = rows;
-                    string Cell(DataRow row, string column) =>
-                        row.Table.Columns.Contains(column) ? KZConvert.To<string>(row[column]) : null;
                     var items = (rows?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>()).ToLookup(r => KZConvert.To<int>(r["WNUM"]), r => new CalendarItem
                     {
                         DateFrom = KZConvert.To<DateTime>(r["dateFrom"]),
                         DateUntil = KZConvert.To<DateTime>(r["dateUntil"]),
-                        TimeFrom = Cell(r, "timeFrom"),
-                        TimeUntil = Cell(r, "timeUntil"),
-                        DayOfWeek = Calendar.ParseDayOfWeek(Cell(r, "szDayOfWeek")),
+                        TimeFrom = Storage.Get<string>(r, "timeFrom"),
+                        TimeUntil = Storage.Get<string>(r, "timeUntil"),
+                        DayOfWeek = Calendar.ParseDayOfWeek(Storage.Get<string>(r, "szDayOfWeek")),
                     });
                     IEnumerable<int> ids = (defs?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>()).Select(r => KZConvert.To<int>(r["WNUM"]));
                     calendars = ids.Concat(items.Select(g => g.Key)).Distinct().ToDictionary(id => id, id => new Calendar(id, items[id].ToList()));

@@ -107,8 +107,7 @@ namespace Kouteizu.NetworkCommand
                 KzTreeNode node = source.GetTreeNode(id);
                 if (node == null) continue;
                 if (!nodeMap.TryGetValue(node, out KzTreeNode target)) target = Paste(dst, info, node);
-                copy.treeNodes[id] = target;
-                target.AbstractBars.Add(copy);
+                copy.SetTreeNode(id, target);
             }
         }
 
@@ -155,8 +154,7 @@ namespace Kouteizu.NetworkCommand
             {
                 foreach (AbstractBar bar in pair.Key.AbstractBars)
                 {
-                    bar.treeNodes[target.TreeId] = pair.Value;
-                    pair.Value.AbstractBars.Add(bar);
+                    bar.SetTreeNode(target.TreeId, pair.Value);
                 }
             }
         }

@@ -92,8 +92,8 @@ namespace Kouteizu.IO
 
         internal override void WriteFiles(string path, Dictionary<string, string> files)
         {
-            string temp = path + ".tmp";
-            using (ZipArchive zip = ZipFile.Open(temp, ZipArchiveMode.Create))
+            if (File.Exists(path)) File.Delete(path);
+            using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
             {
                 foreach (var file in files)
                 {
@@ -101,8 +101,6 @@ namespace Kouteizu.IO
                         writer.Write(file.Value);
                 }
             }
-            if (File.Exists(path)) File.Delete(path);
-            File.Move(temp, path);
         }
     }
 
@@ -140,7 +138,7 @@ namespace Kouteizu.IO
             if (records.Count == 0) return table;
             foreach (string column in records[0])
             {
-                table.Columns.Add(column, Network.Storage.ColumnType(name, column));
+                table.Columns.Add(column, Network.Storage.ColumnType(column));
             }
             foreach (List<string> record in records.Skip(1))
             {
@@ -157,10 +155,7 @@ namespace Kouteizu.IO
 
         internal static object ToCell(Type type, string text)
         {
-            if (text.Length == 0 && type != typeof(string)) return DBNull.Value;
-            if (type == typeof(DataType.UPString)) return new DataType.UPString(text);
-            if (type == typeof(DateTime)) return DateTime.Parse(text, CultureInfo.InvariantCulture);
-            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+            return text.Length == 0 && type != typeof(string) ? DBNull.Value : DataType.KZConvert.To(type, text);
         }
 
         internal static string Format(DataTable table)

@@ -21,7 +21,6 @@ namespace KZCalendar
 
         public void Creation_SetDescription(int wnum, string description)
         {
-            Pattern(wnum).Description = description;
         }
 
         public void Creation_AddRecord(int wnum, DateTime dateFrom, DateTime dateUntil, string timeFrom, string timeUntil, string dayOfWeek, string type)
@@ -72,7 +71,6 @@ namespace KZCalendar
         internal readonly List<Record> records = new List<Record>();
         private readonly Dictionary<DateTime, List<(long from, long until)>> days = new Dictionary<DateTime, List<(long, long)>>();
 
-        internal string Description { get; set; }
 
         public void Creation_Complete()
         {

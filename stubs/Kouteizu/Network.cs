@@ -30,12 +30,12 @@ namespace Kouteizu.Network
     public enum TREEID
     {
         NON = -1,
-        TREE1 = 1, SECOND = 1, TREEID_ACTIVITY = 1, Plan = 1, TREE_GROUP = 1, NODETREEVALUE = 1, TREEID_CURRENT = 1,
+        TREE1 = 1, SECOND = 1, TREEID_ACTIVITY = 1, NODETREEVALUE = 1, TREEID_CURRENT = 1,
         TREE2 = 2, THIRD = 2, TREEID_PROGRESS = 2,
         FOURTH = 3, TREEID_ACTUAL = 3,
         FIFTH = 4, TREEID_BASE = 4,
         SIXTH = 5, TREEID_ASPLAN = 5,
-        MILeSTONE = 6, MILESTONETREEVALUE = 6,
+        MILESTONETREEVALUE = 6,
         TREEID_IC = 7,
     }
 
@@ -102,7 +102,7 @@ namespace Kouteizu.Network
         internal void SetOption(string column, object value)
         {
             DataTable table = KZDataSet.Tables["A_ODOC"] ?? KZDataSet.Tables.Add("A_ODOC");
-            if (!table.Columns.Contains(column)) table.Columns.Add(column, Storage.ColumnType("A_ODOC", column));
+            if (!table.Columns.Contains(column)) table.Columns.Add(column, Storage.ColumnType(column));
             if (table.Rows.Count == 0) table.Rows.Add(table.NewRow());
             table.Rows[0][column] = value ?? DBNull.Value;
         }
@@ -117,11 +117,6 @@ namespace Kouteizu.Network
             DataTable table = KZDataSet.Tables["A_VIEW"];
             DataRow row = table?.Rows.Cast<DataRow>().FirstOrDefault(r => KZConvert.To<int>(r["ID"]) == (int)id);
             return row != null ? KZConvert.To<string>(row["NAME"]) : null;
-        }
-
-        internal IEnumerable<AbstractBar> AllBars()
-        {
-            return ActivityBars.Cast<AbstractBar>().Concat(ResourceBars);
         }
     }
 
@@ -214,6 +209,19 @@ namespace Kouteizu.Network
         }
 
         public KzTreeNode GetTreeNode(TREEID id) { return GetTreeNode((TreeId)(int)id); }
+
+        /// <summary>Puts the bar on the row (null: on none) in that view.</summary>
+        public void SetTreeNode(TreeId id, KzTreeNode node)
+        {
+            KzTreeNode old = GetTreeNode(id);
+            old?.AbstractBars.Remove(this);
+            treeNodes.Remove(id);
+            if (node != null)
+            {
+                treeNodes[id] = node;
+                node.AbstractBars.Add(this);
+            }
+        }
     }
 
     public partial class ActivityBar : AbstractBar
@@ -255,24 +263,10 @@ namespace Kouteizu.Network
         {
             return !IsGroupBar() && id >= TreeId.Cts1 && id <= TreeId.Cts5;
         }
-
-        public void SetTreeNode(TreeId id, KzTreeNode node)
-        {
-            KzTreeNode old = GetTreeNode(id);
-            old?.AbstractBars.Remove(this);
-            treeNodes.Remove(id);
-            if (node != null)
-            {
-                treeNodes[id] = node;
-                node.AbstractBars.Add(this);
-            }
-        }
     }
 
     public partial class ResourceBar : AbstractBar
     {
-        public ResourceBar() { }
-
         public ResourceBar(ActivityBar owner)
         {
             Owner = owner;

@@ -90,10 +90,7 @@ namespace Kouteizu.NetworkCommand
         /// <summary>Moves the bar onto the destination row in the destination's view.</summary>
         public void MoveBar(AbstractBar bar, KzTreeNode dest)
         {
-            KzTreeNode old = bar.GetTreeNode(dest.TreeId);
-            old?.AbstractBars.Remove(bar);
-            bar.treeNodes[dest.TreeId] = dest;
-            dest.AbstractBars.Add(bar);
+            bar.SetTreeNode(dest.TreeId, dest);
         }
 
         public static bool IsGroupNode(KzTreeNode node)
@@ -103,7 +100,7 @@ namespace Kouteizu.NetworkCommand
 
         public static bool IsUnsortedGroupNode(KzTreeNode node, bool recursive)
         {
-            return node.IsUnsortedGroupNode;
+            return recursive ? node.EnumerateSelfAndAncesters().Any(n => n.IsUnsortedGroupNode) : node.IsUnsortedGroupNode;
         }
 
         /// <summary>The walk state of FirstNode/LastNode and NextNode/PrevNode: the rows in pre-order.</summary>

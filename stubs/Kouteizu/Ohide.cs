@@ -28,7 +28,7 @@ namespace Kouteizu.Network
             if (table == null)
             {
                 table = KZDataSet.Tables.Add("A_OHIDE");
-                foreach (string column in new[] { "RN", "NAME", "DES" }) table.Columns.Add(column, Storage.ColumnType("A_OHIDE", column));
+                foreach (string column in new[] { "RN", "NAME", "DES" }) table.Columns.Add(column, Storage.ColumnType(column));
             }
             return table.Rows.Cast<DataRow>().Select(r => new Ohide { Key = KZConvert.To<string>(r["NAME"]), Value = KZConvert.To<string>(r["DES"]) }).ToList();
         }

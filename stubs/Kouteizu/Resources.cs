@@ -19,14 +19,9 @@ namespace Kouteizu.Network
 
     public partial class KZDocument
     {
-        internal IEnumerable<DataRow> TableRows(string table)
-        {
-            return KZDataSet.Tables.Contains(table) ? KZDataSet.Tables[table].Rows.Cast<DataRow>() : Enumerable.Empty<DataRow>();
-        }
-
         public IEnumerable<ResourceDefinition> GetResources()
         {
-            return TableRows("A_RDEF").Select(r => new ResourceDefinition
+            return Storage.Rows(KZDataSet, "A_RDEF").Select(r => new ResourceDefinition
             {
                 Code = KZConvert.To<UPString>(r["CODE"]),
                 Name = KZConvert.To<string>(r["DES"]),
@@ -66,7 +61,7 @@ namespace Kouteizu.NetworkCommand
 
         public IEnumerable<ResourceAvailability> GetResourceAvailabilities()
         {
-            return Document.TableRows("A_AV").Select(r => new ResourceAvailability
+            return Storage.Rows(Document.KZDataSet, "A_AV").Select(r => new ResourceAvailability
             {
                 Code = KZConvert.To<UPString>(r["S_CODE"]),
                 From = KZConvert.To<DateTime>(r["S_DFRA"]),

@@ -33,7 +33,7 @@ namespace Kouteizu.Network
         };
 
         /// <summary>The type a column's cells hold.</summary>
-        internal static Type ColumnType(string table, string column)
+        internal static Type ColumnType(string column)
         {
             if (UPStringColumns.Contains(column)) return typeof(UPString);
             if (DateColumns.Contains(column)) return typeof(DateTime);
@@ -43,14 +43,14 @@ namespace Kouteizu.Network
             return typeof(string);
         }
 
-        private static object Cell(DataRow row, string column)
+        internal static object Cell(DataRow row, string column)
         {
             return row.Table.Columns.Contains(column) ? row[column] : DBNull.Value;
         }
 
-        private static T Get<T>(DataRow row, string column) { return KZConvert.To<T>(Cell(row, column)); }
+        internal static T Get<T>(DataRow row, string column) { return KZConvert.To<T>(Cell(row, column)); }
 
-        private static IEnumerable<DataRow> Rows(DataSet set, string table)
+        internal static IEnumerable<DataRow> Rows(DataSet set, string table)
         {
             return set.Tables.Contains(table) ? set.Tables[table].Rows.Cast<DataRow>() : Enumerable.Empty<DataRow>();
         }
@@ -164,8 +164,7 @@ namespace Kouteizu.Network
                 {
                     AbstractBar bar = bars[Get<UPString>(row, "S_STORED_OBJID")];
                     KzTreeNode node = nodes[Get<UPString>(row, "S_STORED_NODEID")];
-                    bar.treeNodes[id] = node;
-                    node.AbstractBars.Add(bar);
+                    bar.SetTreeNode(id, node);
                 }
             }
         }
@@ -232,7 +231,7 @@ namespace Kouteizu.Network
         {
             if (set.Tables.Contains(name)) set.Tables.Remove(name);
             DataTable table = set.Tables.Add(name);
-            foreach (string column in columns) table.Columns.Add(column, ColumnType(name, column));
+            foreach (string column in columns) table.Columns.Add(column, ColumnType(column));
             return table;
         }
     }

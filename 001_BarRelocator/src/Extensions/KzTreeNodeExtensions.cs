@@ -19,7 +19,7 @@ namespace BarRelocator.Extensions
         /// <summary>The rows below the node, depth first, parents before their children.</summary>
         public static IEnumerable<KzTreeNode> Descendants(this KzTreeNode node)
         {
-            return node.Descendants(n => TreePruning.None);
+            return node.EnumerateDescendants();
         }
 
         /// <summary>The rows below the node, depth first, leaving out what the pruning names.</summary>
