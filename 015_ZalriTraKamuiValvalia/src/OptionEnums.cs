@@ -16,4 +16,9 @@ namespace ZalriTra.Kamui.Valvalia
 	public enum ThickConstraint { None, Fixed, Maximum, Minimum }
 
 	public enum OptimizerType { MonteCarlo, Genetic }
+
+	internal static class ThickConstraintMode { internal const ThickConstraint None = ThickConstraint.None; }
+
+	/// <summary>Immediate: no target (the value 0 of EarlyTarget and LateTarget)</summary>
+	internal static class TargetMode { internal const int Immediate = 0; }
 }

@@ -386,15 +386,15 @@ namespace ZalriTra.Kamui.Valvalia
             var stretchDelay = Properties.Settings.Default.StretchDelay;
 
             if (SchedulingOptions.Requirement
-                && SchedulingOptions.LimitType == LimitPattern.ResourceOptimizing
+                && SchedulingOptions.LimitType == LimitPattern.Limit
                 && !SchedulingOptions.Crashing
                 && !SchedulingOptions.SlowDown
-                && SchedulingOptions.ThickConstraint == ThickConstraint.None
+                && SchedulingOptions.ThickConstraint == ThickConstraintMode.None
                 && !SchedulingOptions.StartCalendar
                 && !SchedulingOptions.Split
-                && SchedulingOptions.EarlyTarget == EarlyTarget.None
-                && SchedulingOptions.LateTarget == LateTarget.None
-                && SchedulingOptions.AlternativePattern == AlternativeMethod.Delay
+                && SchedulingOptions.EarlyTarget == TargetMode.Immediate
+                && SchedulingOptions.LateTarget == TargetMode.Immediate
+                && SchedulingOptions.AlternativePattern == AlternativeMethod.FirstIsHighest
                 && SchedulingOptions.Priorities.Count == 1
                 )
             {

@@ -18,12 +18,12 @@ namespace ZalriTra.Kamui.Sayaka
     public enum ScheduleDirection { Forward, Backward, AnalyzedDirection, Both }
 
     /// <summary>Continuous, TimePriority and TimeOptimizing keep dates and allow overload; the
-    /// others keep within the resources' availability.</summary>
-    public enum LimitPattern { Continuous, Mix, ResourceLimit, ResourceOptimizing, ResourcePriority, TimeOptimizing, TimePriority }
+    /// others (Limit among them) keep within the resources' availability.</summary>
+    public enum LimitPattern { Continuous, Mix, ResourceLimit, ResourceOptimizing, ResourcePriority, TimeOptimizing, TimePriority, Limit }
 
-    /// <summary>How a skill takes its alternatives: None/Delay only the first (moving in time),
+    /// <summary>How a skill takes its alternatives: None/Delay/FirstIsHighest only the first (moving in time),
     /// Alternate/AlternateDelay any at each time, DelayAlternate the first over the whole span, then any.</summary>
-    public enum AlternativeMethod { None, Delay, Alternate, AlternateDelay, DelayAlternate }
+    public enum AlternativeMethod { None, Delay, Alternate, AlternateDelay, DelayAlternate, FirstIsHighest }
 
     public enum SaveOption
     {
@@ -437,7 +437,7 @@ namespace ZalriTra.Kamui.Sayaka.AlgorithmImpl
             }
             var alternatives = skill.Alternatives.OrderBy(a => a.Priority).ToList();
             if (alternatives.Count == 0) throw new SkillMasterNotExistsException("No alternatives for " + r.Resource, new[] { r.Activity });
-            bool firstOnly = !limited || alternative == AlternativeMethod.None || alternative == AlternativeMethod.Delay;
+            bool firstOnly = !limited || alternative == AlternativeMethod.None || alternative == AlternativeMethod.Delay || alternative == AlternativeMethod.FirstIsHighest;
             return alternatives.Take(firstOnly ? 1 : alternatives.Count).Select(a => (IRequirement)new Piece
             {
                 Resource = a.Resource,

@@ -19,8 +19,8 @@ namespace Enterprise.Tests
     [Collection("Part015")]
     public class Part015Tests
     {
-        internal const string Basic = "<ScheduleOptions><direction>Forward</direction><limitType>ResourceOptimizing</limitType>"
-            + "<priorities><sortKey><key>EarlyStart</key></sortKey></priorities><alternativePattern>Delay</alternativePattern></ScheduleOptions>";
+        internal const string Basic = "<ScheduleOptions><direction>Forward</direction><limitType>Limit</limitType>"
+            + "<priorities><sortKey><key>EarlyStart</key></sortKey></priorities><alternativePattern>FirstIsHighest</alternativePattern></ScheduleOptions>";
 
         /// <summary>A chart over April 2026 (unit an hour): R1 and R2 available 1 each; A1 (2 days)
         /// and A2 (1 day) need R1; A3 (1 day) follows A1; all bars start at 04/10.</summary>
@@ -136,7 +136,8 @@ namespace Enterprise.Tests
         {
             using (var chart = Chart())
             {
-                var (code, errors, bars, _) = Batch(Basic.Replace("ResourceOptimizing", "TimePriority"), chart.Path);
+                // The dialog's default options (ResourceOptimizing, Delay) are not the free basic mode.
+                var (code, errors, bars, _) = Batch(Basic.Replace(">Limit<", ">ResourceOptimizing<").Replace("FirstIsHighest", "Delay"), chart.Path);
                 Assert.Equal(2, code);
                 Assert.Contains("ライセンスがありません", errors);
                 Assert.Equal("A1 04/10-04/12 0", bars[0]);
@@ -194,7 +195,6 @@ namespace Enterprise.Tests
     [Collection("Part015")]
     public class Part015WindowTests
     {
-        private static readonly string[] Scheduled = { "A1 04/01-04/03 0", "A2 04/03-04/04 0", "A3 04/03-04/04 0" };
         private static readonly string[] Unchanged = { "A1 04/10-04/12 0", "A2 04/10-04/11 0", "A3 04/10-04/11 0" };
 
         private static T Find<T>(Control form, string name) where T : Control { return (T)form.Controls.Find(name, true)[0]; }
@@ -206,38 +206,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void ScheduleFromTheDialogWritesTheResultsIntoTheFolder()
+        public void ScheduleFromTheDialogIsRefusedWithoutALicence()
         {
+            // The dialog's options are not the free basic mode: the engine refuses, nothing moves.
             using (var chart = Part015Tests.Chart())
-            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonRun"))))
+            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonRun")), Robot.Expect("ライセンスがありません")))
             {
-                Assert.Equal(ExitCode.Normal, new ValvaliaMain().KamuiSchedule(chart.Path, null));
+                new ValvaliaMain().KamuiSchedule(chart.Path, null);
                 robot.AssertDone();
-                Assert.Equal(Scheduled, Part015Tests.Bars(chart.Path));
-                Assert.Contains("ValvaliaOptions", File.ReadAllText(Path.Combine(chart.Path, "A_OPRDES.csv")));
+                Assert.Equal(Unchanged, Part015Tests.Bars(chart.Path));
             }
         }
 
         [Fact]
-        public void WithAGroupOnlyTheGroupsBarsMove()
-        {
-            using (var chart = Part015Tests.Chart()
-                .Table("A_NODE1", "S_STORED_NODEID,S_GROUP", "V,0", "G1,1", "N1,0", "N2,0", "N3,0")
-                .Table("A_TREE1", "S_STORED_NODEID,S_PARENT_STORED_NODEID", "V,", "G1,V", "N1,G1", "N2,G1", "N3,V")
-                .Table("A_REL1", "S_STORED_OBJID,S_STORED_NODEID", "A1,N1", "A2,N2", "A3,N3"))
-            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonRun"))))
-            {
-                Assert.Equal(ExitCode.Normal, new ValvaliaMain().KamuiSchedule(chart.Path, "G1"));
-                robot.AssertDone();
-                Assert.Equal(new[] { "A1 04/01-04/03 0", "A2 04/03-04/04 0", "A3 04/10-04/11 0" }, Part015Tests.Bars(chart.Path));
-            }
-        }
-
-        [Fact]
-        public void ScheduleIntoANewDocumentWritesANewKzdAndKeepsTheFolder()
+        public void ScheduleIntoANewDocumentIsRefusedWithoutALicence()
         {
             using (var chart = Part015Tests.Chart())
-            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonNewKouteizu")), Robot.Answer(DialogResult.No)))
+            using (var robot = new Robot(Robot.On<ParameterDialog>(d => Click(d, "buttonNewKouteizu")), Robot.Answer(DialogResult.No),
+                Robot.Expect("ライセンスがありません")))
             {
                 string[] before = Directory.GetFiles(Path.GetTempPath(), "*.kzd");
                 try
@@ -252,7 +238,7 @@ namespace Enterprise.Tests
                 string kzd = Directory.GetFiles(Path.GetTempPath(), "*.kzd").Except(before).Single();
                 try
                 {
-                    Assert.Equal(Scheduled, Part015Tests.Bars(kzd));
+                    Assert.Equal(Unchanged, Part015Tests.Bars(kzd));
                     Assert.Equal(Unchanged, Part015Tests.Bars(chart.Path));
                 }
                 finally
@@ -403,6 +389,13 @@ namespace Enterprise.Tests
         internal static (Func<Form, bool>, Action<Form>) Answer(DialogResult answer)
         {
             return (IsMessageBox, f => f.DialogResult = answer);
+        }
+
+        /// <summary>Accepts a message box whose message (Mono's MessageBoxForm.msgbox_text) shows the text.</summary>
+        internal static (Func<Form, bool>, Action<Form>) Expect(string text)
+        {
+            return (f => IsMessageBox(f) && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Contains(text),
+                f => f.DialogResult = DialogResult.OK);
         }
 
         /// <summary>Types the file name into an open or save dialog and accepts it.</summary>

@@ -1,6 +1,3 @@
-using System;
-using ZalriTra.Kamui.Sayaka;
-
 namespace ZalriTra.Kamui.Valvalia.Optimizer
 {
     /// <summary>
@@ -8,9 +5,5 @@ namespace ZalriTra.Kamui.Valvalia.Optimizer
     /// </summary>
     internal interface IOptimizer
     {
-        void SetSayakaEvaluator(Func<IScheduler, decimal> evaluator);
-        void SetValvaliaEvaluator(Func<ValvaliaNetwork, decimal> evaluator);
-        ValvaliaNetwork Run(ValvaliaNetwork seedNetwork, int trials, bool initialPrioirty = false, bool isAlternativeResourceTarget = false);
-        void SetOptions(object options);
     }
 }

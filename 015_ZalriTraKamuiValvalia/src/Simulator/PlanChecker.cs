@@ -46,14 +46,14 @@ namespace ZalriTra.Kamui.Valvalia.Simulator
             Network = network;
             var activities = network.Activities.GetAll().ToList();
             var span = network.SchedulingSpan;
-            HasRequirementWithoutAvailability = network.Requirements.Any(req => req.Resource.Availabilities == null || !req.Resource.Availabilities.Any());
+            HasRequirementWithoutAvailability = network.Requirements.Any(req => !req.Resource.Availabilities.Any());
             HasOutOfDateActivity = activities.Any(act => act.EarlyStart < span.Start || act.EarlyFinish > span.Finish);
             if (activities.Any())
             {
                 ActivityEarliest = activities.Min(act => act.EarlyStart);
                 ActivityLatest = activities.Max(act => act.EarlyFinish);
             }
-            if (activities.Any() && activities.All(act => act.ActivityResult?.ScheduledFinish != null))
+            if (activities.All(act => act.ActivityResult?.ScheduledFinish != null))
             {
                 ScheduledLatest = activities.Max(act => act.ActivityResult.ScheduledFinish);
             }
