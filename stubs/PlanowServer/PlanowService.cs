@@ -7,12 +7,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Kouteizu.Network;
+using Kouteizu.NetworkCommand;
 using Newtonsoft.Json.Linq;
 
 namespace PlanowServer
@@ -165,24 +166,15 @@ namespace PlanowServer
             batch.Status = 2;
             try
             {
-                Dictionary<string, string> ohide = new Dictionary<string, string>();
-                using (ZipArchive zip = new ZipArchive(new MemoryStream(kzd), ZipArchiveMode.Read, false, Sjis))
-                {
-                    ZipArchiveEntry entry = zip.Entries.First(e => e.FullName.Equals("A_OHIDE.csv", StringComparison.OrdinalIgnoreCase));
-                    using (StreamReader reader = new StreamReader(entry.Open(), Encoding.UTF8))
-                    {
-                        foreach (string line in reader.ReadToEnd().Split('\n'))
-                        {
-                            string[] cells = line.Trim('\r').Split(',').Select(c => c.Trim('"')).ToArray();
-                            if (cells.Length == 3)
-                            {
-                                ohide[cells[1]] = cells[2];
-                            }
-                        }
-                    }
-                }
+                string received = Path.Combine(dataDir, Guid.NewGuid().ToString("N") + ".kzd");
+                File.WriteAllBytes(received, kzd);
+                var document = new KZDocument();
+                new KZCommand(document).LoadDocument(received);
+                Dictionary<string, string> ohide = document.GetOhides().ToDictionary(o => o.Key, o => o.Value);
                 int projectId = int.Parse(ohide["CORDOBA_PID"]);
-                File.WriteAllBytes(Path.Combine(dataDir, projectId + ".kzd"), kzd);
+                string stored = Path.Combine(dataDir, projectId + ".kzd");
+                File.Delete(stored);
+                File.Move(received, stored);
                 if (keepLock && ohide.ContainsKey("CORDOBA_EDITING_ID"))
                 {
                     lock (locks)
