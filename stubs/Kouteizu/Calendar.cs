@@ -54,11 +54,8 @@ namespace ZalriTra.KzTools.Document
             double left = minutes;
             for (DateTime day = start.Date; day <= lastDay; day = day.AddDays(1))
             {
-                // Spans in start order; a span overlapping one already used counts from its end.
-                foreach (var span in Data.Where(d => d.DateFrom.Date <= day && day <= d.DateUntil.Date && (d.DayOfWeek == null || d.DayOfWeek == day.DayOfWeek))
-                    .Select(d => new { From = day + Time(d.TimeFrom, false), Until = day + Time(d.TimeUntil, true) }).OrderBy(s => s.From))
+                foreach (var span in WorkingTime(day).Where(w => w.Until > at))
                 {
-                    if (span.Until <= at) continue;
                     DateTime from = span.From > at ? span.From : at;
                     double room = (span.Until - from).TotalMinutes;
                     if (left < room || (left == room && mode == WorkPatternAddingMode.EndDateOfLastDuration)) return from.AddMinutes(left);
@@ -68,6 +65,30 @@ namespace ZalriTra.KzTools.Document
             }
             // Past the calendar's last day the time runs on the clock.
             return at.AddMinutes(left);
+        }
+
+        private readonly Dictionary<DateTime, List<(DateTime From, DateTime Until)>> days = new Dictionary<DateTime, List<(DateTime, DateTime)>>();
+
+        /// <summary>The working spans of the day in order, overlapping rows merged; a pattern with no rows works all day.</summary>
+        internal List<(DateTime From, DateTime Until)> WorkingTime(DateTime day)
+        {
+            if (days.TryGetValue(day, out var spans)) return spans;
+            bool[] minutes = new bool[24 * 60];
+            if (Data.Count == 0) minutes = Enumerable.Repeat(true, minutes.Length).ToArray();
+            foreach (CalendarItem d in Data.Where(d => d.DateFrom.Date <= day && day <= d.DateUntil.Date && (d.DayOfWeek == null || d.DayOfWeek == day.DayOfWeek)))
+            {
+                for (int m = (int)Time(d.TimeFrom, false).TotalMinutes; m < (int)Time(d.TimeUntil, true).TotalMinutes; m++) minutes[m] = true;
+            }
+            spans = new List<(DateTime, DateTime)>();
+            for (int m = 0; m < minutes.Length; m++)
+            {
+                if (!minutes[m]) continue;
+                int end = m;
+                while (end < minutes.Length && minutes[end]) end++;
+                spans.Add((day.AddMinutes(m), day.AddMinutes(end)));
+                m = end;
+            }
+            return days[day] = spans;
         }
 
         private static TimeSpan Time(string text, bool isUntil)

@@ -1,11 +1,10 @@
-// Stand-in for the product library's KZCalendar: work patterns (calendars) built from the A_WPN rows.
-// A row (WNUM, dateFrom, dateUntil, timeFrom, timeUntil, szDayOfWeek, szType) gives the working time
-// timeFrom..timeUntil ("HH:mm"; an empty or "00:00" end is 24:00) on the days dateFrom..dateUntil,
-// on every day or only on the szDayOfWeek given (0-6 or a DayOfWeek name), as in Calendar.cs; szType
-// is not read. A pattern without rows always works; past its last row's day the time runs on the clock.
+// Stand-in for the product library's KZCalendar: work patterns built from the A_WPN rows, with the
+// working time of ZalriTra.KzTools.Document.Calendar (Calendar.cs) on DateTime ticks; szType is not
+// read. A pattern without rows always works; past its last row's day the time runs on the clock.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ZalriTra.KzTools.Document;
 
 namespace KZCalendar
 {
@@ -25,11 +24,10 @@ namespace KZCalendar
 
         public void Creation_AddRecord(int wnum, DateTime dateFrom, DateTime dateUntil, string timeFrom, string timeUntil, string dayOfWeek, string type)
         {
-            Pattern(wnum).records.Add(new COneCalendar.Record
+            Pattern(wnum).calendar.Data.Add(new CalendarItem
             {
-                From = dateFrom.Date, Until = dateUntil.Date,
-                Start = Minutes(timeFrom), End = Minutes(timeUntil) == 0 ? 24 * 60 : Minutes(timeUntil),
-                Day = ZalriTra.KzTools.Document.Calendar.ParseDayOfWeek(dayOfWeek),
+                DateFrom = dateFrom, DateUntil = dateUntil, TimeFrom = timeFrom, TimeUntil = timeUntil,
+                DayOfWeek = Calendar.ParseDayOfWeek(dayOfWeek),
             });
         }
 
@@ -49,38 +47,22 @@ namespace KZCalendar
             if (!calendars.TryGetValue(wnum, out COneCalendar calendar)) calendars[wnum] = calendar = new COneCalendar();
             return calendar;
         }
-
-        private static int Minutes(string time)
-        {
-            if (string.IsNullOrEmpty(time)) return 0;
-            string[] parts = time.Split(':');
-            return int.Parse(parts[0]) * 60 + (parts.Length > 1 ? int.Parse(parts[1]) : 0);
-        }
     }
 
     /// <summary>One work pattern: the working time of each day, on DateTime ticks.</summary>
     public class COneCalendar
     {
-        internal class Record
-        {
-            internal DateTime From, Until;
-            internal int Start, End;
-            internal DayOfWeek? Day;
-        }
-
-        internal readonly List<Record> records = new List<Record>();
-        private readonly Dictionary<DateTime, List<(long from, long until)>> days = new Dictionary<DateTime, List<(long, long)>>();
-
+        internal Calendar calendar = new Calendar(0, new List<CalendarItem>());
 
         public void Creation_Complete()
         {
-            days.Clear();
+            calendar = new Calendar(0, calendar.Data);
         }
 
         /// <summary>True when the day holding the instant has working time.</summary>
         public bool IsWorkday(long ticks)
         {
-            return WorkingTime(new DateTime(ticks).Date).Count > 0;
+            return WorkingTime(new DateTime(ticks).Date).Any();
         }
 
         /// <summary>The working time between the two instants (negative when to is before from).</summary>
@@ -102,7 +84,7 @@ namespace KZCalendar
             if (durTicks <= 0 && !isStart) return startTicks;
             long left = Math.Max(0, durTicks);
             long at = startTicks;
-            DateTime lastDay = records.Count == 0 ? DateTime.MaxValue.Date : records.Max(r => r.Until);
+            DateTime lastDay = calendar.Data.Count == 0 ? DateTime.MaxValue.Date : calendar.Data.Max(r => r.DateUntil.Date);
             for (DateTime day = new DateTime(startTicks).Date; day <= lastDay; day = day.AddDays(1))
             {
                 foreach (var w in WorkingTime(day).Where(w => w.until > startTicks))
@@ -116,25 +98,9 @@ namespace KZCalendar
             return at + left;
         }
 
-        private List<(long from, long until)> WorkingTime(DateTime day)
+        private IEnumerable<(long from, long until)> WorkingTime(DateTime day)
         {
-            if (days.TryGetValue(day, out var time)) return time;
-            bool[] minutes = new bool[24 * 60];
-            if (records.Count == 0) minutes = Enumerable.Repeat(true, minutes.Length).ToArray();
-            foreach (Record r in records.Where(r => r.From <= day && day <= r.Until && (r.Day == null || r.Day == day.DayOfWeek)))
-            {
-                for (int m = r.Start; m < r.End; m++) minutes[m] = true;
-            }
-            time = new List<(long, long)>();
-            for (int m = 0; m < minutes.Length; m++)
-            {
-                if (!minutes[m]) continue;
-                int end = m;
-                while (end < minutes.Length && minutes[end]) end++;
-                time.Add((day.AddMinutes(m).Ticks, day.AddMinutes(end).Ticks));
-                m = end;
-            }
-            return days[day] = time;
+            return calendar.WorkingTime(day).Select(w => (w.From.Ticks, w.Until.Ticks));
         }
     }
 }
