@@ -337,6 +337,9 @@ namespace Enterprise.Tests
             {
                 string kzd = Plan(dir);
                 MainForm form = OpenFromCommandLine(kzd);
+                // T1 shares its row with T2, so it moves onto a new row and undo must put it back.
+                KzTreeNode shared = Bar(form.Document, "T1").GetTreeNode(TreeId.WBS);
+                Bar(form.Document, "T2").SetTreeNode(TreeId.WBS, shared);
                 Select(form, "躯体");
                 SelectCells(form, 0, "Group1");
                 Answer<AttachHierarchyDialog>(() => ContextMenu(form.GetControl(), "WBS" + R.LANG_MSG_SETTING), dialog =>
@@ -348,6 +351,7 @@ namespace Enterprise.Tests
                 Assert.Equal("仕上", form.GetControl().Rows[0].Cells["Group1"].FormattedValue);
                 MainMenu(form, "ClickMenuUndo");
                 Assert.Equal(new[] { "T1", "T2" }, Rows(form).Select(r => r.Split(' ')[0]));
+                Assert.Equal(new[] { "T1", "T2" }, shared.AbstractBars.Select(b => (string)b.GetActivityBar().S_CODE));
                 MainMenu(form, "ClickMenuRedo");
                 form.SaveDocument(kzd);
                 form.Close();

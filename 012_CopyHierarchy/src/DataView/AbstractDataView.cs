@@ -403,7 +403,7 @@ namespace CopyHierarchy.DataView
                         pair.Key.Value = pair.Key.ParseFormattedValue(pair.Value, pair.Key.InheritedStyle, null, null);
                         changed.Add(pair.Key);
                     }
-                    catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is InputValidationException)
+                    catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is InputValidationException || e is InvalidOperationException)
                     {
                         failed = true;
                     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
 using Kouteizu.DataType;
 using Kouteizu.Network;
@@ -22,14 +21,10 @@ namespace CopyHierarchy.Document
         public void MergeTREE_RFromA_RDEF()
         {
             KzTreeNode root = Document.GetRootNode(TreeId.All);
-            DataTable table = Document.KZDataSet.Tables["A_RDEF"];
             var master = new Dictionary<UPString, string>();
-            if (table != null)
+            foreach (ResourceDefinition resource in Document.GetResources())
             {
-                foreach (DataRow row in table.Rows)
-                {
-                    master[KZConvert.To<UPString>(row["CODE"])] = table.Columns.Contains("DES") ? KZConvert.To<string>(row["DES"]) : "";
-                }
+                master[resource.Code] = resource.Name;
             }
             foreach (KzTreeNode group in root.Nodes.ToList())
             {

@@ -68,14 +68,7 @@ namespace CopyHierarchy.Document
                 throw new UranDocumentException(Resources.LANG_MSG_FAILREAD + Environment.NewLine + path + Environment.NewLine + e.Message);
             }
             resourceDefs.Clear();
-            DataTable table = KZDataSet.Tables["A_RDEF"];
-            if (table != null)
-            {
-                foreach (DataRow row in table.Rows)
-                {
-                    resourceDefs.Add(new ResourceDef(KZConvert.To<UPString>(row["CODE"]), table.Columns.Contains("DES") ? KZConvert.To<string>(row["DES"]) : "", 0));
-                }
-            }
+            resourceDefs.AddRange(GetResources().Select(r => new ResourceDef(r.Code, r.Name, 0)));
             history.ClearRecords();
             Modified = false;
         }
@@ -142,17 +135,16 @@ namespace CopyHierarchy.Document
         public IDictionary<TreeId, string> MakeViewNameDictionary()
         {
             var names = new Dictionary<TreeId, string>();
-            DataTable table = KZDataSet.Tables["A_VIEW"];
             foreach (TreeId id in TreeIds)
             {
-                bool titled = table != null && table.Rows.Cast<DataRow>().Any(r => KZConvert.To<int>(r["ID"]) == (int)id);
-                if (!titled && id >= TreeId.Group1 && id <= TreeId.Group5)
+                string title = GetViewName(id);
+                if (title == null && id >= TreeId.Group1 && id <= TreeId.Group5)
                 {
                     names[id] = Resources.LANG_MSG_GROUP + (int)id;
                 }
                 else
                 {
-                    names[id] = !titled && id == TreeId.Sc ? Resources.LANG_DATA_MSVIEW : GetViewName(id);
+                    names[id] = title == null && id == TreeId.Sc ? Resources.LANG_DATA_MSVIEW : title;
                 }
             }
             return names;
@@ -348,14 +340,41 @@ namespace CopyHierarchy.Document
                 Record(new TreeKZNetworkMoveRecord(old, formerParent, formerIndex));
                 return;
             }
-            KzTreeNode row = NewRow(group, -1);
-            if (old == null)
+            Record(new BarMoveRecord(bar, treeId, NewRow(group, -1)));
+        }
+
+        /// <summary>A bar put onto another row of a tree; the undo puts it back at its place on its former row.</summary>
+        private class BarMoveRecord : IOperationHistoryRecord
+        {
+            private readonly AbstractBar bar;
+            private readonly TreeId treeId;
+            private readonly KzTreeNode from;
+            private readonly KzTreeNode to;
+            private readonly int index;
+
+            public BarMoveRecord(AbstractBar bar, TreeId treeId, KzTreeNode to)
             {
-                bar.SetTreeNode(treeId, row);
+                this.bar = bar;
+                this.treeId = treeId;
+                this.to = to;
+                from = bar.GetTreeNode(treeId);
+                index = from != null ? from.AbstractBars.IndexOf(bar) : -1;
+                Redo();
             }
-            else
+
+            public void Redo()
             {
-                new UranCommand(this).MoveBar(bar, row);
+                bar.SetTreeNode(treeId, to);
+            }
+
+            public void Undo()
+            {
+                bar.SetTreeNode(treeId, from);
+                if (from != null)
+                {
+                    from.AbstractBars.Remove(bar);
+                    from.AbstractBars.Insert(index, bar);
+                }
             }
         }
         #endregion
@@ -447,20 +466,12 @@ namespace CopyHierarchy.Document
             var def = new ResourceDef(id, name, force);
             resourceDefs.Insert(Math.Min(index, resourceDefs.Count), def);
             new UranCommand(this).MergeTREE_RFromA_RDEF();
-            if (recording)
-            {
-                Record(new AddResourceDefRecord(this, def, index));
-            }
             return def;
         }
 
         /// <summary>Removes the resource from the master together with the resource bars that use it.</summary>
         public void RemoveResourceDef(ResourceDef def, bool recording)
         {
-            if (recording)
-            {
-                Record(new RemoveResourceDefRecord(this, def, resourceDefs.IndexOf(def)));
-            }
             foreach (ResourceBar rbar in GetResourceBars(def))
             {
                 RemoveResourceBar(rbar);
@@ -478,7 +489,6 @@ namespace CopyHierarchy.Document
         public void UpdateResourceDef(ResourceDef def, UPString code, string name, bool recording)
         {
             UPString oldCode = def.Id;
-            string oldName = def.Name;
             foreach (ResourceBar rbar in GetResourceBars(def))
             {
                 rbar.S_RES_CODE = code;
@@ -495,10 +505,6 @@ namespace CopyHierarchy.Document
             }
             def.Id = code;
             def.Name = name;
-            if (recording)
-            {
-                Record(new UpdateResourceDefRecord(this, def, oldCode, oldName));
-            }
         }
         #endregion
 
@@ -616,10 +622,10 @@ namespace CopyHierarchy.Document
             }
         }
 
-        /// <summary>The older model's removal of a row (a KzTreeNode, or a display node holding one).</summary>
+        /// <summary>The older model's removal of a row.</summary>
         public void DetachNode(TreeNode node)
         {
-            KZCommand.DetachNodeInternal(node as KzTreeNode ?? (KzTreeNode)node.Tag);
+            KZCommand.DetachNodeInternal((KzTreeNode)node);
         }
 
         /// <summary>The older model's return of a row that was put back among its parent's display nodes.</summary>

@@ -52,7 +52,6 @@ namespace CopyHierarchy.Forms
             menuDelete.Text = menuTreeDelete.Text = Resources.LANG_MSG_DELETE;
             treeHandler = new TreeViewHandler(this);
             var empty = new UranDocument();
-            new UranCommand(empty).InitializeDocument();
             SetDocument(empty, null);
             Application.Idle += OnIdle;
         }

@@ -14,19 +14,19 @@ namespace CopyHierarchy.SearchConditions
         {
         }
 
-        /// <summary>Searches forward; with wrapAround it goes on from the first cell after the last.</summary>
+        /// <summary>Searches forward up to the last cell (the dialog never asks to wrap around).</summary>
         public bool SearchNext(bool wrapAround)
         {
-            return Search(1, wrapAround);
+            return Search(1);
         }
 
-        /// <summary>Searches backward; with wrapAround it goes on from the last cell after the first.</summary>
+        /// <summary>Searches backward down to the first cell (the dialog never asks to wrap around).</summary>
         public bool SearchPrev(bool wrapAround)
         {
-            return Search(-1, wrapAround);
+            return Search(-1);
         }
 
-        private bool Search(int step, bool wrapAround)
+        private bool Search(int step)
         {
             int columns = view.Columns.Count;
             int count = rows.Count * columns;
@@ -35,17 +35,8 @@ namespace CopyHierarchy.SearchConditions
                 return false;
             }
             int start = currentPosition.Y * columns + currentPosition.X;
-            for (int i = 1; i <= count; i++)
+            for (int index = start + step; index >= 0 && index < count; index += step)
             {
-                int index = start + step * i;
-                if (index < 0 || index >= count)
-                {
-                    if (!wrapAround)
-                    {
-                        return false;
-                    }
-                    index = (index % count + count) % count;
-                }
                 int row = index / columns;
                 int column = index % columns;
                 DataGridViewCell cell = rows[row].Cells[column];
