@@ -13,7 +13,7 @@ namespace Microsoft.Office.Interop.Excel
 
         /// <summary>Where the workbooks are written when Excel is shown: the environment variable
         /// EXCEL_STANDIN_OUTPUT when set, else the current directory.</summary>
-        public static string OutputFolder { get; set; } = Environment.GetEnvironmentVariable("EXCEL_STANDIN_OUTPUT") ?? ".";
+        public static string OutputFolder => Environment.GetEnvironmentVariable("EXCEL_STANDIN_OUTPUT") ?? ".";
 
         public Application()
         {

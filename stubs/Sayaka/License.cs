@@ -8,13 +8,10 @@ namespace ZalriTra.Kamui.License
 {
     public class KamuiLicense
     {
-        public bool Initialized { get; private set; }
-        public DateTime? LastInvocation { get; private set; }
-
         /// <summary>Reads the installed licence (there is none).</summary>
-        public void Initialize(bool reload, bool verbose) { Initialized = true; }
+        public void Initialize(bool reload, bool verbose) { }
 
-        public void UpdateLastInvocation() { LastInvocation = DateTime.Now; }
+        public void UpdateLastInvocation() { }
 
         /// <summary>The id a key is issued for: derived from the machine name.</summary>
         public string GetPCID()

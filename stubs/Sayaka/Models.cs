@@ -37,7 +37,7 @@ namespace ZalriTra.Kamui.Sayaka.Models
     public enum ConstraintStatus { None, Unscheduled, Delay, Ignored, Forced }
     public enum ProfileLimit { Blk, Rectangle }
     public enum AlternativeGroupType { Normal, LinkedSkill, LinkedChildSkill, ExclusiveSkill }
-    public enum ResourceError { None, NoAvailability }
+    public enum ResourceError { None }
 
     public interface IActivity
     {

@@ -47,7 +47,7 @@ namespace Enterprise.Tests
             using (var folder = Document())
             using (var output = new TransportFolder())
             {
-                Microsoft.Office.Interop.Excel.Application.OutputFolder = output.Path;
+                Environment.SetEnvironmentVariable("EXCEL_STANDIN_OUTPUT", output.Path);
                 var doc = new KZDocument();
                 new KZCommand(doc).LoadDocument(folder.Path, false);
                 using (var form = new GanttForm(doc, new Settings()))

@@ -16,7 +16,7 @@ using ZalriTra.ExcelBarChart.Properties;
 namespace Enterprise.Tests
 {
     /// <summary>014 draws on the Excel stand-in, which writes the workbook it shows as Book1.txt into
-    /// the static Application.OutputFolder: tests that use it share one collection.</summary>
+    /// the Excel stand-in's output folder (EXCEL_STANDIN_OUTPUT): tests that use it share one collection.</summary>
     [Collection("Excel stand-in")]
     public class Part014Tests
     {
@@ -55,7 +55,7 @@ namespace Enterprise.Tests
             {
                 string kzd = Path.Combine(output.Path, "plan.kzd");
                 ZipFile.CreateFromDirectory(doc.Path, kzd);
-                Microsoft.Office.Interop.Excel.Application.OutputFolder = output.Path;
+                Environment.SetEnvironmentVariable("EXCEL_STANDIN_OUTPUT", output.Path);
                 view.OpenDocument(kzd);
                 view.StartDate.Value = from;
                 view.EndDate.Value = to;
@@ -175,7 +175,7 @@ namespace Enterprise.Tests
             using (var doc = Schedule())
             using (var output = new TransportFolder())
             {
-                Microsoft.Office.Interop.Excel.Application.OutputFolder = output.Path;
+                Environment.SetEnvironmentVariable("EXCEL_STANDIN_OUTPUT", output.Path);
                 var cond = new UserCondition { dateFrom = new DateTime(2027, 1, 1), dateTo = new DateTime(2027, 1, 31), howManyDays = 31 };
                 var e = Assert.Throws<ApplicationException>(() => new CExcelBarchart().CreateBarchart(Load(doc), cond, null));
                 Assert.Equal(Resources.LANG_MSG_NOBAR_TIME, e.Message);
@@ -189,7 +189,7 @@ namespace Enterprise.Tests
             using (var doc = Schedule())
             using (var output = new TransportFolder())
             {
-                Microsoft.Office.Interop.Excel.Application.OutputFolder = output.Path;
+                Environment.SetEnvironmentVariable("EXCEL_STANDIN_OUTPUT", output.Path);
                 var cond = new UserCondition { dateFrom = new DateTime(2026, 3, 1), dateTo = new DateTime(2080, 1, 1), howManyDays = 20000 };
                 var e = Assert.Throws<ApplicationException>(() => new CExcelBarchart().CreateBarchart(Load(doc), cond, null));
                 Assert.Equal(Resources.LANG_MSG_EXCEL_EXCUDE_NUMBER, e.Message);
