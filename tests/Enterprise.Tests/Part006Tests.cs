@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -115,6 +117,38 @@ namespace Enterprise.Tests
             {
                 Assert.Equal("TESTKEY", key.GetValue("LicenseKey"));
                 Assert.Equal("NOKEY", key.GetValue("Password"));
+            }
+        }
+
+        [Fact]
+        public void WindowCancelClosesIt()
+        {
+            var form = new UranKeyForm();
+            form.Show();
+            ((Button)form.Controls["buttonCancel"]).PerformClick();
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void WindowShowsTheKeyServerRefusalAndWritesNothing()
+        {
+            FreshUran11().Dispose();
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            ZalriTra.UranKey.Properties.Settings.Default["KeyServerUrl"] = "http://127.0.0.1:" + port + "/";
+            using (KeyServer.Program.Start(port))
+            using (var form = new UranKeyForm())
+            {
+                form.Show();
+                form.Controls["textLicenseKey"].Text = "TESTKEY";
+                var shown = MessageBoxes.Answer(((Button)form.Controls["buttonOK"]).PerformClick);
+                Assert.Equal(new[] { ZalriTra.UranKey.Properties.Resources.KeyRegistrationError + ": " + ZalriTra.UranKey.Properties.Resources.Error403 }, shown);
+            }
+            using (var key = Registry.LocalMachine.OpenSubKey(Subkey))
+            {
+                Assert.Empty(key.GetValueNames());
             }
         }
     }
