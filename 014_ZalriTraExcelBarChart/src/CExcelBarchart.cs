@@ -211,8 +211,9 @@ namespace ZalriTra.ExcelBarChart
 		protected static void CreateBarsAndTexts( KZDocument doc, ExcelHelper helper, INTERNAL_CONDITION icond )
 		{
 			BarCreator creator = new BarCreator( helper, icond ) ;
-			// Milestones are drawn before network nodes.
-			creator.CreateBarObject( doc, TREEID.MILESTONETREEVALUE ) ;
+			// Milestones are drawn before network nodes, and only when they have rows.
+			if ( icond._MilestoneArea_ExcelRowCount > 0 )
+				creator.CreateBarObject( doc, TREEID.MILESTONETREEVALUE ) ;
 			creator.CreateBarObject( doc, TREEID.NODETREEVALUE ) ;
 		}
 

@@ -47,7 +47,7 @@ namespace Enterprise.Tests
 
         /// <summary>Runs the main window's Create on the schedule as a .kzd (progress date 18 March);
         /// returns the workbook Excel shows, or null when it shows none.</summary>
-        private static string Chart(int unit, DateTime from, DateTime to)
+        private static string Chart(int unit, DateTime from, DateTime to, bool milestones = true)
         {
             using (var doc = Schedule())
             using (var output = new TransportFolder())
@@ -62,6 +62,7 @@ namespace Enterprise.Tests
                 view.UnitCombo.SelectedIndex = unit;
                 view.ProgressDate.Checked = true;
                 view.ProgressDate.Value = new DateTime(2026, 3, 18);
+                Field<System.Windows.Forms.CheckBox>(view, "MilestoneCheck").Checked = milestones;
                 view.CreateButton_Click(null, EventArgs.Empty);
                 string book = Path.Combine(output.Path, "Book1.txt");
                 return File.Exists(book) ? File.ReadAllText(book) : null;
@@ -96,6 +97,15 @@ namespace Enterprise.Tests
             Assert.Equal(3 * 14.25, -Number(book, @"from \(([\d.]+),") + Number(book, @"from \([\d.]+, [\d.]+\) to \(([\d.]+),"), 2);
             Assert.Contains("line #808080 0.25pt msoLineDash", book);
             Assert.Contains("Page setup: xlLandscape", book);
+        }
+
+        [Fact]
+        public void ChartWithoutMilestonesDrawsNoMilestoneArea()
+        {
+            string book = Chart(0, new DateTime(2026, 3, 1), new DateTime(2026, 4, 15), false);
+            Assert.Contains("B5 = Phase 1", book);                   // bar rows follow the calendar rows
+            Assert.DoesNotContain("Oval", book);                     // the milestone Review is not drawn
+            Assert.Contains("  4: 15pt", book);                      // row 4 keeps its height
         }
 
         [Fact]
