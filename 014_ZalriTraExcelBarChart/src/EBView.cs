@@ -1,5 +1,8 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using Kouteizu.Network;
 using Kouteizu.NetworkCommand;
@@ -39,6 +42,8 @@ namespace ZalriTra.ExcelBarChart
             fileButton.Click += FileButton_Click;
             var optionButton = new Button { Location = new Point(250, 168), Size = new Size(75, 23), Text = "Options..." };
             optionButton.Click += OptionButton_Click;
+            var helpButton = new Button { Location = new Point(12, 168), Size = new Size(75, 23), Text = "Help" };
+            helpButton.Click += HelpButton_Click;
             CreateButton.Click += CreateButton_Click;
             UnitCombo.Items.AddRange(new object[] { "Day", "Week", "Month" });
             UnitCombo.SelectedIndex = 0;
@@ -50,7 +55,7 @@ namespace ZalriTra.ExcelBarChart
                 Label("Start", 45), StartDate, new Label { Text = "End", Location = new Point(240, 45), AutoSize = true }, EndDate,
                 Label("Unit", 75), UnitCombo, MilestoneCheck,
                 Label("Progress date", 105), ProgressDate,
-                Progress, optionButton, CreateButton });
+                Progress, helpButton, optionButton, CreateButton });
         }
 
         private static Label Label(string text, int y)
@@ -105,6 +110,21 @@ namespace ZalriTra.ExcelBarChart
             }
             Settings.Default.Save();
             EndDate.Value = StartDate.Value.AddDays(Settings.Default.OutDays - 1);
+        }
+
+        /// <summary>
+        /// プログラムと同じフォルダのヘルプを開く
+        /// </summary>
+        private void HelpButton_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Process.Start(Path.Combine(Application.StartupPath, "ErrorBarChart.htm"));
+            }
+            catch (Win32Exception)
+            {
+                MessageBox.Show(this, Resources.LANG_MSG_NO_HELP, Resources.LANG_MSG_ERR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         internal void CreateButton_Click(object sender, EventArgs e)

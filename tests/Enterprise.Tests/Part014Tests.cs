@@ -131,6 +131,17 @@ namespace Enterprise.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
+        [Fact]
+        public void HelpWithoutItsFileBesideTheProgramSaysSo()
+        {
+            using (var view = new EBView())
+            {
+                MethodInfo help = typeof(EBView).GetMethod("HelpButton_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Equal(new[] { Resources.LANG_MSG_ERR + ": " + Resources.LANG_MSG_NO_HELP },
+                    MessageBoxes.Answer(() => help.Invoke(view, new object[] { null, EventArgs.Empty })));
+            }
+        }
+
         private static void Options(int layout, int dayWidth, int outDays, Color barInside, Font barFont)
         {
             using (var dialog = new OptionDialog(Settings.Default))
