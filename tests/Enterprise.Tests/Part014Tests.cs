@@ -47,7 +47,7 @@ namespace Enterprise.Tests
 
         /// <summary>Runs the main window's Create on the schedule as a .kzd (progress date 18 March);
         /// returns the workbook Excel shows, or null when it shows none.</summary>
-        private static string Chart(int unit, DateTime from, DateTime to)
+        private static string Chart(int unit, DateTime from, DateTime to, bool milestones = true)
         {
             using (var doc = Schedule())
             using (var output = new TransportFolder())
@@ -62,6 +62,7 @@ namespace Enterprise.Tests
                 view.UnitCombo.SelectedIndex = unit;
                 view.ProgressDate.Checked = true;
                 view.ProgressDate.Value = new DateTime(2026, 3, 18);
+                Field<System.Windows.Forms.CheckBox>(view, "MilestoneCheck").Checked = milestones;
                 view.CreateButton_Click(null, EventArgs.Empty);
                 string book = Path.Combine(output.Path, "Book1.txt");
                 return File.Exists(book) ? File.ReadAllText(book) : null;
@@ -99,6 +100,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ChartWithoutMilestonesDrawsNoMilestoneArea()
+        {
+            string book = Chart(0, new DateTime(2026, 3, 1), new DateTime(2026, 4, 15), false);
+            Assert.Contains("B5 = Phase 1", book);                   // bar rows follow the calendar rows
+            Assert.DoesNotContain("Oval", book);                     // the milestone Review is not drawn
+            Assert.Contains("  4: 15pt", book);                      // row 4 keeps its height
+        }
+
+        [Fact]
         public void WeekAndMonthChartsHaveTheirHeaderRows()
         {
             string weeks = Chart(1, new DateTime(2026, 3, 4), new DateTime(2026, 4, 15));
@@ -119,6 +129,17 @@ namespace Enterprise.Tests
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        [Fact]
+        public void HelpWithoutItsFileBesideTheProgramSaysSo()
+        {
+            using (var view = new EBView())
+            {
+                MethodInfo help = typeof(EBView).GetMethod("HelpButton_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Equal(new[] { Resources.LANG_MSG_ERR + ": " + Resources.LANG_MSG_NO_HELP },
+                    MessageBoxes.Answer(() => help.Invoke(view, new object[] { null, EventArgs.Empty })));
+            }
         }
 
         private static void Options(int layout, int dayWidth, int outDays, Color barInside, Font barFont)
