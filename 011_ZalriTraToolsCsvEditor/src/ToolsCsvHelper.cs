@@ -252,10 +252,10 @@ namespace ZalriTra.ToolsCsvEditor
             }
 
             // 実行引数
-            if (record.Arguments != null)
+            if (!string.IsNullOrEmpty(record.Arguments))
             {
-                // When the arguments column is present, even empty, any tokens after the program
-                // in the process column are discarded.
+                // When the arguments column holds arguments, any tokens after the program in the
+                // process column are discarded; an empty column counts as no arguments.
                 List<string> argument = GetParameters(record.Arguments);
                 item.Parameters.AddRange(argument);
             }

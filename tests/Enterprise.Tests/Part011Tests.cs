@@ -107,10 +107,10 @@ namespace Enterprise.Tests
         [Fact]
         public void ReadingFollowsTheFlagAndColumnRules()
         {
-            // lower-case flags, a G+S row dropped, arguments kept in column 2 only without column 3
+            // lower-case flags, a G+S row dropped, arguments in column 2 kept when column 3 is empty or absent
             Write(@"'a','''C:\a.exe'' -v',,,'tn'", @"'b','''C:\b.exe'' -v'", @"'x',,,,'gs'", @"'g',,,,'g'", @"'c','C:\c.exe',,,'r'");
             Call(Open(), "OnClickMenuSave", null, EventArgs.Empty);
-            Assert.Equal(Csv(@"'a','''C:\a.exe''',,,'TN'", @"'b','''C:\b.exe''','-v',,", @"'g',,,,'G'", @"'c','''C:\c.exe''',,,'R'"), Read());
+            Assert.Equal(Csv(@"'a','''C:\a.exe''','-v',,'TN'", @"'b','''C:\b.exe''','-v',,", @"'g',,,,'G'", @"'c','''C:\c.exe''',,,'R'"), Read());
         }
 
         [Fact]
