@@ -39,7 +39,6 @@ namespace ZalriTra.ToolsCsvEditor
         private void ClickButtonOK(object sender, EventArgs e)
         {
             parameter = this.TextParameter.Text;
-            this.Close();
         }
 
         private void ClickButtonCancel(object sender, EventArgs e)
@@ -51,9 +50,10 @@ namespace ZalriTra.ToolsCsvEditor
 
         private void FormClosingParameterInputDialog(object sender, FormClosingEventArgs e)
         {
-            // The click handler runs before FormClosing, so parameter already holds the typed
-            // text. An empty OK keeps the dialog open, and Cancel never triggers this check.
-            if (this.DialogResult == DialogResult.OK && parameter == "")
+            // The text box is tested, not parameter: Mono runs FormClosing as soon as the OK button
+            // sets DialogResult, before ClickButtonOK. An empty OK keeps the dialog open, and
+            // Cancel never triggers this check.
+            if (this.DialogResult == DialogResult.OK && this.TextParameter.Text == "")
             {
                 MessageBox.Show(Resources.LANG_MSG_PARAMETER, Resources.LANG_MSG_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;

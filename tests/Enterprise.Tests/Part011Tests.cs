@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -136,6 +137,25 @@ namespace Enterprise.Tests
             Assert.Equal("-transport \"$(DIR_TRANSPORT)\"", Field<TextBox>(form, "TextCommandLine").Text);
             Call(form, "OnClickMenuSave", null, EventArgs.Empty);
             Assert.Equal(Csv(@"'Calc','''C:\c d\calc.exe''','-transport ''$(DIR_TRANSPORT)''','C:\tmp','WRB'"), Read());
+        }
+
+        [Fact]
+        public void AnEmptyParameterIsRefusedAndATypedOneKept()
+        {
+            Write(@"'A','''C:\a.exe''',,,");
+            var form = Open();
+            Tree(form).SelectedNode = Tree(form).Nodes[0];
+            Form dialog = null;
+            List<string> boxes = MessageBoxes.Answer(() => Answer(f =>
+            {
+                dialog = f;
+                ((Button)f.AcceptButton).PerformClick();
+                f.Controls["TextParameter"].Text = "-x";
+                ((Button)f.AcceptButton).PerformClick();
+            }, () => Call(form, "OnClickButtonAddParameter", null, EventArgs.Empty)));
+            dialog.Dispose();
+            Assert.Equal(new[] { R.LANG_MSG_ERROR + ": " + R.LANG_MSG_PARAMETER }, boxes);
+            Assert.Equal(new[] { "-x" }, Field<ListBox>(form, "ListParameter").Items.Cast<string>());
         }
 
         [Fact]
