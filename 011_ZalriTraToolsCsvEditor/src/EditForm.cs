@@ -1496,6 +1496,8 @@ namespace ZalriTra.ToolsCsvEditor
 			{
 				temp[index] = popupMenu.Items[index];
 			}
+			// As in the other overload, each menu is emptied before its items are added elsewhere.
+			popupMenu.Items.Clear();
 			popup.DropDownItems.AddRange(temp);
 			ExchangeMenuItems(mainMenu, popup);
 			ToolStripItem[] items = new ToolStripItem[popup.DropDownItems.Count];
@@ -1503,7 +1505,7 @@ namespace ZalriTra.ToolsCsvEditor
 			{
 				items[index] = popup.DropDownItems[index];
 			}
-			popupMenu.Items.Clear();
+			popup.DropDownItems.Clear();
 			popupMenu.Items.AddRange(items);
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -190,6 +191,20 @@ namespace Enterprise.Tests
             Insert(form, tree.Nodes[0], "MenuInsertPrev", "OnClickMenuSeparate");
             Call(form, "OnClickMenuSave", null, EventArgs.Empty);
             Assert.Equal(Csv(@",,,,'S'", @"'New Item',,,,", @"'New Group',,,,'G'", @"'New Item',,,,"), Read());
+        }
+
+        [Fact]
+        public void TheTreePopupAndAfterItTheEditMenuShowTheInsertItems()
+        {
+            Write(@"'a',,,,");
+            var form = Open();
+            var popup = Field<ContextMenuStrip>(form, "MenuTreePopup");
+            ToolStrip edit = Field<ToolStripMenuItem>(form, "MenuEdit").DropDown;
+            Func<ToolStrip, string[]> shown = s => s.Items.Cast<ToolStripItem>().Where(i => i.Owner == s && i.GetCurrentParent() == s).Select(i => i.Name).ToArray();
+            Call(form, "OpeningTreePopup", popup, new CancelEventArgs());
+            Assert.Equal(new[] { "MenuInsert", "MenuDelete" }, shown(popup));
+            Call(form, "ClosedMenuTreePopup", popup, new ToolStripDropDownClosedEventArgs(ToolStripDropDownCloseReason.CloseCalled));
+            Assert.Equal(new[] { "MenuInsert", "MenuDelete" }, shown(edit));
         }
 
         [Fact]
