@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -107,10 +109,10 @@ namespace Enterprise.Tests
         [Fact]
         public void ReadingFollowsTheFlagAndColumnRules()
         {
-            // lower-case flags, a G+S row dropped, arguments kept in column 2 only without column 3
+            // lower-case flags, a G+S row dropped, arguments in column 2 kept when column 3 is empty or absent
             Write(@"'a','''C:\a.exe'' -v',,,'tn'", @"'b','''C:\b.exe'' -v'", @"'x',,,,'gs'", @"'g',,,,'g'", @"'c','C:\c.exe',,,'r'");
             Call(Open(), "OnClickMenuSave", null, EventArgs.Empty);
-            Assert.Equal(Csv(@"'a','''C:\a.exe''',,,'TN'", @"'b','''C:\b.exe''','-v',,", @"'g',,,,'G'", @"'c','''C:\c.exe''',,,'R'"), Read());
+            Assert.Equal(Csv(@"'a','''C:\a.exe''','-v',,'TN'", @"'b','''C:\b.exe''','-v',,", @"'g',,,,'G'", @"'c','''C:\c.exe''',,,'R'"), Read());
         }
 
         [Fact]
@@ -136,6 +138,25 @@ namespace Enterprise.Tests
             Assert.Equal("-transport \"$(DIR_TRANSPORT)\"", Field<TextBox>(form, "TextCommandLine").Text);
             Call(form, "OnClickMenuSave", null, EventArgs.Empty);
             Assert.Equal(Csv(@"'Calc','''C:\c d\calc.exe''','-transport ''$(DIR_TRANSPORT)''','C:\tmp','WRB'"), Read());
+        }
+
+        [Fact]
+        public void AnEmptyParameterIsRefusedAndATypedOneKept()
+        {
+            Write(@"'A','''C:\a.exe''',,,");
+            var form = Open();
+            Tree(form).SelectedNode = Tree(form).Nodes[0];
+            Form dialog = null;
+            List<string> boxes = MessageBoxes.Answer(() => Answer(f =>
+            {
+                dialog = f;
+                ((Button)f.AcceptButton).PerformClick();
+                f.Controls["TextParameter"].Text = "-x";
+                ((Button)f.AcceptButton).PerformClick();
+            }, () => Call(form, "OnClickButtonAddParameter", null, EventArgs.Empty)));
+            dialog.Dispose();
+            Assert.Equal(new[] { R.LANG_MSG_ERROR + ": " + R.LANG_MSG_PARAMETER }, boxes);
+            Assert.Equal(new[] { "-x" }, Field<ListBox>(form, "ListParameter").Items.Cast<string>());
         }
 
         [Fact]
@@ -170,6 +191,20 @@ namespace Enterprise.Tests
             Insert(form, tree.Nodes[0], "MenuInsertPrev", "OnClickMenuSeparate");
             Call(form, "OnClickMenuSave", null, EventArgs.Empty);
             Assert.Equal(Csv(@",,,,'S'", @"'New Item',,,,", @"'New Group',,,,'G'", @"'New Item',,,,"), Read());
+        }
+
+        [Fact]
+        public void TheTreePopupAndAfterItTheEditMenuShowTheInsertItems()
+        {
+            Write(@"'a',,,,");
+            var form = Open();
+            var popup = Field<ContextMenuStrip>(form, "MenuTreePopup");
+            ToolStrip edit = Field<ToolStripMenuItem>(form, "MenuEdit").DropDown;
+            Func<ToolStrip, string[]> shown = s => s.Items.Cast<ToolStripItem>().Where(i => i.Owner == s && i.GetCurrentParent() == s).Select(i => i.Name).ToArray();
+            Call(form, "OpeningTreePopup", popup, new CancelEventArgs());
+            Assert.Equal(new[] { "MenuInsert", "MenuDelete" }, shown(popup));
+            Call(form, "ClosedMenuTreePopup", popup, new ToolStripDropDownClosedEventArgs(ToolStripDropDownCloseReason.CloseCalled));
+            Assert.Equal(new[] { "MenuInsert", "MenuDelete" }, shown(edit));
         }
 
         [Fact]
