@@ -162,7 +162,7 @@ namespace ZalriTra.BarSort
 
             // Repeated after the restores so the enabled state matches the restored term index,
             // even when restoring it raised no change event.
-            startOfWeekComboBox.Enabled = termComboBox.SelectedIndex == 0 ? false : true;
+            startOfWeekComboBox.Enabled = termComboBox.SelectedIndex == 1 ? false : true;
         }
 
         private void SetOhideValueToForm(List<Ohide> ohideRows, CheckBox viewCheckBox1, string keyString)
@@ -590,7 +590,7 @@ namespace ZalriTra.BarSort
 
         private void TermComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            startOfWeekComboBox.Enabled = termComboBox.SelectedIndex == 0 ? false : true;
+            startOfWeekComboBox.Enabled = termComboBox.SelectedIndex == 1 ? false : true;
         }
 
         private void MainForm_Resize(object sender, EventArgs e)

@@ -162,6 +162,19 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void WeekStartIsEnabledForTheWeeklyTermOnly()
+        {
+            using (var doc = Document())
+            using (var form = Open(doc))
+            {
+                var startOfWeek = Get<ComboBox>(form, "startOfWeekComboBox");
+                Assert.True(startOfWeek.Enabled);
+                Get<ComboBox>(form, "termComboBox").SelectedIndex = 1;
+                Assert.False(startOfWeek.Enabled);
+            }
+        }
+
+        [Fact]
         public void CancelClosesWithoutSaving()
         {
             using (var doc = Document())
