@@ -66,6 +66,14 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ConfirmationSaysTheRegisteredInformationIsLost()
+        {
+            using (var doc = Document())
+                Assert.Equal(new[] { R.LANG_MSG_SRA + ": スパン区間を、登録範囲を上書きしていいですか？\n\n登録した情報はすべて消滅します。" },
+                    Register(doc.Path, false, 1, DialogResult.Cancel));
+        }
+
+        [Fact]
         public void WriteProtectedOrResourcelessDocumentsAreRefused()
         {
             using (var doc = Document("1"))
