@@ -104,12 +104,7 @@ namespace Zalritra.Planow
                 // Result is set only after the file is written, so a save that throws leaves it
                 // null.
                 Result = Config;
-            }
-            else
-            {
-                // The submit button carries DialogResult.OK and would close the dialog, so
-                // resetting it keeps the dialog open for correction.
-                DialogResult = DialogResult.None;
+                DialogResult = DialogResult.OK;
             }
         }
 
@@ -189,7 +184,6 @@ namespace Zalritra.Planow
             // 
             // submitBtn
             // 
-            this.submitBtn.DialogResult = DialogResult.OK;
             resources.ApplyResources(this.submitBtn, "submitBtn");
             this.submitBtn.Name = "submitBtn";
             this.submitBtn.UseVisualStyleBackColor = true;

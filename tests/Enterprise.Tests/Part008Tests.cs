@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -87,6 +88,31 @@ namespace Enterprise.Tests
                 Assert.Equal("pw1", Find(login, "password").Text);
             }
             Assert.Equal(5, Option.getOption().Timeout);
+        }
+
+        [Fact]
+        public void EmptyUserIdWarnsAndKeepsTheSettingsDialogOpenForCorrection()
+        {
+            using (UserConfigurationForm form = new UserConfigurationForm())
+            using (System.Windows.Forms.Timer later = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                List<string> boxes = null;
+                later.Tick += (s, e) =>
+                {
+                    later.Stop();
+                    Find(form, "userId").Text = "u1";
+                    ((Button)Find(form, "submitBtn")).PerformClick();
+                };
+                form.Shown += (s, e) => form.BeginInvoke((Action)(() =>
+                {
+                    Find(form, "password").Text = "pw1";
+                    boxes = MessageBoxes.Answer(() => ((Button)Find(form, "submitBtn")).PerformClick());
+                    later.Start();
+                }));
+                Assert.Equal(DialogResult.OK, form.ShowDialog());
+                Assert.Equal(new[] { Resources.LANG_MSG_WARNING + ": " + Resources.LANG_MSG_ENTER_LOGINNAME }, boxes);
+                Assert.Equal("pw1", form.Result.Pwd);
+            }
         }
 
         [Fact]
