@@ -1,14 +1,17 @@
 // Stand-in for the Planow+ web service that 008 (Zalritra.Planow) uploads to and downloads from.
 // HTTP on 127.0.0.1; the action is the last path segment, so any base URL ending in "/" works.
 // Users come from the command line; uploaded documents (.kzd = zip of the table CSVs) are kept in
-// the data folder as <project id>.kzd, and a download hands the latest one back.
+// the data folder as <project id>.kzd, and a download hands back a copy of the latest one whose
+// A_OHIDE CORDOBA_UID is the MD5 hex of the downloading user's id.
 // The pre-check ({"login":bool,"editable":bool}) and the download-address action are named by 008's
 // LoginForm (PRECHECK_ACTION, DOWNLOAD_ACTION); the repository gives no names for them.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -121,7 +124,7 @@ namespace PlanowServer
                             string token = Guid.NewGuid().ToString("N");
                             lock (downloads)
                             {
-                                downloads[token] = doc;
+                                downloads[token] = Stamp(doc, Path.Combine(dataDir, token + ".kzd"), f["userId"]);
                             }
                             reply = new JObject { ["downloadFileUrl"] = "http://" + ctx.Request.Url.Authority + "/files/" + token };
                         }
@@ -191,6 +194,20 @@ namespace PlanowServer
                 batch.Message = "工程表を取り込めませんでした。(" + ex.Message + ")";
                 batch.Status = 4;
             }
+        }
+
+        /// <summary>Writes the served copy of the document, its A_OHIDE CORDOBA_UID the MD5 hex of the downloading user's id.</summary>
+        private static string Stamp(string doc, string served, string userId)
+        {
+            var document = new KZDocument();
+            var command = new KZCommand(document);
+            command.LoadDocument(doc);
+            document.GetOhides(); // gives a document without A_OHIDE the table
+            DataTable ohide = document.KZDataSet.Tables["A_OHIDE"];
+            DataRow uid = ohide.Select("NAME = 'CORDOBA_UID'").FirstOrDefault() ?? ohide.Rows.Add(ohide.Rows.Count + 1, "CORDOBA_UID");
+            uid["DES"] = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(userId)).Select(b => b.ToString("x2")));
+            command.SaveDocument(served);
+            return served;
         }
 
         private JObject Status(int batchId, bool login)

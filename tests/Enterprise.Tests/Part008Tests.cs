@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -136,15 +137,32 @@ namespace Enterprise.Tests
             Option option = Transport("u1", "pw1", url);
             string source = Directory.CreateDirectory(Path.Combine(dir, "source")).FullName;
             File.WriteAllText(Path.Combine(source, "A_GLOBAL.csv"), "ID,NAME\n1,server\n");
-            File.WriteAllText(Path.Combine(source, "工程表.csv"), "ID\n1\n");
             PlanowUtils.CompressionZip(source, Path.Combine(dir, "data", "7.kzd"));
             using (LoginForm login = new LoginForm(option))
             {
                 Click(login, "download_Click");
                 Assert.True(login.IsDisposed);
             }
-            Assert.Equal("ID,NAME\n1,server\n", File.ReadAllText(Path.Combine(option.Transport, "A_GLOBAL.csv")));
-            Assert.True(File.Exists(Path.Combine(option.Transport, "工程表.csv")));
+            Assert.Equal("ID,NAME\r\n1,server\r\n", File.ReadAllText(Path.Combine(option.Transport, "A_GLOBAL.csv")));
+        }
+
+        [Fact]
+        public void AnotherUserCanUploadWhatThatUserDownloaded()
+        {
+            Upload(Transport("u1", "pw1", url), "アップロードが完了しました。").Dispose();
+            Option option = Transport("u2", "pw2", url);
+            using (LoginForm login = new LoginForm(option))
+            {
+                Click(login, "download_Click");
+            }
+            foreach (ArrayList row in PlanowUtils.loadCsv(Path.Combine(option.Transport, "A_OHIDE.csv")))
+            {
+                if ((string)row[1] == "CORDOBA_UID") option.DownloadUserId = (string)row[2];
+            }
+            using (UploadProcess form = Upload(option, "アップロードが完了しました。"))
+            {
+                Assert.StartsWith("アップロードが完了しました。", Find(form, "message").Text);
+            }
         }
 
         [Fact]
