@@ -7,7 +7,6 @@
 // LoginForm (PRECHECK_ACTION, DOWNLOAD_ACTION); the repository gives no names for them.
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -15,6 +14,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Ionic.Zip;
 using Kouteizu.Network;
 using Kouteizu.NetworkCommand;
 using Newtonsoft.Json.Linq;
@@ -199,14 +199,16 @@ namespace PlanowServer
         /// <summary>Writes the served copy of the document, its A_OHIDE CORDOBA_UID the MD5 hex of the downloading user's id.</summary>
         private static string Stamp(string doc, string served, string userId)
         {
-            var document = new KZDocument();
-            var command = new KZCommand(document);
-            command.LoadDocument(doc);
-            document.GetOhides(); // gives a document without A_OHIDE the table
-            DataTable ohide = document.KZDataSet.Tables["A_OHIDE"];
-            DataRow uid = ohide.Select("NAME = 'CORDOBA_UID'").FirstOrDefault() ?? ohide.Rows.Add(ohide.Rows.Count + 1, "CORDOBA_UID");
-            uid["DES"] = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(userId)).Select(b => b.ToString("x2")));
-            command.SaveDocument(served);
+            using (ZipFile zip = ZipFile.Read(doc, new ReadOptions { Encoding = Sjis }))
+            {
+                ZipEntry entry = zip["A_OHIDE.csv"];
+                List<string> lines;
+                using (var reader = new StreamReader(entry.OpenReader()))
+                    lines = reader.ReadToEnd().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "" && l.Split(',')[1] != "CORDOBA_UID").ToList();
+                lines.Add(lines.Count + ",CORDOBA_UID," + string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(userId)).Select(b => b.ToString("x2"))));
+                zip.UpdateEntry(entry.FileName, string.Join("\n", lines) + "\n", new UTF8Encoding(false));
+                zip.Save(served);
+            }
             return served;
         }
 

@@ -137,13 +137,16 @@ namespace Enterprise.Tests
             Option option = Transport("u1", "pw1", url);
             string source = Directory.CreateDirectory(Path.Combine(dir, "source")).FullName;
             File.WriteAllText(Path.Combine(source, "A_GLOBAL.csv"), "ID,NAME\n1,server\n");
+            File.WriteAllText(Path.Combine(source, "A_OHIDE.csv"), "RN,NAME,DES\n1,CORDOBA_PID,7\n");
+            File.WriteAllText(Path.Combine(source, "工程表.csv"), "ID\n1\n");
             PlanowUtils.CompressionZip(source, Path.Combine(dir, "data", "7.kzd"));
             using (LoginForm login = new LoginForm(option))
             {
                 Click(login, "download_Click");
                 Assert.True(login.IsDisposed);
             }
-            Assert.Equal("ID,NAME\r\n1,server\r\n", File.ReadAllText(Path.Combine(option.Transport, "A_GLOBAL.csv")));
+            Assert.Equal("ID,NAME\n1,server\n", File.ReadAllText(Path.Combine(option.Transport, "A_GLOBAL.csv")));
+            Assert.True(File.Exists(Path.Combine(option.Transport, "工程表.csv")));
         }
 
         [Fact]
