@@ -1,7 +1,8 @@
 // Stand-in for the Planow+ web service that 008 (Zalritra.Planow) uploads to and downloads from.
 // HTTP on 127.0.0.1; the action is the last path segment, so any base URL ending in "/" works.
 // Users come from the command line; uploaded documents (.kzd = zip of the table CSVs) are kept in
-// the data folder as <project id>.kzd, and a download hands the latest one back.
+// the data folder as <project id>.kzd, and a download hands back a copy of the latest one whose
+// A_OHIDE CORDOBA_UID is the MD5 hex of the downloading user's id.
 // The pre-check ({"login":bool,"editable":bool}) and the download-address action are named by 008's
 // LoginForm (PRECHECK_ACTION, DOWNLOAD_ACTION); the repository gives no names for them.
 using System;
@@ -9,9 +10,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Ionic.Zip;
 using Kouteizu.Network;
 using Kouteizu.NetworkCommand;
 using Newtonsoft.Json.Linq;
@@ -121,7 +124,7 @@ namespace PlanowServer
                             string token = Guid.NewGuid().ToString("N");
                             lock (downloads)
                             {
-                                downloads[token] = doc;
+                                downloads[token] = Stamp(doc, Path.Combine(dataDir, token + ".kzd"), f["userId"]);
                             }
                             reply = new JObject { ["downloadFileUrl"] = "http://" + ctx.Request.Url.Authority + "/files/" + token };
                         }
@@ -191,6 +194,22 @@ namespace PlanowServer
                 batch.Message = "工程表を取り込めませんでした。(" + ex.Message + ")";
                 batch.Status = 4;
             }
+        }
+
+        /// <summary>Writes the served copy of the document, its A_OHIDE CORDOBA_UID the MD5 hex of the downloading user's id.</summary>
+        private static string Stamp(string doc, string served, string userId)
+        {
+            using (ZipFile zip = ZipFile.Read(doc, new ReadOptions { Encoding = Sjis }))
+            {
+                ZipEntry entry = zip["A_OHIDE.csv"];
+                List<string> lines;
+                using (var reader = new StreamReader(entry.OpenReader()))
+                    lines = reader.ReadToEnd().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "" && l.Split(',')[1] != "CORDOBA_UID").ToList();
+                lines.Add(lines.Count + ",CORDOBA_UID," + string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(userId)).Select(b => b.ToString("x2"))));
+                zip.UpdateEntry(entry.FileName, string.Join("\n", lines) + "\n", new UTF8Encoding(false));
+                zip.Save(served);
+            }
+            return served;
         }
 
         private JObject Status(int batchId, bool login)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -90,6 +92,31 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void EmptyUserIdWarnsAndKeepsTheSettingsDialogOpenForCorrection()
+        {
+            using (UserConfigurationForm form = new UserConfigurationForm())
+            using (System.Windows.Forms.Timer later = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                List<string> boxes = null;
+                later.Tick += (s, e) =>
+                {
+                    later.Stop();
+                    Find(form, "userId").Text = "u1";
+                    ((Button)Find(form, "submitBtn")).PerformClick();
+                };
+                form.Shown += (s, e) => form.BeginInvoke((Action)(() =>
+                {
+                    Find(form, "password").Text = "pw1";
+                    boxes = MessageBoxes.Answer(() => ((Button)Find(form, "submitBtn")).PerformClick());
+                    later.Start();
+                }));
+                Assert.Equal(DialogResult.OK, form.ShowDialog());
+                Assert.Equal(new[] { Resources.LANG_MSG_WARNING + ": " + Resources.LANG_MSG_ENTER_LOGINNAME }, boxes);
+                Assert.Equal("pw1", form.Result.Pwd);
+            }
+        }
+
+        [Fact]
         public void UploadZipsTheTablesAndFollowsTheBatchToTheEnd()
         {
             Option option = Transport("u1", "pw1", url);
@@ -110,6 +137,7 @@ namespace Enterprise.Tests
             Option option = Transport("u1", "pw1", url);
             string source = Directory.CreateDirectory(Path.Combine(dir, "source")).FullName;
             File.WriteAllText(Path.Combine(source, "A_GLOBAL.csv"), "ID,NAME\n1,server\n");
+            File.WriteAllText(Path.Combine(source, "A_OHIDE.csv"), "RN,NAME,DES\n1,CORDOBA_PID,7\n");
             File.WriteAllText(Path.Combine(source, "工程表.csv"), "ID\n1\n");
             PlanowUtils.CompressionZip(source, Path.Combine(dir, "data", "7.kzd"));
             using (LoginForm login = new LoginForm(option))
@@ -119,6 +147,25 @@ namespace Enterprise.Tests
             }
             Assert.Equal("ID,NAME\n1,server\n", File.ReadAllText(Path.Combine(option.Transport, "A_GLOBAL.csv")));
             Assert.True(File.Exists(Path.Combine(option.Transport, "工程表.csv")));
+        }
+
+        [Fact]
+        public void AnotherUserCanUploadWhatThatUserDownloaded()
+        {
+            Upload(Transport("u1", "pw1", url), "アップロードが完了しました。").Dispose();
+            Option option = Transport("u2", "pw2", url);
+            using (LoginForm login = new LoginForm(option))
+            {
+                Click(login, "download_Click");
+            }
+            foreach (ArrayList row in PlanowUtils.loadCsv(Path.Combine(option.Transport, "A_OHIDE.csv")))
+            {
+                if ((string)row[1] == "CORDOBA_UID") option.DownloadUserId = (string)row[2];
+            }
+            using (UploadProcess form = Upload(option, "アップロードが完了しました。"))
+            {
+                Assert.StartsWith("アップロードが完了しました。", Find(form, "message").Text);
+            }
         }
 
         [Fact]
