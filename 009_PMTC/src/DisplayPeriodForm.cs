@@ -66,19 +66,17 @@ namespace PMTC
             {
                 MessageBox.Show(Resources.LANG_MSG_INVALID_PERIOD, Resources.LANG_MSGTITLE_ERROR,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // btnDrawPMTC carries DialogResult.OK, so clearing it keeps the dialog open for
-                // correction.
-                this.DialogResult = DialogResult.None;
                 return;
             }
 
             var plotParams = this.plotParams.MakeCopy(FromDate.Date, ToDate.Date);
 
-            // If the redraw fails, the dialog stays open, the same as for an invalid range.
-            if (!pmtcForm.UpdateChart(plotParams, false))
+            // btnDrawPMTC carries no DialogResult (under Mono a button's DialogResult closes the
+            // dialog whatever the handler sets): it closes only when the redraw succeeds, and stays
+            // open for correction otherwise, the same as for an invalid range.
+            if (pmtcForm.UpdateChart(plotParams, false))
             {
-                this.DialogResult = DialogResult.None;
-                return;
+                this.DialogResult = DialogResult.OK;
             }
         }
         
@@ -222,7 +220,6 @@ namespace PMTC
             // btnDrawPMTC
             // 
             resources.ApplyResources(this.btnDrawPMTC, "btnDrawPMTC");
-            this.btnDrawPMTC.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnDrawPMTC.Name = "btnDrawPMTC";
             this.btnDrawPMTC.Click += new System.EventHandler(this.btnDrawPMTC_Click);
             // 

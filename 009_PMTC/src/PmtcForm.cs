@@ -14,7 +14,8 @@ using Resources = PMTC.Properties.Resources;
 namespace PMTC
 {
 	/// <summary>
-	/// 進行度曲線の画面：グループ毎の予定・実績の進行度曲線、曲線の種類、表示期間の変更とCSV出力
+	/// 進行度曲線の画面：グループ毎の予定・実績の進行度曲線、曲線の種類、表示期間の変更、
+	/// 選んだグループのサブグループへの切替と戻り、CSVと画像（PNG・JPG）の出力
 	/// </summary>
 	public class PmtcForm : Form
 	{
@@ -26,6 +27,8 @@ namespace PMTC
 		internal readonly Chart chart = new Chart { Dock = DockStyle.Fill };
 		internal readonly CheckedListBox lbGroups = new CheckedListBox { Dock = DockStyle.Left, Width = 180, CheckOnClick = true };
 		internal readonly ComboBox cbTrendType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 120 };
+		internal readonly Button btnSubGroups = new Button { Text = "Sub-groups", AutoSize = true };
+		internal readonly Button btnUp = new Button { Text = "Up", AutoSize = true, Enabled = false };
 
 		/// <summary>
 		/// 起動時に描画するものが無かった（画面を開かずに終了する）
@@ -39,22 +42,29 @@ namespace PMTC
 			Size = new Size(900, 600);
 			var btnPeriod = new Button { Text = "Period...", AutoSize = true };
 			var btnCsv = new Button { Text = "CSV...", AutoSize = true };
+			var btnPng = new Button { Text = "PNG...", AutoSize = true };
+			var btnJpg = new Button { Text = "JPG...", AutoSize = true };
 			btnPeriod.Click += (s, e) => { using (var form = new DisplayPeriodForm(this, plotParams)) form.ShowDialog(this); };
-			btnCsv.Click += (s, e) =>
-			{
-				using (var dialog = new SaveFileDialog { Filter = Resources.LANG_FILTER_CSV, Title = Resources.LANG_TITLE_SAVEAS })
-				{
-					if (dialog.ShowDialog(this) == DialogResult.OK) SaveCsv(dialog.FileName);
-				}
-			};
+			btnCsv.Click += (s, e) => SaveAs(Resources.LANG_FILTER_CSV, SaveCsv);
+			btnPng.Click += (s, e) => SaveAs(Resources.LANG_FILTER_PNG, path => SaveImage(path, ChartImageFormat.Png));
+			btnJpg.Click += (s, e) => SaveAs(Resources.LANG_FILTER_JPG, path => SaveImage(path, ChartImageFormat.Jpeg));
+			// 一覧で選んだグループのサブグループを描く。Upで一つ上のグループに戻る
+			btnSubGroups.Click += (s, e) => { if (lbGroups.SelectedIndex >= 0) UpdateChart(plotParams.MakeCopy(groupItems[lbGroups.SelectedIndex].Node), false); };
+			btnUp.Click += (s, e) => UpdateChart(plotParams.MakeCopy(plotParams.SelectedRoot.Parent), false);
 			cbTrendType.Items.AddRange(new object[] { Resources.LANG_TABULATED_DAY, Resources.LANG_TABULATED_MANHOUR, Resources.LANG_TABULATED_GUANTITY });
 			cbTrendType.SelectedIndex = 0;
 			cbTrendType.SelectedIndexChanged += (s, e) => { trendType = (TrendCurve.TrendType)cbTrendType.SelectedIndex; ShowCurves(); };
 			lbGroups.ItemCheck += (s, e) => ShowGroup(e.Index, e.NewValue == CheckState.Checked);
 			var tools = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
-			tools.Controls.AddRange(new Control[] { cbTrendType, btnPeriod, btnCsv });
+			tools.Controls.AddRange(new Control[] { cbTrendType, btnPeriod, btnSubGroups, btnUp, btnCsv, btnPng, btnJpg });
 			Controls.AddRange(new Control[] { chart, lbGroups, tools });
 			chart.ChartAreas.Add(new ChartArea("PMTC"));
+			chart.ChartAreas[0].AxisY.Title = Resources.LANG_TITLE_Y_PROGRESS;
+			// 現在日の線と凡例
+			string today = manager.Today.ToString("yyyy/MM/dd");
+			chart.ChartAreas[0].AxisX.StripLines.Add(new StripLine { IntervalOffset = manager.Today.ToOADate(), BorderColor = Color.Red, BorderWidth = 2, Text = Resources.LANG_IMGTITLE_TIMENOW.Replace("xxxx/xx/xx", today) });
+			chart.Legends.Add(new Legend("PMTC"));
+			chart.Legends[0].CustomItems.Add(Color.Red, Resources.LANG_IMGSAMPLE_TIMENOW.Replace("xxxx/xx/xx", today));
 
 			UpdateChart(manager.MakeInitialPlotParams(), true);
 		}
@@ -69,9 +79,15 @@ namespace PMTC
 			BarCollector collector = newParams.MakeBarCollector();
 			collector.SelectBars(out plnBars, out newBars, ref outOfBound);
 			List<GroupItem> items = collector.GetGroupItems(newBars, plnBars);
-			if (items.Count == 0)
+			// 系列はグループ名で名付けるので、名前の無いグループや同じ名前のグループは描けない
+			string[] names = items.Select(item => item.Name).ToArray();
+			string error = items.Count == 0 ? Resources.LANG_MSG_NO_BARS_TO_DRAW
+				: names.Any(string.IsNullOrEmpty) ? (newParams.SelectedRoot == newParams.RootNode ? Resources.LANG_MSG_NOGROUP : Resources.LANG_MSG_NOSUBGROUP)
+				: PMTCUtils.Duplicate(names) ? string.Join(", ", PMTCUtils.ExtractDuplicate(names)) + " " + Resources.LANG_MSG_GROUP_DUPLICATED
+				: null;
+			if (error != null)
 			{
-				MessageBox.Show(Resources.LANG_MSG_NO_BARS_TO_DRAW, Resources.LANG_MSGTITLE_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(error, Resources.LANG_MSGTITLE_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				UserCancel = startUp;
 				return false;
 			}
@@ -96,6 +112,7 @@ namespace PMTC
 
 			plotParams = newParams;
 			groupItems = items;
+			btnUp.Enabled = newParams.SelectedRoot != newParams.RootNode;
 			lbGroups.Items.Clear();
 			chart.Series.Clear();
 			// X軸の目盛：週の始まりの日付
@@ -136,18 +153,42 @@ namespace PMTC
 			chart.Invalidate();
 		}
 
+		private void SaveAs(string filter, Action<string> save)
+		{
+			using (var dialog = new SaveFileDialog { Filter = filter, Title = Resources.LANG_TITLE_SAVEAS })
+			{
+				if (dialog.ShowDialog(this) == DialogResult.OK) save(dialog.FileName);
+			}
+		}
+
 		/// <summary>
 		/// 選択中のグループの進行度曲線（表示中の種類）をCSVに保存する
 		/// </summary>
 		internal void SaveCsv(string path)
 		{
-			try
+			Save(() =>
 			{
 				using (var writer = new StreamWriter(path, false, Encoding.UTF8))
 				{
 					CsvUtil.WriteTrendCurve(writer, groupItems.Where((item, i) => lbGroups.GetItemChecked(i)).ToList(), trendType, plotParams.MinDate, plotParams.MaxDate);
 				}
-				MessageBox.Show(Resources.LANG_MSG_SAVED_CSV, Resources.LANG_MSGTITLE_INFO, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}, Resources.LANG_MSG_SAVED_CSV);
+		}
+
+		/// <summary>
+		/// 表示中のグラフを画像（PNG・JPG）に保存する
+		/// </summary>
+		internal void SaveImage(string path, ChartImageFormat format)
+		{
+			Save(() => chart.SaveImage(path, format), Resources.LANG_MSG_SAVED_IMAGE);
+		}
+
+		private void Save(Action write, string savedMessage)
+		{
+			try
+			{
+				write();
+				MessageBox.Show(savedMessage, Resources.LANG_MSGTITLE_INFO, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
 			{

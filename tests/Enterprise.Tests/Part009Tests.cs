@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using PMTC;
 using PMTC.Documents;
 using Xunit;
@@ -81,7 +85,6 @@ namespace Enterprise.Tests
 
                 from.Value = new DateTime(2026, 3, 31);
                 Assert.Equal(new[] { R.LANG_MSGTITLE_ERROR + ": " + R.LANG_MSG_INVALID_PERIOD }, MessageBoxes.Answer(draw));
-                Assert.Equal(DialogResult.None, period.DialogResult);
                 Assert.Equal(4, form.chart.Series["CivilLatest"].Points.Count);
             }
         }
@@ -115,6 +118,92 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] { R.LANG_MSGTITLE_ERROR + ": " + R.LANG_MSG_NO_BARS_TO_DRAW },
                     MessageBoxes.Answer(() => form = new PmtcForm(new DocumentManager(new[] { "-transport", doc.Path }))));
                 Assert.True(form.UserCancel);
+            }
+        }
+
+        [Fact]
+        public void SubGroupsDrawsTheChosenGroupsSubGroupsAndUpComesBack()
+        {
+            // Civil holds Dig, Pour and the sub-group Building (Frame).
+            using (var doc = Document("R,|G1,R|N1,G1|N2,G1|G2,G1|N3,G2"))
+            {
+                var form = Open(new DocumentManager(new[] { "-transport", doc.Path }));
+                form.Show();
+                form.lbGroups.SelectedIndex = 0;
+                form.btnSubGroups.PerformClick();
+                Assert.Equal(new[] { "BuildingLatest", "BuildingPlan" }, form.chart.Series.Select(s => s.Name));
+                form.btnUp.PerformClick();
+                Assert.Equal(new[] { "CivilLatest", "CivilPlan" }, form.chart.Series.Select(s => s.Name));
+                Assert.False(form.btnUp.Enabled);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void GroupsWithoutANameOrOfOneNameAreNotDrawn()
+        {
+            foreach (var check in new[] { Tuple.Create("Civil", "Civil " + R.LANG_MSG_GROUP_DUPLICATED), Tuple.Create("", R.LANG_MSG_NOGROUP) })
+            using (var doc = Document().Table("A_NODE1", "S_STORED_NODEID,S_DES,S_UNSORTED", "R,Root,0", "G1," + check.Item1 + ",0", "N1,Dig,0", "N2,Pour,0", "G2,Civil,0", "N3,Frame,0"))
+            {
+                PmtcForm form = null;
+                Assert.Equal(new[] { R.LANG_MSGTITLE_ERROR + ": " + check.Item2 },
+                    MessageBoxes.Answer(() => form = new PmtcForm(new DocumentManager(new[] { "-transport", doc.Path }))));
+                Assert.True(form.UserCancel);
+            }
+        }
+
+        [Fact]
+        public void TheChartIsSavedAsPngOrJpg()
+        {
+            using (var doc = Document())
+            {
+                var form = Open(new DocumentManager(new[] { "-transport", doc.Path }));
+                foreach (var format in new[] { ChartImageFormat.Png, ChartImageFormat.Jpeg })
+                {
+                    string file = Path.Combine(doc.Path, "chart." + format);
+                    Assert.Equal(new[] { R.LANG_MSGTITLE_INFO + ": " + R.LANG_MSG_SAVED_IMAGE }, MessageBoxes.Answer(() => form.SaveImage(file, format)));
+                    using (var image = Image.FromFile(file))
+                        Assert.Equal(new object[] { format == ChartImageFormat.Png ? ImageFormat.Png : ImageFormat.Jpeg, form.chart.Size }, new object[] { image.RawFormat, image.Size });
+                }
+                Assert.StartsWith(R.LANG_MSGTITLE_ERROR + ": Failed to save", MessageBoxes.Answer(() => form.SaveImage(Path.Combine(doc.Path, "no", "chart.png"), ChartImageFormat.Png)).Single());
+            }
+        }
+
+        [Fact]
+        public void TheChartShowsTheYAxisTitleAndTheTimeNowLine()
+        {
+            using (var doc = Document())
+            {
+                var form = Open(new DocumentManager(new[] { "-transport", doc.Path }));
+                StripLine now = form.chart.ChartAreas[0].AxisX.StripLines.Single();
+                Assert.Equal(new object[] { "Progress %", new DateTime(2026, 3, 23), "NOW: 2026/03/23", "2026/03/23: NOW" },
+                    new object[] { form.chart.ChartAreas[0].AxisY.Title, DateTime.FromOADate(now.IntervalOffset), now.Text, form.chart.Legends[0].CustomItems.Single().Name });
+            }
+        }
+
+        [Fact]
+        public void ThePeriodDialogStaysOpenAfterARefusedPeriod()
+        {
+            using (var doc = Document())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var manager = new DocumentManager(new[] { "-transport", doc.Path });
+                var period = new DisplayPeriodForm(Open(manager), manager.MakeInitialPlotParams());
+                List<string> shown = null;
+                bool open = false;
+                // First tick: a From after To, Draw. Second tick, if the dialog still runs: look and close.
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    if (shown != null) { open = period.Visible; period.Close(); return; }
+                    ((DateTimePicker)period.Controls.Find("dtPeriodFrom", true)[0]).Value = new DateTime(2026, 5, 1);
+                    shown = MessageBoxes.Answer(((Button)period.Controls.Find("btnDrawPMTC", true)[0]).PerformClick);
+                    timer.Start();
+                };
+                period.Shown += (s, e) => timer.Start();
+                period.ShowDialog();
+                Assert.Equal(new[] { R.LANG_MSGTITLE_ERROR + ": " + R.LANG_MSG_INVALID_PERIOD }, shown);
+                Assert.True(open);
             }
         }
     }
