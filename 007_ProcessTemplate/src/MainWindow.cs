@@ -46,6 +46,8 @@ namespace ProcessTemplate
 			m_setLongBeenNodes = KZDocument.TreeIds.ToDictionary(treeId => treeId, _ => new HashSet<KzTreeNode>());
 
 			InitializeComponent();
+			// Mono's TextBox shows its own menu unless ContextMenu is null: the note boxes show the date menu.
+			textNOTE1.ContextMenu = textNOTE2.ContextMenu = textNOTE3.ContextMenu = textNOTE4.ContextMenu = textNOTE5.ContextMenu = null;
 
 			this.treeWBS2.Visible = false;
 		}

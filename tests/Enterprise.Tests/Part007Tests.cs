@@ -246,6 +246,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void RightClickOnANoteBoxOpensTheDateMenu()
+        {
+            using (var doc = Document())
+            using (var window = Open(doc.Path))
+            {
+                var dates = Get<ContextMenuStrip>(window, "mnuInputDate");
+                foreach (TextBox box in Enumerable.Range(1, 5).Select(i => Get<TextBox>(window, "textNOTE" + i)))
+                {
+                    // Mono's right-click message (WM_CONTEXTMENU) shows this menu, when set (TextBox's own), in a modal loop.
+                    Assert.Null(typeof(Control).GetField("context_menu", Any).GetValue(box));
+                    Call(box, "WndProc", Message.Create(box.Handle, 0x7B, box.Handle, new IntPtr(-1)));
+                    Assert.True(dates.Visible);
+                    Assert.Same(box, dates.SourceControl);
+                    dates.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void DoubleClickOnALabelRenamesItAndKeepsTheNameInTheSettings()
         {
             using (var doc = Document())
