@@ -351,10 +351,12 @@ namespace ProcessTemplate
                     }
                 } while (!reader.EOF);
             }
-            catch (Exception)
+            catch (Exception) when (reader.ReadState != System.Xml.ReadState.Error)
             {
                 // Any failure discards values already read and leaves only defaults, so a
-                // half-read file never yields a mix of file and default values.
+                // half-read file never yields a mix of file and default values. A broken file
+                // (the reader in its error state) is not swallowed: Mono's serializer would never
+                // return, so the error goes to OnLoad's catch.
                 Clear();
                 return;
             }

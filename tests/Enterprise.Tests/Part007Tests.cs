@@ -443,5 +443,17 @@ namespace Enterprise.Tests
             var settings = (Settings)new XmlSerializer(typeof(Settings)).Deserialize(new StringReader(xml));
             Assert.Equal("製番（グループＩＤ）", settings.bkgd.m_szControlLabels[2]);
         }
+
+        [Fact]
+        public void ASettingsFileCutShortFailsItsReadInsteadOfHanging()
+        {
+            // OnLoad's read: the error must reach OnLoad's catch, which reports it and goes on with the defaults.
+            var file = new MemoryStream(Encoding.UTF8.GetBytes("<settings><formBackground><labelCode>注番</labelCode><labelDes>名"));
+            Exception error = null;
+            var read = new System.Threading.Thread(() => { try { new XmlSerializer(typeof(Settings)).Deserialize(file); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            read.Start();
+            Assert.True(read.Join(10000), "the read does not end");
+            Assert.IsType<System.Xml.XmlException>(error.InnerException);
+        }
     }
 }
