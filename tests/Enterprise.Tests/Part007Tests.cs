@@ -246,6 +246,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void RightClickOnANoteBoxOpensTheDateMenu()
+        {
+            using (var doc = Document())
+            using (var window = Open(doc.Path))
+            {
+                var dates = Get<ContextMenuStrip>(window, "mnuInputDate");
+                foreach (TextBox box in Enumerable.Range(1, 5).Select(i => Get<TextBox>(window, "textNOTE" + i)))
+                {
+                    // Mono's right-click message (WM_CONTEXTMENU) shows this menu, when set (TextBox's own), in a modal loop.
+                    Assert.Null(typeof(Control).GetField("context_menu", Any).GetValue(box));
+                    Call(box, "WndProc", Message.Create(box.Handle, 0x7B, box.Handle, new IntPtr(-1)));
+                    Assert.True(dates.Visible);
+                    Assert.Same(box, dates.SourceControl);
+                    dates.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void DoubleClickOnALabelRenamesItAndKeepsTheNameInTheSettings()
         {
             using (var doc = Document())
@@ -423,6 +442,18 @@ namespace Enterprise.Tests
             const string xml = "<settings><formBackground><labelCode>注番</labelCode><activeTabIndex>x</activeTabIndex></formBackground></settings>";
             var settings = (Settings)new XmlSerializer(typeof(Settings)).Deserialize(new StringReader(xml));
             Assert.Equal("製番（グループＩＤ）", settings.bkgd.m_szControlLabels[2]);
+        }
+
+        [Fact]
+        public void ASettingsFileCutShortFailsItsReadInsteadOfHanging()
+        {
+            // OnLoad's read: the error must reach OnLoad's catch, which reports it and goes on with the defaults.
+            var file = new MemoryStream(Encoding.UTF8.GetBytes("<settings><formBackground><labelCode>注番</labelCode><labelDes>名"));
+            Exception error = null;
+            var read = new System.Threading.Thread(() => { try { new XmlSerializer(typeof(Settings)).Deserialize(file); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            read.Start();
+            Assert.True(read.Join(10000), "the read does not end");
+            Assert.IsType<System.Xml.XmlException>(error.InnerException);
         }
     }
 }
