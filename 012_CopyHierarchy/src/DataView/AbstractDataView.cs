@@ -99,6 +99,7 @@ namespace CopyHierarchy.DataView
         protected abstract void RemoveInvalidRow();
         public abstract void OnEditCut();
         public abstract void OnEditPaste();
+        public abstract void OnDeleteRow(object sender, EventArgs e);
 
         public virtual void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {

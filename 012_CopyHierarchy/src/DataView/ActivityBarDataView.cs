@@ -814,7 +814,7 @@ namespace CopyHierarchy.DataView
 			return doc.InsertBars(treeId, before, count);
 		}
 
-		public void OnDeleteRow(object sender, EventArgs e)
+		public override void OnDeleteRow(object sender, EventArgs e)
 		{
 			List<ActivityBar> bars = GetSelectedBars();
 			if (bars.Count > 0)

@@ -43,6 +43,7 @@ namespace CopyHierarchy.Forms
             this.comboView = new System.Windows.Forms.ComboBox();
             this.checkDescendant = new System.Windows.Forms.CheckBox();
             this.comboPeriod = new System.Windows.Forms.ComboBox();
+            this.comboData = new System.Windows.Forms.ComboBox();
             this.split = new System.Windows.Forms.SplitContainer();
             this.treeView = new System.Windows.Forms.TreeView();
             this.menuTree = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -142,6 +143,7 @@ namespace CopyHierarchy.Forms
             this.panelTop.Controls.Add(this.comboView);
             this.panelTop.Controls.Add(this.checkDescendant);
             this.panelTop.Controls.Add(this.comboPeriod);
+            this.panelTop.Controls.Add(this.comboData);
             this.panelTop.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelTop.Name = "panelTop";
             this.panelTop.Size = new System.Drawing.Size(900, 30);
@@ -162,6 +164,11 @@ namespace CopyHierarchy.Forms
             this.comboPeriod.Name = "comboPeriod";
             this.comboPeriod.Size = new System.Drawing.Size(160, 20);
             this.comboPeriod.SelectedIndexChanged += new System.EventHandler(this.ChangedDisplay);
+            this.comboData.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboData.Location = new System.Drawing.Point(526, 4);
+            this.comboData.Name = "comboData";
+            this.comboData.Size = new System.Drawing.Size(140, 20);
+            this.comboData.SelectedIndexChanged += new System.EventHandler(this.ChangedDisplay);
             // 
             // split
             // 
@@ -253,6 +260,7 @@ namespace CopyHierarchy.Forms
         private System.Windows.Forms.ComboBox comboView;
         private System.Windows.Forms.CheckBox checkDescendant;
         private System.Windows.Forms.ComboBox comboPeriod;
+        private System.Windows.Forms.ComboBox comboData;
         private System.Windows.Forms.SplitContainer split;
         private System.Windows.Forms.TreeView treeView;
         private System.Windows.Forms.ContextMenuStrip menuTree;

@@ -23,6 +23,9 @@ namespace CopyHierarchy.Forms
         /// <summary>The views a window can show, in the order of its view list.</summary>
         private static readonly TreeId[] Views = { TreeId.Group1, TreeId.Group2, TreeId.Group3, TreeId.Group4, TreeId.Group5, TreeId.Sc };
 
+        /// <summary>The rows the grid can show, in the order of its data list; activities are milestones in the Sc view.</summary>
+        private static readonly DataTypes[] DataViews = { DataTypes.GROUP_COLUMN, DataTypes.ACTIVITY_COLUMN, DataTypes.RESOURCE_COLUMN, DataTypes.RESOURCE_BAR_COLUMN };
+
         /// <summary>Column widths, kept for all windows while the program runs.</summary>
         private static readonly int[][] Widths = Enumerable.Range(0, 5).Select(i => new int[40]).ToArray();
 
@@ -50,6 +53,9 @@ namespace CopyHierarchy.Forms
             menuCopy.Text = menuTreeCopy.Text = Resources.LANG_MSG_COPY;
             menuPaste.Text = menuTreePaste.Text = Resources.LANG_MSG_PASTE;
             menuDelete.Text = menuTreeDelete.Text = Resources.LANG_MSG_DELETE;
+            building = true;
+            comboData.Items.AddRange(new object[] { Resources.LANG_MSG_GROUP1, Resources.LANG_MSG_TASKBAR, Resources.LANG_MSG_RESMASTER, Resources.LANG_MSG_RESBAR });
+            comboData.SelectedIndex = Array.IndexOf(DataViews, DataTypes.ACTIVITY_COLUMN);
             treeHandler = new TreeViewHandler(this);
             var empty = new UranDocument();
             SetDocument(empty, null);
@@ -334,12 +340,21 @@ namespace CopyHierarchy.Forms
                 grid.CurrentCell = grid[0, 0];
                 grid.CurrentCell = null;
             }
-            view = GetTreeId() == TreeId.Sc ? new MilestoneDataView(document, this) : new ActivityBarDataView(document, this);
+            view = CreateView();
             if (SelectedRow != null)
             {
                 view.UpdateListData(SelectedRow);
             }
             UpdateTitle();
+        }
+
+        private AbstractDataView CreateView()
+        {
+            switch (DataViews[comboData.SelectedIndex])
+            {
+                default:
+                    return GetTreeId() == TreeId.Sc ? new MilestoneDataView(document, this) : new ActivityBarDataView(document, this);
+            }
         }
 
         private void AfterSelectTreeView(object sender, TreeViewEventArgs e)
@@ -467,7 +482,7 @@ namespace CopyHierarchy.Forms
             }
             else
             {
-                ((ActivityBarDataView)view).OnDeleteRow(sender, e);
+                view.OnDeleteRow(sender, e);
             }
             UpdateTitle();
         }
