@@ -134,14 +134,10 @@ namespace CopyHierarchy.DataView
 			}
 			set
 			{
-				// The code is upper-cased before storing, and it is written to the bar too when
-				// one is attached; a null value passes through.
+				// The code is upper-cased before storing; a null value passes through. The view
+				// writes it to the group and its bar (UranDocument.UpdateGroupNode), so undo keeps both.
 				var text = value != null ? value.ToUpper() : value;
 				code = new UPString(text);
-				if (groupBar != null)
-				{
-					groupBar.S_CODE = new UPString(text);
-				}
 			}
 		}
 
@@ -159,12 +155,6 @@ namespace CopyHierarchy.DataView
 			set
 			{
 				des = value;
-				// Only CODE and DES write through to the bar; the date, calendar and note setters
-				// change this item alone.
-				if (groupBar != null)
-				{
-					groupBar.S_DES = value;
-				}
 			}
 		}
 

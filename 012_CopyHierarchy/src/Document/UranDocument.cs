@@ -379,6 +379,59 @@ namespace CopyHierarchy.Document
         }
         #endregion
 
+        #region Groups
+        /// <summary>
+        /// Writes a row of the group grid into the group and its group bar, in the current undo
+        /// chunk. Of the bar's dates, a changed finish gives the duration, else the finish follows the start.
+        /// </summary>
+        public void UpdateGroupNode(GroupNodeItem item)
+        {
+            KzTreeNode node = item.Node;
+            Record(new UpdateGroupNodeRecord(node));
+            node.S_CODE = new UPString(item.CODE);
+            node.S_DES = item.DES ?? string.Empty;
+            Array.Copy(item.Notes, node.S_NOTE, Math.Min(item.Notes.Length, node.S_NOTE.Length));
+            ActivityBar bar = item.GroupBar;
+            if (bar == null)
+            {
+                return;
+            }
+            Record(new UpdateActivityBarRecord(bar));
+            bar.S_CODE = node.S_CODE;
+            bar.S_DES = node.S_DES;
+            bar.WorkPattern = item.Calendar ?? bar.WorkPattern;
+            bar.S_PC = item.PC;
+            Array.Copy(item.BarNotes, bar.S_NOTE, Math.Min(item.BarNotes.Length, bar.S_NOTE.Length));
+            DateTime es = item.ES1 ?? bar.S_ES[0];
+            bar.S_DU = item.EF1.HasValue && item.EF1 != bar.S_EF[0] ? Math.Max(0, (int)(item.EF1.Value - es).TotalMinutes) : bar.S_DU ?? 0;
+            bar.S_ES[0] = es;
+            bar.S_EF[0] = es.AddMinutes(bar.S_DU.Value);
+        }
+
+        /// <summary>Gives each group a group bar of its view, starting at the edit start, one display unit long.</summary>
+        public void CreateGroupBars(IEnumerable<KzTreeNode> groups)
+        {
+            var bars = new Dictionary<KzTreeNode, ActivityBar>();
+            foreach (KzTreeNode group in groups)
+            {
+                ActivityBar bar = NewBar(false);
+                bar.S_HOMETREEID = (int)group.TreeId;
+                bar.S_CODE = group.S_CODE;
+                bar.S_DES = group.S_DES;
+                bars[group] = bar;
+            }
+            AddRemoveGroupBars(bars, true);
+        }
+
+        /// <summary>Attaches (adding) or detaches the group bars of the groups, as one record.</summary>
+        public void AddRemoveGroupBars(Dictionary<KzTreeNode, ActivityBar> groupBars, bool adding)
+        {
+            var record = new GroupBarAddRemoveRecord(this, groupBars, adding);
+            record.Redo();
+            Record(record);
+        }
+        #endregion
+
         #region Resource bars
         public void RemoveResourceBars(ActivityBar bar)
         {

@@ -352,6 +352,8 @@ namespace CopyHierarchy.Forms
         {
             switch (DataViews[comboData.SelectedIndex])
             {
+                case DataTypes.GROUP_COLUMN:
+                    return new GroupNodeDataView(document, this);
                 default:
                     return GetTreeId() == TreeId.Sc ? new MilestoneDataView(document, this) : new ActivityBarDataView(document, this);
             }
