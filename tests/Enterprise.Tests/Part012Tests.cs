@@ -716,5 +716,53 @@ namespace Enterprise.Tests
                 Assert.Null(form.FilePath);
             }
         }
+
+        [Fact]
+        public void TheGroupViewEditsASubGroupsCodeAndNameWithUndoAndRedoAndTheyAreSaved()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_GROUP1;
+                Select(form, "建築");
+                Edit(form, 0, "CODE", "b1");
+                Edit(form, 0, "DES", "躯体工事");
+                Assert.Equal(new[] { "WBS", "建築", "躯体工事", "仕上" }, Nodes(form.TreeViewControl.Nodes).Select(n => n.Text));
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal(new[] { "B1 躯体", "仕上" }, Rows(form).Select(r => r.Trim()));
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                KzTreeNode group = Reopen(kzd).GetRootNode(TreeId.WBS).Nodes[0].Nodes[0];
+                Assert.Equal("B1 躯体工事", group.S_CODE + " " + group.S_DES);
+            }
+        }
+
+        [Fact]
+        public void TheGroupViewsMenuCreatesAGroupBarWhoseCellsAreEditedAndDeletesIt()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_GROUP1;
+                Select(form, "建築");
+                SelectRows(form, 1);
+                ContextMenu(form.GetControl(), R.LANG_MENU_CREATEGROUPBAR);
+                Edit(form, 1, "EF1", "2026/03/05");
+                Edit(form, 1, "BarNote1", "外装一式");
+                form.SaveDocument(kzd);
+                ActivityBar bar = Reopen(kzd).GetRootNode(TreeId.WBS).Nodes[0].Nodes[1].AbstractBars.OfType<ActivityBar>().Single(b => b.IsGroupBar());
+                Assert.Equal(new object[] { "仕上", new DateTime(2026, 2, 1), new DateTime(2026, 3, 6), "外装一式" }, new object[] { bar.S_DES, bar.S_ES[0], bar.S_EF[0], bar.S_NOTE[0] });
+                SelectRows(form, 1);
+                ContextMenu(form.GetControl(), R.LANG_MENU_DELGROUPBAR);
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                Assert.Empty(doc.GetRootNode(TreeId.WBS).Nodes[0].Nodes[1].AbstractBars);
+                Assert.Equal(4, doc.ActivityBars.Count);
+            }
+        }
     }
 }
