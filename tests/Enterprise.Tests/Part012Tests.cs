@@ -716,5 +716,57 @@ namespace Enterprise.Tests
                 Assert.Null(form.FilePath);
             }
         }
+
+        [Fact]
+        public void TheResourceBarGridEditsTheQuantityTypeAndResourceAsOneUndoStepEach()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_RESBAR;
+                Select(form, "躯体");
+                Assert.Empty(MessageBoxes.Answer(() => {
+                Edit(form, 0, "Quantity", "5");
+                Edit(form, 0, "Protype", R.LANG_MSG_TOTAL);
+                Edit(form, 0, "Resource", "P1 塗装工");
+                }));
+                MainMenu(form, "ClickMenuUndo");
+                DataGridView grid = form.GetControl();
+                Assert.Equal(new object[] { "T1", "W1 溶接工", R.LANG_MSG_TOTAL, "15" }, new[] { "CODE", "Resource", "Protype", "Quantity" }.Select(c => grid.Rows[0].Cells[c].FormattedValue));
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                ResourceBar rbar = Reopen(kzd).ResourceBars.Single();
+                Assert.Equal(new object[] { "T1", "P1", 15.0, 1 }, new object[] { (string)rbar.GetActivityBar().S_CODE, (string)rbar.S_RES_CODE, rbar.S_QTY, rbar.S_PROTYPE });
+            }
+        }
+
+        [Fact]
+        public void TheResourceBarGridDeletesTheSubGroupsBarsUntilUndone()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_RESBAR;
+                Select(form, "建築");
+                Control<CheckBox>(form, "checkDescendant").Checked = true;
+                DataGridView grid = form.GetControl();
+                Assert.Equal(new object[] { "T1", "躯体", "" }, new[] { "CODE", "Group1", "Group2" }.Select(c => grid.Rows[0].Cells[c].FormattedValue));
+                SelectRows(form, 0);
+                ContextMenu(grid, R.LANG_MSG_DELETE);
+                Assert.Equal(0, grid.Rows.Count);
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal("W1 溶接工", grid.Rows[0].Cells["Resource"].FormattedValue);
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                Assert.Empty(doc.ResourceBars);
+                Assert.Equal(4, doc.ActivityBars.Count);
+            }
+        }
+
     }
 }

@@ -684,7 +684,7 @@ namespace CopyHierarchy.DataView
 			e.NewObject = item;
 		}
 
-		private static List<ActivityBar> MakeActivityBarList(KzTreeNode node, bool recursive)
+		internal static List<ActivityBar> MakeActivityBarList(KzTreeNode node, bool recursive)
 		{
 			List<ActivityBar> list = new List<ActivityBar>();
 			MakeActivityBarList(list, node, recursive);

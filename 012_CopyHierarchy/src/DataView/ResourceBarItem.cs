@@ -75,6 +75,8 @@ namespace CopyHierarchy.DataView
         public string Resource
         {
             get { return resourceName; }
+            // The grid's resource column gives the label it shows, which names the definition.
+            set { this.ResourceDef = doc.ResourceDefs.First(d => d.ComboBoxLabel == value); resourceName = value; }
         }
 
         /// <summary>通常時間(毎日/定時間/JST)で作業日数を換算するとき、投入量の再換算に使うデータ</summary>
@@ -244,15 +246,14 @@ namespace CopyHierarchy.DataView
         /// <param name="treeId">ツリー種別</param>
         private string GetGroupName(TreeId treeId)
         {
-            // For a group bar a missing tree node gives null. For an activity the parent node of
-            // the tree node is read with no null check.
+            // A missing tree node gives null, for a group bar and for an activity alike.
             if (this.abar.IsGroupBar())
             {
                 KzTreeNode groupBarNode = abar.GetTreeNode(treeId);
                 return groupBarNode == null ? null : groupBarNode.S_DES;
             }
             else
-                return abar.GetTreeNode(treeId).Parent.S_DES;
+                return abar.GetTreeNode(treeId)?.Parent?.S_DES;
         }
 
         /// <summary>投入量の再換算時に算入先の作業量を計算するときに用いる作業日数。</summary>

@@ -441,6 +441,27 @@ namespace CopyHierarchy.Document
             bar.ResourceBars.Insert(Math.Min(index, bar.ResourceBars.Count), rbar);
             ResourceBars.Add(rbar);
         }
+
+        /// <summary>
+        /// Puts a resource bar with the row's values in the place of the bar (none when item is null:
+        /// the bar is deleted), in the current undo chunk; returns the new bar.
+        /// </summary>
+        public ResourceBar UpdateResourceBar(ResourceBar rbar, ResourceBarItem item)
+        {
+            ActivityBar bar = rbar.GetActivityBar();
+            int index = bar.ResourceBars.IndexOf(rbar);
+            var info = new RemoveResourceBarInformation(bar, bar.ResourceBars.ToArray());
+            RemoveResourceBar(rbar);
+            if (item != null)
+            {
+                InsertResourceBar(bar, item.ResourceDef, index, item.Quantity, (int)item.Protype, item.LeadR, item.DuR);
+            }
+            info.SetNewResources(bar.ResourceBars.ToArray());
+            var record = new RemoveResourceBarRecord(this);
+            record.Add(info);
+            Record(record);
+            return item == null ? null : bar.ResourceBars[index];
+        }
         #endregion
 
         #region Resource master
