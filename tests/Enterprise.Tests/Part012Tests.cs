@@ -768,5 +768,11 @@ namespace Enterprise.Tests
             }
         }
 
+        [Fact]
+        public void HelpThatCannotBeOpenedIsReported()
+        {
+            MainForm form = FormManager.GetFormList().First();
+            Assert.Equal(new[] { R.LANG_MSG_ERR + ": " + R.LANG_MSG_VIEWHELP_FAILED }, MessageBoxes.Answer(() => MainMenu(form, "ClickMenuShowHelp")));
+        }
     }
 }

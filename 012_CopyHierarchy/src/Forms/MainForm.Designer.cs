@@ -39,6 +39,8 @@ namespace CopyHierarchy.Forms
             this.menuNarrowClear = new System.Windows.Forms.ToolStripMenuItem();
             this.menuTool = new System.Windows.Forms.ToolStripMenuItem();
             this.menuCountList = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuShowHelp = new System.Windows.Forms.ToolStripMenuItem();
             this.panelTop = new System.Windows.Forms.Panel();
             this.comboView = new System.Windows.Forms.ComboBox();
             this.checkDescendant = new System.Windows.Forms.CheckBox();
@@ -63,7 +65,7 @@ namespace CopyHierarchy.Forms
             // 
             // menuMain
             // 
-            this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuFile, this.menuEdit, this.menuTool });
+            this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuFile, this.menuEdit, this.menuTool, this.menuHelp });
             this.menuMain.Name = "menuMain";
             // 
             // menuFile
@@ -137,6 +139,15 @@ namespace CopyHierarchy.Forms
             this.menuCountList.Name = "menuCountList";
             this.menuCountList.Text = "月別集計表(&M)...";
             this.menuCountList.Click += new System.EventHandler(this.ClickMenuCountList);
+            // 
+            // menuHelp
+            // 
+            this.menuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuShowHelp });
+            this.menuHelp.Name = "menuHelp";
+            this.menuHelp.Text = "ヘルプ(&H)";
+            this.menuShowHelp.Name = "menuShowHelp";
+            this.menuShowHelp.Text = "ヘルプの表示(&H)";
+            this.menuShowHelp.Click += new System.EventHandler(this.ClickMenuShowHelp);
             // 
             // panelTop
             // 
@@ -256,6 +267,8 @@ namespace CopyHierarchy.Forms
         private System.Windows.Forms.ToolStripMenuItem menuNarrowClear;
         private System.Windows.Forms.ToolStripMenuItem menuTool;
         private System.Windows.Forms.ToolStripMenuItem menuCountList;
+        private System.Windows.Forms.ToolStripMenuItem menuHelp;
+        private System.Windows.Forms.ToolStripMenuItem menuShowHelp;
         private System.Windows.Forms.Panel panelTop;
         private System.Windows.Forms.ComboBox comboView;
         private System.Windows.Forms.CheckBox checkDescendant;

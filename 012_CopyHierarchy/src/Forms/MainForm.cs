@@ -1,15 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CopyHierarchy.DataView;
 using CopyHierarchy.Document;
 using CopyHierarchy.SearchConditions;
 using CopyHierarchy.Utils;
 using Kouteizu.Network;
+using ZalriTra.KzdLib.KzTools;
 using ZalriTra.WbsEditor.Properties;
 
 namespace CopyHierarchy.Forms
@@ -559,6 +562,19 @@ namespace CopyHierarchy.Forms
             using (var dialog = new CountListDialog(bars, document.CalendarUnit, GetTreeId(), ProjectName))
             {
                 dialog.ShowDialog(this);
+            }
+        }
+
+        /// <summary>Opens the help file beside the program in the UI language; one that cannot be opened is reported.</summary>
+        private void ClickMenuShowHelp(object sender, EventArgs e)
+        {
+            try
+            {
+                Process.Start(UiCulture.GetHelpFileNameByUILanguage(new FileInfo(Application.ExecutablePath), Thread.CurrentThread.CurrentUICulture.LCID));
+            }
+            catch (Win32Exception)
+            {
+                MessageBox.Show(this, Resources.LANG_MSG_VIEWHELP_FAILED, Resources.LANG_MSG_ERR, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
