@@ -716,5 +716,87 @@ namespace Enterprise.Tests
                 Assert.Null(form.FilePath);
             }
         }
+
+        /// <summary>Opens the plan on the resource master (the data list's 資源マスタ).</summary>
+        private static MainForm ResourceMaster(string kzd)
+        {
+            MainForm form = OpenFromCommandLine(kzd);
+            Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_RESMASTER;
+            return form;
+        }
+
+        [Fact]
+        public void TypingIntoTheResourceMastersNewRowAddsADefinitionUntilUndone()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = ResourceMaster(kzd);
+                Edit(form, 2, "DES", "クレーン");
+                Edit(form, 2, "CODE", "C1");
+                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", "C1 クレーン" }, Rows(form));
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal(2, Rows(form).Length);
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                Assert.Equal(new[] { "W1", "P1", "C1 クレーン" }, Reopen(kzd).ResourceDefs.Select(d => d.Id + (d.Id == "C1" ? " " + d.Name : "")));
+            }
+        }
+
+        [Fact]
+        public void AResourceRenamedInTheMasterKeepsItsActivitiesAndAnEmptyOrDuplicatedCodeIsRefused()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = ResourceMaster(kzd);
+                Edit(form, 0, "CODE", "W2");
+                Edit(form, 0, "DES", "溶接班");
+                Assert.Equal(new[] { ": " + R.LANG_MSG_DUPLICATED, ": " + R.LANG_MSG_IDNOEMPTY }, MessageBoxes.Answer(() => { Edit(form, 1, "CODE", "W2"); Edit(form, 1, "CODE", ""); }));
+                Assert.Equal(new[] { "W2 溶接班", "P1 塗装工" }, Rows(form));
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal("W2 溶接工", Rows(form)[0]);
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                UranDocument doc = Reopen(kzd);
+                Assert.Equal(new[] { "W2 溶接班", "P1 塗装工" }, doc.ResourceDefs.Select(d => d.Id + " " + d.Name));
+                Assert.Equal("W2", (string)Bar(doc, "T1").ResourceBars.Single().S_RES_CODE);
+            }
+        }
+
+        [Fact]
+        public void AResourceDeletedFromTheMasterComesBackWithUndo()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = ResourceMaster(kzd);
+                SelectRows(form, 1);
+                ContextMenu(form.GetControl(), R.LANG_MSG_DELETE);
+                Assert.Equal(new[] { "W1 溶接工" }, Rows(form));
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工" }, Rows(form));
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                Assert.Equal(new[] { "W1" }, Reopen(kzd).ResourceDefs.Select(d => (string)d.Id));
+            }
+        }
+
+        [Fact]
+        public void AResourceThatAnActivityUsesIsNotDeleted()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = ResourceMaster(Plan(dir));
+                SelectRows(form, 0, 1);
+                Assert.Equal(new[] { ": " + R.LANG_MSG_RESUSE }, MessageBoxes.Answer(() => MainMenu(form, "ClickMenuDelete")));
+                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工" }, Rows(form));
+                Assert.False(form.Document.Modified);
+                form.Close();
+            }
+        }
     }
 }

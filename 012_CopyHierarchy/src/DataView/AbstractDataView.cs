@@ -165,7 +165,7 @@ namespace CopyHierarchy.DataView
             }
         }
 
-        private void Quietly(Action action)
+        protected void Quietly(Action action)
         {
             bool was = quiet;
             quiet = true;

@@ -466,12 +466,20 @@ namespace CopyHierarchy.Document
             var def = new ResourceDef(id, name, force);
             resourceDefs.Insert(Math.Min(index, resourceDefs.Count), def);
             new UranCommand(this).MergeTREE_RFromA_RDEF();
+            if (recording)
+            {
+                Record(new AddResourceDefRecord(this, def, index));
+            }
             return def;
         }
 
         /// <summary>Removes the resource from the master together with the resource bars that use it.</summary>
         public void RemoveResourceDef(ResourceDef def, bool recording)
         {
+            if (recording)
+            {
+                Record(new RemoveResourceDefRecord(this, def, resourceDefs.IndexOf(def)));
+            }
             foreach (ResourceBar rbar in GetResourceBars(def))
             {
                 RemoveResourceBar(rbar);
@@ -481,7 +489,8 @@ namespace CopyHierarchy.Document
             {
                 table.Rows.Remove(row);
             }
-            resourceDefs.Remove(def);
+            // By code: a record may hold the definition that an undone addition or removal has since re-created.
+            resourceDefs.RemoveAll(d => d.Id == def.Id);
             new UranCommand(this).MergeTREE_RFromA_RDEF();
         }
 
@@ -489,6 +498,7 @@ namespace CopyHierarchy.Document
         public void UpdateResourceDef(ResourceDef def, UPString code, string name, bool recording)
         {
             UPString oldCode = def.Id;
+            string oldName = def.Name;
             foreach (ResourceBar rbar in GetResourceBars(def))
             {
                 rbar.S_RES_CODE = code;
@@ -503,8 +513,16 @@ namespace CopyHierarchy.Document
                 group.S_CODE = code;
                 group.S_DES = name;
             }
-            def.Id = code;
-            def.Name = name;
+            // The master's definition of the code too, when a record holds one re-created since (see RemoveResourceDef).
+            foreach (ResourceDef same in resourceDefs.Where(d => d.Id == oldCode).Concat(new[] { def }).ToList())
+            {
+                same.Id = code;
+                same.Name = name;
+            }
+            if (recording)
+            {
+                Record(new UpdateResourceDefRecord(this, def, oldCode, oldName));
+            }
         }
         #endregion
 

@@ -352,6 +352,8 @@ namespace CopyHierarchy.Forms
         {
             switch (DataViews[comboData.SelectedIndex])
             {
+                case DataTypes.RESOURCE_COLUMN:
+                    return new ResourceDefDataView(document, this);
                 default:
                     return GetTreeId() == TreeId.Sc ? new MilestoneDataView(document, this) : new ActivityBarDataView(document, this);
             }
