@@ -734,9 +734,9 @@ namespace Enterprise.Tests
                 MainForm form = ResourceMaster(kzd);
                 Edit(form, 2, "DES", "クレーン");
                 Edit(form, 2, "CODE", "C1");
-                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", "C1 クレーン" }, Rows(form));
+                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", "C1 クレーン", " " }, Rows(form));
                 MainMenu(form, "ClickMenuUndo");
-                Assert.Equal(2, Rows(form).Length);
+                Assert.Equal(3, Rows(form).Length);
                 MainMenu(form, "ClickMenuRedo");
                 form.SaveDocument(kzd);
                 form.Close();
@@ -754,7 +754,7 @@ namespace Enterprise.Tests
                 Edit(form, 0, "CODE", "W2");
                 Edit(form, 0, "DES", "溶接班");
                 Assert.Equal(new[] { ": " + R.LANG_MSG_DUPLICATED, ": " + R.LANG_MSG_IDNOEMPTY }, MessageBoxes.Answer(() => { Edit(form, 1, "CODE", "W2"); Edit(form, 1, "CODE", ""); }));
-                Assert.Equal(new[] { "W2 溶接班", "P1 塗装工" }, Rows(form));
+                Assert.Equal(new[] { "W2 溶接班", "P1 塗装工", " " }, Rows(form));
                 MainMenu(form, "ClickMenuUndo");
                 Assert.Equal("W2 溶接工", Rows(form)[0]);
                 MainMenu(form, "ClickMenuRedo");
@@ -775,9 +775,9 @@ namespace Enterprise.Tests
                 MainForm form = ResourceMaster(kzd);
                 SelectRows(form, 1);
                 ContextMenu(form.GetControl(), R.LANG_MSG_DELETE);
-                Assert.Equal(new[] { "W1 溶接工" }, Rows(form));
+                Assert.Equal(new[] { "W1 溶接工", " " }, Rows(form));
                 MainMenu(form, "ClickMenuUndo");
-                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工" }, Rows(form));
+                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", " " }, Rows(form));
                 MainMenu(form, "ClickMenuRedo");
                 form.SaveDocument(kzd);
                 form.Close();
@@ -793,7 +793,7 @@ namespace Enterprise.Tests
                 MainForm form = ResourceMaster(Plan(dir));
                 SelectRows(form, 0, 1);
                 Assert.Equal(new[] { ": " + R.LANG_MSG_RESUSE }, MessageBoxes.Answer(() => MainMenu(form, "ClickMenuDelete")));
-                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工" }, Rows(form));
+                Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", " " }, Rows(form));
                 Assert.False(form.Document.Modified);
                 form.Close();
             }

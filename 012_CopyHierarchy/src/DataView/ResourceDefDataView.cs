@@ -14,8 +14,10 @@ namespace CopyHierarchy.DataView
 {
 	/// <summary>
 	/// The resource master: one row a resource definition of the document (code and name), whatever
-	/// tree node is selected. Typing into the new row adds a definition; a code must be given and
-	/// unique; a definition that resource bars use cannot be deleted.
+	/// tree node is selected. Typing into the blank last row adds a definition; a code must be given
+	/// and unique; a definition that resource bars use cannot be deleted.
+	/// The blank row is the view's own: Mono's new row of an unbound grid hides its values until it
+	/// is committed, and after a list is rebuilt under it takes the list's last row for itself.
 	/// </summary>
 	internal class ResourceDefDataView : AbstractDataView
 	{
@@ -26,11 +28,10 @@ namespace CopyHierarchy.DataView
 
 		public override void UpdateListData(KzTreeNode selectedNode)
 		{
-			grid.AllowUserToAddRows = true;
 			ViewList(doc.ResourceDefs.ToList());
 		}
 
-		/// <summary>Unbound rows, each with its definition as the row's Tag.</summary>
+		/// <summary>Unbound rows, each with its definition as the row's Tag, and the blank row.</summary>
 		public override void ViewList(IList list)
 		{
 			grid.DataSource = null;
@@ -45,6 +46,7 @@ namespace CopyHierarchy.DataView
 				{
 					grid.Rows[grid.Rows.Add((string)def.Id, def.Name)].Tag = def;
 				}
+				grid.Rows.Add();
 			});
 		}
 
@@ -67,8 +69,9 @@ namespace CopyHierarchy.DataView
 		}
 
 		/// <summary>
-		/// Writes the row's code and name to its definition, or makes one for a new row once it has a
-		/// code; an empty or duplicated code is refused and the row gets its definition's values back.
+		/// Writes the row's code and name to its definition, or makes one once the blank row has a code
+		/// (a new blank row follows); an empty or duplicated code is refused and the row gets its
+		/// definition's values back.
 		/// </summary>
 		private bool Apply(DataGridViewRow row)
 		{
@@ -93,6 +96,7 @@ namespace CopyHierarchy.DataView
 			if (def == null)
 			{
 				row.Tag = doc.CreateResourceDef(code, name, 0, doc.ResourceDefs.Count, true);
+				Quietly(() => grid.Rows.Add());
 			}
 			else
 			{
@@ -105,7 +109,7 @@ namespace CopyHierarchy.DataView
 		{
 			var menu = (ContextMenuStrip)sender;
 			menu.Items.Clear();
-			if (grid.SelectedRows.Count > 0 && !IsSelectedNewRowOnly())
+			if (grid.SelectedRows.Cast<DataGridViewRow>().Any(r => r.Tag != null))
 			{
 				menu.Items.Add(Resources.LANG_MSG_DELETE, null, OnDeleteRow);
 			}
@@ -132,11 +136,9 @@ namespace CopyHierarchy.DataView
 			foreach (DataGridViewRow row in rows)
 			{
 				doc.RemoveResourceDef((ResourceDef)row.Tag, true);
+				grid.Rows.Remove(row);
 			}
 			doc.EndUndoChunk();
-			// Listed anew: after rows are removed one by one, Mono's grid takes the last row of the
-			// next list for its new row.
-			UpdateListData(null);
 		}
 
 		/// <summary>Codes cannot be empty, so Delete clears only names.</summary>
@@ -160,14 +162,9 @@ namespace CopyHierarchy.DataView
 		{
 		}
 
-		/// <summary>Rows left without a definition (a refused new row) go.</summary>
+		/// <summary>The only row without a definition is the blank row, which stays.</summary>
 		protected override void RemoveInvalidRow()
 		{
-			// Listed anew (see OnDeleteRow).
-			if (grid.Rows.Cast<DataGridViewRow>().Any(r => !r.IsNewRow && r.Tag == null))
-			{
-				UpdateListData(null);
-			}
 		}
 
 		public override void OnEditCut()
