@@ -726,18 +726,21 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void TypingIntoTheResourceMastersNewRowAddsADefinitionUntilUndone()
+        public void TypingIntoTheResourceMastersBlankRowAddsADefinitionUntilUndone()
         {
             using (var dir = new TransportFolder())
             {
                 string kzd = Plan(dir);
                 MainForm form = ResourceMaster(kzd);
-                Edit(form, 2, "DES", "クレーン");
                 Edit(form, 2, "CODE", "C1");
+                Edit(form, 2, "DES", "クレーン");
                 Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", "C1 クレーン", " " }, Rows(form));
+                MainMenu(form, "ClickMenuUndo");
                 MainMenu(form, "ClickMenuUndo");
                 Assert.Equal(3, Rows(form).Length);
                 MainMenu(form, "ClickMenuRedo");
+                MainMenu(form, "ClickMenuRedo");
+                Assert.Equal("C1 クレーン", Rows(form)[2]);
                 form.SaveDocument(kzd);
                 form.Close();
                 Assert.Equal(new[] { "W1", "P1", "C1 クレーン" }, Reopen(kzd).ResourceDefs.Select(d => d.Id + (d.Id == "C1" ? " " + d.Name : "")));
@@ -779,6 +782,7 @@ namespace Enterprise.Tests
                 MainMenu(form, "ClickMenuUndo");
                 Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", " " }, Rows(form));
                 MainMenu(form, "ClickMenuRedo");
+                Assert.Equal(new[] { "W1 溶接工", " " }, Rows(form));
                 form.SaveDocument(kzd);
                 form.Close();
                 Assert.Equal(new[] { "W1" }, Reopen(kzd).ResourceDefs.Select(d => (string)d.Id));
