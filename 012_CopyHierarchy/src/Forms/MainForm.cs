@@ -357,6 +357,8 @@ namespace CopyHierarchy.Forms
             {
                 case DataTypes.GROUP_COLUMN:
                     return new GroupNodeDataView(document, this);
+                case DataTypes.RESOURCE_COLUMN:
+                    return new ResourceDefDataView(document, this);
                 case DataTypes.RESOURCE_BAR_COLUMN:
                     return new ResourceBarDataView(document, this);
                 default:
