@@ -716,5 +716,42 @@ namespace Enterprise.Tests
                 Assert.Null(form.FilePath);
             }
         }
+
+        /// <summary>Clicks the cell as a user does.</summary>
+        private static void Click(DataGridView grid, int row, string column)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click });
+            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click });
+        }
+
+        /// <summary>Clicks the cell, types the text into it and presses the key, as the grid gets them from a user.</summary>
+        private static void Type(DataGridView grid, int row, string column, string text, Keys key)
+        {
+            Click(grid, row, column);
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            Message down = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref down);
+        }
+
+        [Fact]
+        public void EnterInTheNewRowAddsTheActivityTypedThere()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                DataGridView grid = form.GetControl();
+                Type(grid, grid.NewRowIndex, "DES", "配筋", Keys.Enter);
+                Assert.Equal("配筋 2026/02/01 2026/02/01 1", Rows(form)[2].Trim());
+                form.SaveDocument(kzd);
+                form.Close();
+                Assert.Equal("躯体", Reopen(kzd).ActivityBars.First(b => b.S_DES == "配筋").GetTreeNode(TreeId.WBS).Parent.S_DES);
+            }
+        }
     }
 }

@@ -69,6 +69,21 @@ namespace CopyHierarchy.Forms {
         }
 
         /// <summary>
+        /// Mono's grid begins a row of the data source on entering its new row and, when that row is
+        /// committed or left, cancels it or begins another while the current cell is on the rows it
+        /// removes, which ends the program. The row is added to the data source above the new row instead.
+        /// </summary>
+        protected override void OnUserAddedRow(DataGridViewRowEventArgs e) {
+            if (DataSource != null && e.Row.Index == NewRowIndex) {
+                BindingManagerBase rows = BindingContext[DataSource, DataMember];
+                rows.AddNew();
+                rows.EndCurrentEdit();
+            } else {
+                base.OnUserAddedRow(e);
+            }
+        }
+
+        /// <summary>
         /// A right click on an unselected cell or row header first selects it as a left click
         /// would, so a context menu acts on the clicked row; a right click inside the selection
         /// keeps it.
