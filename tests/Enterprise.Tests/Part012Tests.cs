@@ -753,5 +753,23 @@ namespace Enterprise.Tests
                 Assert.Equal("躯体", Reopen(kzd).ActivityBars.First(b => b.S_DES == "配筋").GetTreeNode(TreeId.WBS).Parent.S_DES);
             }
         }
+
+        [Fact]
+        public void EnteringTheNewRowThenAnotherGroupOrLeavingTheGridKeepsEveryRowShown()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                DataGridView grid = form.GetControl();
+                Select(form, "躯体");
+                Click(grid, grid.NewRowIndex, "DES");
+                Select(form, "仕上");
+                Assert.Equal(new[] { "T3" }, Rows(form).Select(r => r.Split(' ')[0]));
+                Click(grid, grid.NewRowIndex, "DES");
+                form.TreeViewControl.Focus();
+                Assert.Equal(new[] { "T3" }, Rows(form).Select(r => r.Split(' ')[0]));
+                form.Close();
+            }
+        }
     }
 }

@@ -928,6 +928,11 @@ namespace CopyHierarchy.DataView
 				ActivityBarItem item = bindingSource[i] as ActivityBarItem;
 				if ((item == null) || (item.Bar == null))
 				{
+					// Mono's grid fails to remove the row of its current cell.
+					if (grid.CurrentCellAddress.Y == i)
+					{
+						grid.CurrentCell = null;
+					}
 					bindingSource.RemoveAt(i);
 					// The index is stepped back after RemoveAt so the item that shifts into slot i
 					// is checked as well.
