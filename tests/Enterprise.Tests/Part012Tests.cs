@@ -316,8 +316,8 @@ namespace Enterprise.Tests
                 {
                     DataGridView grid = Control<DataGridView>(dialog, "dataGridUseResources");
                     grid.ContextMenuStrip.Items["menuInsertNext"].PerformClick();
+                    Type(grid, 0, "resourceDefColumn", "P1 塗装工", Keys.Enter);
                     var item = (CopyHierarchy.DataView.ResourceBarItem)grid.Rows[0].DataBoundItem;
-                    item.ResourceDef = form.Document.ResourceDefs[1];
                     item.Quantity = 3;
                     item.Protype = CopyHierarchy.DataView.ResourceProtype.Total;
                     Control<Button>(dialog, "buttonOk").PerformClick();

@@ -38,6 +38,7 @@ namespace CopyHierarchy.Forms
 			// Unit.Day.
 			this.leadingColumn.MinValue = int.MinValue;
 			this.durationColumn.Unit = doc.DurationDisplayUnit;
+			this.resourceDefColumn.CellTemplate = new ResourceDefLabelCell();
 			this.resourceDefColumn.ValueType = typeof(ResourceDef);
 			this.resourceDefColumn.ValueMember = "Self";
 			this.resourceDefColumn.DisplayMember = "ComboBoxLabel";
@@ -318,6 +319,18 @@ namespace CopyHierarchy.Forms
 			{
 				// An empty cell opens with no selection instead of the first entry.
 				comboBox.SelectedIndex = -1;
+			}
+		}
+
+		/// <summary>
+		/// Mono commits the drop-down's text without raising CellParsing; the label maps back to its
+		/// resource definition.
+		/// </summary>
+		private class ResourceDefLabelCell : DataGridViewComboBoxCell
+		{
+			public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+			{
+				return ((IEnumerable<ResourceDef>)DataSource).FirstOrDefault(def => def.ComboBoxLabel == (string)formattedValue);
 			}
 		}
 
