@@ -771,5 +771,22 @@ namespace Enterprise.Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void EditCopyOfACellCopiesItsValueForEditPasteIntoAnotherCell()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Select(form, "躯体");
+                SelectCells(form, 0, "Note1");
+                MainMenu(form, "ClickMenuCopy");
+                SelectCells(form, 1, "Note2");
+                MainMenu(form, "ClickMenuPaste");
+                Assert.Equal(new object[] { "10", null }, new object[] { Bar(form.Document, "T2").S_NOTE[1], Bar(form.Document, "T2").S_NOTE[2] });
+                form.Document.Modified = false;
+                form.Close();
+            }
+        }
     }
 }

@@ -191,12 +191,12 @@ namespace CopyHierarchy.DataView
 			if (grid.SelectedRows.Count > 0)
 			{
 				OnCopyRows();
+				base.OnEditCopy();
 			}
 			else
 			{
 				OnCopyCells();
 			}
-			base.OnEditCopy();
 		}
 		public override void OnEditCut()
 		{
