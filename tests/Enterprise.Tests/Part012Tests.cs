@@ -298,8 +298,8 @@ namespace Enterprise.Tests
                 form.SaveDocument(kzd);
                 form.Close();
                 UranDocument doc = Reopen(kzd);
-                Assert.Equal(new[] { "T1 基礎 躯体 3", "T1 基礎 躯体 3", "T3 外装 仕上 2", "T1 基礎 仕上 3" },
-                    doc.ActivityBars.Where(b => b.GetTreeNode(TreeId.WBS) != null).Select(b => b.S_CODE + " " + b.S_DES + " " + b.GetTreeNode(TreeId.WBS).Parent.S_DES + " " + b.S_DU / 1440));
+                Assert.Equal(new[] { "T1 基礎 躯体 3", "T1 基礎 躯体 3", "T1 基礎 仕上 3", "T3 外装 仕上 2" }, doc.GetRootNode(TreeId.WBS).EnumerateDescendants()
+                    .SelectMany(n => n.AbstractBars).Select(a => a.GetActivityBar()).Select(b => b.S_CODE + " " + b.S_DES + " " + b.GetTreeNode(TreeId.WBS).Parent.S_DES + " " + b.S_DU / 1440));
             }
         }
 

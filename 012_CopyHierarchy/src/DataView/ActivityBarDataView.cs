@@ -360,6 +360,7 @@ namespace CopyHierarchy.DataView
 				{
 					// 特定行を挿入
 					targetItem = new ActivityBarItem(doc);
+					targetItem.Bar = InsertObjects(1, ((ActivityBarItem)bindingSource[rowIndex]).Bar)[0];
 					bindingSource.Insert(rowIndex, targetItem);
 				}
 				else
