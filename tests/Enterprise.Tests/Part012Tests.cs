@@ -298,8 +298,8 @@ namespace Enterprise.Tests
                 form.SaveDocument(kzd);
                 form.Close();
                 UranDocument doc = Reopen(kzd);
-                Assert.Equal(new[] { "T1 基礎 躯体 3", "T1 基礎 躯体 3", "T3 外装 仕上 2", "T1 基礎 仕上 3" },
-                    doc.ActivityBars.Where(b => b.GetTreeNode(TreeId.WBS) != null).Select(b => b.S_CODE + " " + b.S_DES + " " + b.GetTreeNode(TreeId.WBS).Parent.S_DES + " " + b.S_DU / 1440));
+                Assert.Equal(new[] { "T1 基礎 躯体 3", "T1 基礎 躯体 3", "T1 基礎 仕上 3", "T3 外装 仕上 2" }, doc.GetRootNode(TreeId.WBS).EnumerateDescendants()
+                    .SelectMany(n => n.AbstractBars).Select(a => a.GetActivityBar()).Select(b => b.S_CODE + " " + b.S_DES + " " + b.GetTreeNode(TreeId.WBS).Parent.S_DES + " " + b.S_DU / 1440));
             }
         }
 
@@ -316,8 +316,8 @@ namespace Enterprise.Tests
                 {
                     DataGridView grid = Control<DataGridView>(dialog, "dataGridUseResources");
                     grid.ContextMenuStrip.Items["menuInsertNext"].PerformClick();
+                    Type(grid, 0, "resourceDefColumn", "P1 塗装工", Keys.Enter);
                     var item = (CopyHierarchy.DataView.ResourceBarItem)grid.Rows[0].DataBoundItem;
-                    item.ResourceDef = form.Document.ResourceDefs[1];
                     item.Quantity = 3;
                     item.Protype = CopyHierarchy.DataView.ResourceProtype.Total;
                     Control<Button>(dialog, "buttonOk").PerformClick();
@@ -906,6 +906,78 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] { ": " + R.LANG_MSG_RESUSE }, MessageBoxes.Answer(() => MainMenu(form, "ClickMenuDelete")));
                 Assert.Equal(new[] { "W1 溶接工", "P1 塗装工", " " }, Rows(form));
                 Assert.False(form.Document.Modified);
+                form.Close();
+            }
+        }
+
+        /// <summary>Clicks the cell as a user does.</summary>
+        private static void Click(DataGridView grid, int row, string column)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click });
+            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click });
+        }
+
+        /// <summary>Clicks the cell, types the text into it and presses the key, as the grid gets them from a user.</summary>
+        private static void Type(DataGridView grid, int row, string column, string text, Keys key)
+        {
+            Click(grid, row, column);
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+            Message down = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref down);
+        }
+
+        [Fact]
+        public void EnterInTheNewRowAddsTheActivityTypedThere()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir);
+                MainForm form = OpenFromCommandLine(kzd);
+                Select(form, "躯体");
+                DataGridView grid = form.GetControl();
+                Type(grid, grid.NewRowIndex, "DES", "配筋", Keys.Enter);
+                Assert.Equal("配筋 2026/02/01 2026/02/01 1", Rows(form)[2].Trim());
+                form.SaveDocument(kzd);
+                form.Close();
+                Assert.Equal("躯体", Reopen(kzd).ActivityBars.First(b => b.S_DES == "配筋").GetTreeNode(TreeId.WBS).Parent.S_DES);
+            }
+        }
+
+        [Fact]
+        public void EnteringTheNewRowThenAnotherGroupOrLeavingTheGridKeepsEveryRowShown()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                DataGridView grid = form.GetControl();
+                Select(form, "躯体");
+                Click(grid, grid.NewRowIndex, "DES");
+                Select(form, "仕上");
+                Assert.Equal(new[] { "T3" }, Rows(form).Select(r => r.Split(' ')[0]));
+                Click(grid, grid.NewRowIndex, "DES");
+                form.TreeViewControl.Focus();
+                Assert.Equal(new[] { "T3" }, Rows(form).Select(r => r.Split(' ')[0]));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void EditCopyOfACellCopiesItsValueForEditPasteIntoAnotherCell()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Select(form, "躯体");
+                SelectCells(form, 0, "Note1");
+                MainMenu(form, "ClickMenuCopy");
+                SelectCells(form, 1, "Note2");
+                MainMenu(form, "ClickMenuPaste");
+                Assert.Equal(new object[] { "10", null }, new object[] { Bar(form.Document, "T2").S_NOTE[1], Bar(form.Document, "T2").S_NOTE[2] });
+                form.Document.Modified = false;
                 form.Close();
             }
         }

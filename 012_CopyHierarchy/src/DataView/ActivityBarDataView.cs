@@ -191,12 +191,12 @@ namespace CopyHierarchy.DataView
 			if (grid.SelectedRows.Count > 0)
 			{
 				OnCopyRows();
+				base.OnEditCopy();
 			}
 			else
 			{
 				OnCopyCells();
 			}
-			base.OnEditCopy();
 		}
 		public override void OnEditCut()
 		{
@@ -360,6 +360,7 @@ namespace CopyHierarchy.DataView
 				{
 					// 特定行を挿入
 					targetItem = new ActivityBarItem(doc);
+					targetItem.Bar = InsertObjects(1, ((ActivityBarItem)bindingSource[rowIndex]).Bar)[0];
 					bindingSource.Insert(rowIndex, targetItem);
 				}
 				else
@@ -928,6 +929,11 @@ namespace CopyHierarchy.DataView
 				ActivityBarItem item = bindingSource[i] as ActivityBarItem;
 				if ((item == null) || (item.Bar == null))
 				{
+					// Mono's grid fails to remove the row of its current cell.
+					if (grid.CurrentCellAddress.Y == i)
+					{
+						grid.CurrentCell = null;
+					}
 					bindingSource.RemoveAt(i);
 					// The index is stepped back after RemoveAt so the item that shifts into slot i
 					// is checked as well.
