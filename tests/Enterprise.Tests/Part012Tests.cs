@@ -782,12 +782,29 @@ namespace Enterprise.Tests
                 }));
                 MainMenu(form, "ClickMenuUndo");
                 DataGridView grid = form.GetControl();
-                Assert.Equal(new object[] { "T1", "W1 溶接工", R.LANG_MSG_TOTAL, "15" }, new[] { "CODE", "Resource", "Protype", "Quantity" }.Select(c => grid.Rows[0].Cells[c].FormattedValue));
+                Assert.Equal(new object[] { "T1", "溶接工", R.LANG_MSG_TOTAL, "15" }, new[] { "CODE", "Resource", "Protype", "Quantity" }.Select(c => grid.Rows[0].Cells[c].FormattedValue));
                 MainMenu(form, "ClickMenuRedo");
                 form.SaveDocument(kzd);
                 form.Close();
                 ResourceBar rbar = Reopen(kzd).ResourceBars.Single();
                 Assert.Equal(new object[] { "T1", "P1", 15.0, 1 }, new object[] { (string)rbar.GetActivityBar().S_CODE, (string)rbar.S_RES_CODE, rbar.S_QTY, rbar.S_PROTYPE });
+            }
+        }
+
+        [Fact]
+        public void TheResourceBarGridsResourceCellLeftWithNothingChosenKeepsTheResource()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = OpenFromCommandLine(Plan(dir));
+                Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_RESBAR;
+                Select(form, "躯体");
+                DataGridView grid = form.GetControl();
+                grid.CurrentCell = grid["Resource", 0];
+                grid.BeginEdit(true);
+                grid.CurrentCell = grid["Quantity", 0];
+                Assert.Equal(new object[] { false, "溶接工" }, new object[] { grid.IsCurrentCellInEditMode, grid["Resource", 0].FormattedValue });
+                form.Close();
             }
         }
 
@@ -807,7 +824,7 @@ namespace Enterprise.Tests
                 ContextMenu(grid, R.LANG_MSG_DELETE);
                 Assert.Equal(0, grid.Rows.Count);
                 MainMenu(form, "ClickMenuUndo");
-                Assert.Equal("W1 溶接工", grid.Rows[0].Cells["Resource"].FormattedValue);
+                Assert.Equal("溶接工", grid.Rows[0].Cells["Resource"].FormattedValue);
                 MainMenu(form, "ClickMenuRedo");
                 form.SaveDocument(kzd);
                 form.Close();

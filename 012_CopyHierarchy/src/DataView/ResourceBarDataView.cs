@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using CopyHierarchy.Document;
+using CopyHierarchy.Forms;
 using CopyHierarchy.Utils;
 using Kouteizu.Network;
 using ZalriTra.WbsEditor.Properties;
@@ -31,10 +32,7 @@ namespace CopyHierarchy.DataView
 			columns.Add(NumericColumn("RN", "RN", true));
 			columns.Add(TextBoxColumn("CODE", Resources.LANG_MSG_TASKID, true));
 			columns.Add(TextBoxColumn("DES", Resources.LANG_MSG_TASKNAME, true));
-			// The resource is chosen by its label, which the item maps back to its definition.
-			var resource = new DataGridViewComboBoxColumn { Name = "Resource", DataPropertyName = "Resource", HeaderText = Resources.LANG_MSG_RESOURCE };
-			resource.Items.AddRange(doc.ResourceDefs.Select(d => (object)d.ComboBoxLabel).ToArray());
-			columns.Add(resource);
+			columns.Add(new ResourceDefColumn { Name = "Resource", DataPropertyName = "ResourceDef", HeaderText = Resources.LANG_MSG_RESOURCE, Document = doc });
 			columns.Add(new ResourceProtypeColumn { Name = "Protype", DataPropertyName = "Protype", HeaderText = Resources.LANG_MSG_TYPE, Visible = doc.TotalResourceUsable });
 			columns.Add(NumericColumn("Quantity", Resources.LANG_MSG_RESVOLUME));
 			bool durations = doc.GetResourceDurationEnabledOption();
@@ -72,9 +70,7 @@ namespace CopyHierarchy.DataView
 			var items = new List<ResourceBarItem>();
 			foreach (ResourceBar rbar in list)
 			{
-				var item = new ResourceBarItem(doc) { rn = items.Count + 1, Rbar = rbar };
-				item.ResourceName = item.ResourceDef?.ComboBoxLabel;
-				items.Add(item);
+				items.Add(new ResourceBarItem(doc) { rn = items.Count + 1, Rbar = rbar });
 			}
 			bindingSource = new BindingSource { DataSource = items };
 			grid.AutoGenerateColumns = false;

@@ -75,8 +75,6 @@ namespace CopyHierarchy.DataView
         public string Resource
         {
             get { return resourceName; }
-            // The grid's resource column gives the label it shows, which names the definition.
-            set { this.ResourceDef = doc.ResourceDefs.First(d => d.ComboBoxLabel == value); resourceName = value; }
         }
 
         /// <summary>通常時間(毎日/定時間/JST)で作業日数を換算するとき、投入量の再換算に使うデータ</summary>

@@ -63,6 +63,11 @@ namespace CopyHierarchy.Forms
 
         public override object ParseFormattedValue(object formattedValue, System.Windows.Forms.DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
         {
+            // Mono commits the drop-down even when nothing was chosen; the value then stays.
+            if (string.IsNullOrEmpty(formattedValue as string))
+            {
+                return this.Value;
+            }
             ResourceDef retValue = null;
             // The first definition whose id and name text matches wins; Document must be set here.
             foreach (var def in this.Document.ResourceDefs)
