@@ -38,11 +38,8 @@ namespace CopyHierarchy.Forms
 			// Unit.Day.
 			this.leadingColumn.MinValue = int.MinValue;
 			this.durationColumn.Unit = doc.DurationDisplayUnit;
-			this.resourceDefColumn.CellTemplate = new ResourceDefLabelCell();
 			this.resourceDefColumn.ValueType = typeof(ResourceDef);
-			this.resourceDefColumn.ValueMember = "Self";
-			this.resourceDefColumn.DisplayMember = "ComboBoxLabel";
-			this.resourceDefColumn.DataSource = doc.ResourceDefs;
+			this.resourceDefColumn.Document = doc;
 			this.protypeColumn.Visible = this.doc.TotalResourceUsable;
 		}
 
@@ -322,18 +319,6 @@ namespace CopyHierarchy.Forms
 			}
 		}
 
-		/// <summary>
-		/// Mono commits the drop-down's text without raising CellParsing; the label maps back to its
-		/// resource definition.
-		/// </summary>
-		private class ResourceDefLabelCell : DataGridViewComboBoxCell
-		{
-			public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
-			{
-				return ((IEnumerable<ResourceDef>)DataSource).FirstOrDefault(def => def.ComboBoxLabel == (string)formattedValue);
-			}
-		}
-
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
@@ -361,7 +346,7 @@ namespace CopyHierarchy.Forms
 			this.labelWarning = new System.Windows.Forms.Label();
 			this.dataGridUseResources = new System.Windows.Forms.DataGridView();
 			this.numberColumn = new CopyHierarchy.DataView.NumberingColumn();
-			this.resourceDefColumn = new System.Windows.Forms.DataGridViewComboBoxColumn();
+			this.resourceDefColumn = new CopyHierarchy.Forms.ResourceDefColumn();
 			this.protypeColumn = new CopyHierarchy.DataView.ResourceProtypeColumn();
 			this.quantityColumn = new CopyHierarchy.DataView.PositiveDoubleColumn();
 			this.leadingColumn = new CopyHierarchy.DataView.ResourceDurationColumn();
@@ -520,7 +505,7 @@ namespace CopyHierarchy.Forms
 
 		private CopyHierarchy.DataView.NumberingColumn numberColumn;
 
-		private System.Windows.Forms.DataGridViewComboBoxColumn resourceDefColumn;
+		private CopyHierarchy.Forms.ResourceDefColumn resourceDefColumn;
 
 		private CopyHierarchy.DataView.ResourceProtypeColumn protypeColumn;
 
