@@ -90,7 +90,14 @@ namespace CopyHierarchy.DataView
         #region The view's part
         public abstract void UpdateListData(KzTreeNode selectedNode);
         public abstract void ViewList(IList list);
-        protected abstract void UpdateObject(DataGridViewCellEventArgs e, DataGridViewRow row, DataGridViewCell cell);
+        /// <summary>Writes the edited cell's row to the document as one undo step.</summary>
+        protected virtual void UpdateObject(DataGridViewCellEventArgs e, DataGridViewRow row, DataGridViewCell cell)
+        {
+            doc.BeginUndoChunk();
+            UpdateItemOnRow(row, new[] { cell });
+            doc.EndUndoChunk();
+        }
+
         protected abstract void UpdateItemOnRow(DataGridViewRow row, IEnumerable<DataGridViewCell> cells);
         protected abstract void OnMenuStripOpening(object sender, CancelEventArgs e);
         public abstract void ResetCellValue(object sender, KeyEventArgs e);

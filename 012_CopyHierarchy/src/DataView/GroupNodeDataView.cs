@@ -95,13 +95,6 @@ namespace CopyHierarchy.DataView
 			e.Cancel = item != null && item.GroupBar == null && IsBarColumn(grid.Columns[e.ColumnIndex].Name);
 		}
 
-		protected override void UpdateObject(DataGridViewCellEventArgs e, DataGridViewRow row, DataGridViewCell cell)
-		{
-			doc.BeginUndoChunk();
-			UpdateItemOnRow(row, new[] { cell });
-			doc.EndUndoChunk();
-		}
-
 		/// <summary>Writes the row into its group and group bar, then shows them again as written (the finish as computed).</summary>
 		protected override void UpdateItemOnRow(DataGridViewRow row, IEnumerable<DataGridViewCell> cells)
 		{

@@ -77,13 +77,6 @@ namespace CopyHierarchy.DataView
 			grid.DataSource = bindingSource;
 		}
 
-		protected override void UpdateObject(DataGridViewCellEventArgs e, DataGridViewRow row, DataGridViewCell cell)
-		{
-			doc.BeginUndoChunk();
-			UpdateItemOnRow(row, new[] { cell });
-			doc.EndUndoChunk();
-		}
-
 		/// <summary>The row's values replace its resource bar, in the current undo chunk.</summary>
 		protected override void UpdateItemOnRow(DataGridViewRow row, IEnumerable<DataGridViewCell> cells)
 		{
