@@ -204,8 +204,14 @@ namespace PlanowServer
                 ZipEntry entry = zip["A_OHIDE.csv"];
                 List<string> lines;
                 using (var reader = new StreamReader(entry.OpenReader()))
-                    lines = reader.ReadToEnd().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "" && l.Split(',')[1] != "CORDOBA_UID").ToList();
-                lines.Add(lines.Count + ",CORDOBA_UID," + string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(userId)).Select(b => b.ToString("x2"))));
+                    lines = reader.ReadToEnd().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l != "").ToList();
+                string uid = ",CORDOBA_UID," + string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(userId)).Select(b => b.ToString("x2")));
+                // The row keeps its own number; a new one takes the next free number.
+                int at = lines.FindIndex(l => l.Split(',')[1] == "CORDOBA_UID");
+                if (at < 0)
+                    lines.Add((lines.Skip(1).Select(l => int.TryParse(l.Split(',')[0], out int rn) ? rn : 0).DefaultIfEmpty(0).Max() + 1) + uid);
+                else
+                    lines[at] = lines[at].Split(',')[0] + uid;
                 zip.UpdateEntry(entry.FileName, string.Join("\n", lines) + "\n", new UTF8Encoding(false));
                 zip.Save(served);
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -137,7 +138,7 @@ namespace Enterprise.Tests
             Option option = Transport("u1", "pw1", url);
             string source = Directory.CreateDirectory(Path.Combine(dir, "source")).FullName;
             File.WriteAllText(Path.Combine(source, "A_GLOBAL.csv"), "ID,NAME\n1,server\n");
-            File.WriteAllText(Path.Combine(source, "A_OHIDE.csv"), "RN,NAME,DES\n1,CORDOBA_PID,7\n");
+            File.WriteAllText(Path.Combine(source, "A_OHIDE.csv"), "RN,NAME,DES\n1,CORDOBA_PID,7\n2,CORDOBA_UID,x\n3,CORDOBA_VID,1\n");
             File.WriteAllText(Path.Combine(source, "工程表.csv"), "ID\n1\n");
             PlanowUtils.CompressionZip(source, Path.Combine(dir, "data", "7.kzd"));
             using (LoginForm login = new LoginForm(option))
@@ -147,6 +148,7 @@ namespace Enterprise.Tests
             }
             Assert.Equal("ID,NAME\n1,server\n", File.ReadAllText(Path.Combine(option.Transport, "A_GLOBAL.csv")));
             Assert.True(File.Exists(Path.Combine(option.Transport, "工程表.csv")));
+            Assert.Equal(new[] { "1", "2", "3" }, PlanowUtils.loadCsv(Path.Combine(option.Transport, "A_OHIDE.csv")).Cast<ArrayList>().Skip(1).Select(r => (string)r[0]).OrderBy(n => n));
         }
 
         [Fact]
