@@ -23,8 +23,8 @@ namespace Enterprise.Tests
             FormManager.AddForm(null, null);
         }
 
-        /// <summary>A plan: WBS 建築 > 躯体 (T1, T2), 仕上 (T3); a milestone MS1; T1 uses two welders.</summary>
-        private static string Plan(TransportFolder dir, string name = "plan.kzd")
+        /// <summary>A plan: WBS 建築 > 躯体 (T1, T2), 仕上 (T3); a milestone MS1; T1 uses two welders; more adds tables.</summary>
+        private static string Plan(TransportFolder dir, string name = "plan.kzd", Action<TransportFolder> more = null)
         {
             using (var doc = new TransportFolder()
                 .Table("A_ODOC", "EDIT_FROM,UNIT_DU,UNIT_CAL,UNIT_RES", "2026/02/01,1440,1440,1440")
@@ -41,6 +41,7 @@ namespace Enterprise.Tests
                 .Table("A_TREEMS", "S_STORED_NODEID,S_PARENT_STORED_NODEID", "MR,", "MN1,MR")
                 .Table("A_RELMS", "S_STORED_OBJID,S_STORED_NODEID", "M1,MN1"))
             {
+                more?.Invoke(doc);
                 string kzd = Path.Combine(dir.Path, name);
                 ZipFile.CreateFromDirectory(doc.Path, kzd);
                 return kzd;
@@ -996,6 +997,41 @@ namespace Enterprise.Tests
                 Assert.Equal(new object[] { "10", null }, new object[] { Bar(form.Document, "T2").S_NOTE[1], Bar(form.Document, "T2").S_NOTE[2] });
                 form.Document.Modified = false;
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void EditCopyOfCellsInTheResourceMasterCopiesTheirValuesNotTheRow()
+        {
+            using (var dir = new TransportFolder())
+            {
+                MainForm form = ResourceMaster(Plan(dir));
+                SelectCells(form, 0, "DES");
+                MainMenu(form, "ClickMenuCopy");
+                Assert.Equal("溶接工", Clipboard.GetText().Trim());
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AResourceBarEditedInTheGridStaysOnItsRowOfTheResourceViewThroughUndoAndRedo()
+        {
+            using (var dir = new TransportFolder())
+            {
+                string kzd = Plan(dir, more: t => t.Table("A_NODER", "S_STORED_NODEID,S_CODE,S_DES,S_GROUP", "RR,,,1", "RG1,W1,溶接工,1", "RN1,,,0", "RG2,P1,塗装工,1")
+                    .Table("A_TREER", "S_STORED_NODEID,S_PARENT_STORED_NODEID", "RR,", "RG1,RR", "RN1,RG1", "RG2,RR").Table("A_RELR", "S_STORED_OBJID,S_STORED_NODEID", "R1,RN1"));
+                MainForm form = OpenFromCommandLine(kzd);
+                Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_RESBAR;
+                Select(form, "躯体");
+                Func<object[]> row = () => form.Document.GetRootNode(TreeId.All).Nodes[0].Nodes[0].AbstractBars.OfType<ResourceBar>().Select(b => (object)b.S_QTY).ToArray();
+                Edit(form, 0, "Quantity", "5");
+                Assert.Equal(new object[] { 5.0 }, row());
+                MainMenu(form, "ClickMenuUndo");
+                Assert.Equal(new object[] { 2.0 }, row());
+                MainMenu(form, "ClickMenuRedo");
+                form.SaveDocument(kzd);
+                form.Close();
+                Assert.Equal(new[] { 5.0 }, Reopen(kzd).GetRootNode(TreeId.All).Nodes[0].Nodes[0].AbstractBars.OfType<ResourceBar>().Select(b => b.S_QTY));
             }
         }
     }

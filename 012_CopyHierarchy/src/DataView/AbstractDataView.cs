@@ -114,10 +114,16 @@ namespace CopyHierarchy.DataView
 
         /// <summary>
         /// Puts the selected rows on the system clipboard as text, one line a row, the fields
-        /// quoted and tab-separated, the names indented by their depth below the selected group.
+        /// quoted and tab-separated, the names indented by their depth below the selected group;
+        /// with no whole row selected, the selected cells' values.
         /// </summary>
         public virtual void OnEditCopy()
         {
+            if (grid.SelectedRows.Count == 0)
+            {
+                OnCopyCells();
+                return;
+            }
             List<DataGridViewRow> rows = Utilities.GetSelectedRows(grid).ToList();
             if (rows.Count == 0)
             {

@@ -486,6 +486,11 @@ namespace CopyHierarchy.Document
             }
             bar.ResourceBars.Add(rbar);
             ResourceBars.Add(rbar);
+            // Back on the rows that RemoveResourceBar took it off (the bar keeps them).
+            foreach (KzTreeNode row in RowsOf(new[] { rbar }).Where(r => !r.AbstractBars.Contains(rbar)))
+            {
+                row.AbstractBars.Add(rbar);
+            }
         }
 
         public void InsertResourceBar(ActivityBar bar, ResourceDef def, int index, double qty, int protype, int? leadR, int? duR)
@@ -496,8 +501,8 @@ namespace CopyHierarchy.Document
         }
 
         /// <summary>
-        /// Puts a resource bar with the row's values in the place of the bar (none when item is null:
-        /// the bar is deleted), in the current undo chunk; returns the new bar.
+        /// Puts a resource bar with the row's values in the place of the bar, on its rows (none when item
+        /// is null: the bar is deleted), in the current undo chunk; returns the new bar.
         /// </summary>
         public ResourceBar UpdateResourceBar(ResourceBar rbar, ResourceBarItem item)
         {
@@ -508,6 +513,10 @@ namespace CopyHierarchy.Document
             if (item != null)
             {
                 InsertResourceBar(bar, item.ResourceDef, index, item.Quantity, (int)item.Protype, item.LeadR, item.DuR);
+                foreach (TreeId id in TreeIds.Where(id => rbar.GetTreeNode(id) != null))
+                {
+                    bar.ResourceBars[index].SetTreeNode(id, rbar.GetTreeNode(id));
+                }
             }
             info.SetNewResources(bar.ResourceBars.ToArray());
             var record = new RemoveResourceBarRecord(this);
