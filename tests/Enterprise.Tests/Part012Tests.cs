@@ -1023,15 +1023,15 @@ namespace Enterprise.Tests
                 MainForm form = OpenFromCommandLine(kzd);
                 Control<ComboBox>(form, "comboData").SelectedItem = R.LANG_MSG_RESBAR;
                 Select(form, "躯体");
-                Func<object[]> row = () => form.Document.GetRootNode(TreeId.All).Nodes[0].Nodes[0].AbstractBars.OfType<ResourceBar>().Select(b => (object)b.S_QTY).ToArray();
+                Func<UranDocument, double[]> row = doc => doc.GetRootNode(TreeId.All).Nodes[0].Nodes[0].AbstractBars.OfType<ResourceBar>().Select(b => b.S_QTY).ToArray();
                 Edit(form, 0, "Quantity", "5");
-                Assert.Equal(new object[] { 5.0 }, row());
+                Assert.Equal(new[] { 5.0 }, row(form.Document));
                 MainMenu(form, "ClickMenuUndo");
-                Assert.Equal(new object[] { 2.0 }, row());
+                Assert.Equal(new[] { 2.0 }, row(form.Document));
                 MainMenu(form, "ClickMenuRedo");
                 form.SaveDocument(kzd);
                 form.Close();
-                Assert.Equal(new[] { 5.0 }, Reopen(kzd).GetRootNode(TreeId.All).Nodes[0].Nodes[0].AbstractBars.OfType<ResourceBar>().Select(b => b.S_QTY));
+                Assert.Equal(new[] { 5.0 }, row(Reopen(kzd)));
             }
         }
     }
