@@ -62,7 +62,7 @@ namespace BarRelocator
 
             HashSet<KzTreeNode> sourceBelongs = new HashSet<KzTreeNode>(targetBars.Select(bar => bar.GetTreeNode(SourceNode.TreeId)));
 
-            var movingTargetTreeNodeList = sourceTreeLineList.ToList();
+            var movingTargetTreeNodeList = sourceTreeLineList.Where(node => sourceBelongs.Contains(node)).ToList();
             //リロケーション設定に従って移動
             foreach (var destinationNode in destinationNodes)
             {
@@ -75,8 +75,8 @@ namespace BarRelocator
                 }
                 //移動先ノードにひな形行を追加する
                 List<KzTreeNode> insertedNodeList = new List<KzTreeNode>();
-                // One empty row is appended per source row, in source order, even when no bar ends
-                // up in it.
+                // One empty row is appended per source row that holds a target bar, in source
+                // order.
                 foreach (var srcTreeNodeIndex in Enumerable.Range(0, movingTargetTreeNodeList.Count))
                 {
                     insertedNodeList.Add( 
