@@ -45,7 +45,7 @@ namespace ZalriTra.BarSort {
 			if( minutesFromES0 == 0 ) return bar.GetES();
 			
 			// 工期を超えた量
-			int over = minutesFromES0 - bar.GetActivityBar().S_DU ?? 0;
+			int over = minutesFromES0 - (bar.GetActivityBar().S_DU ?? 0);
 			
 			// 工期を超えていなければ
 			Calendar cal;
@@ -56,7 +56,7 @@ namespace ZalriTra.BarSort {
 				return cal.AddDuration(bar.GetES(), minutesFromES0, addingMode);
 			
 			// 工期を超えていれば、超えた分を終了日に加える
-			int addmin = minutesFromES0 - bar.GetActivityBar().S_DU ?? 0;
+			int addmin = minutesFromES0 - (bar.GetActivityBar().S_DU ?? 0);
 			return bar.GetEF().AddMinutes( addmin );
 		}
 		
