@@ -67,12 +67,13 @@ namespace ZalriTra.BarSort
                     DateTimeRange range = barStartEndDate(o);
 
                     // When times are equal, end events (Time2 MinValue, Order 0) sort before start
-                    // events, so a bar ending at a window's start drops out before new bars are
+                    // events, except that a bar with equal start and end keeps its end after its
+                    // start, so a bar ending at a window's start drops out before new bars are
                     // added.
                     return new[] 
                     { 
                         new { Time = range.Start, Time2 = range.End,     Entity = o, Order = 2, Action = adder,   Action2 = adder }, 
-                        new { Time = range.End,   Time2 = DateTime.MinValue, Entity = o, Order = 0, Action = remover, Action2 = remover2 } 
+                        new { Time = range.End,   Time2 = range.End == range.Start ? DateTime.MaxValue : DateTime.MinValue, Entity = o, Order = 0, Action = remover, Action2 = remover2 } 
                     };
                 })
                 .OrderBy(p => p.Time)
@@ -178,7 +179,7 @@ namespace ZalriTra.BarSort
                     return new[] 
                     { 
                         new { Param = param, Time = range.Start, Time2 = range.End, Entity = o, Order = 2, Action = adder,   Action2 = adder }, 
-                        new { Param = param, Time = range.End,   Time2 = DateTime.MinValue, Entity = o, Order = 0, Action = remover, Action2 = remover2 } 
+                        new { Param = param, Time = range.End,   Time2 = DateTime.MinValue, Entity = o, Order = range.End == range.Start ? 3 : 0, Action = remover, Action2 = remover2 } 
                     };
                 })
                 .OrderBy(p => p.Time)
