@@ -29,7 +29,10 @@ namespace ProcessTemplate {
 
             if (Registry.LocalMachine.OpenSubKey(KouteizuV3UninstallInfo) == null)
             {
-                using (TextWriter tw = new StreamWriter(toolsPath, false, System.Text.Encoding.GetEncoding(932)))
+                if (File.Exists(toolsPath) && File.ReadAllText(toolsPath, System.Text.Encoding.GetEncoding(932)).IndexOf(targetpath) > 0)
+                    return;
+
+                using (TextWriter tw = new StreamWriter(toolsPath, true, System.Text.Encoding.GetEncoding(932)))
                 {
                     tw.WriteLine("\"製番・工程追加\",\"\"\"" + targetpath + "\"\" -transport \"\"$(DIR_TRANSPORT)\"\"\",,,WR");
                 }
