@@ -673,7 +673,7 @@ namespace ProcessTemplate
 			// fileSystemWatcherSharedFolder
 			// 
 			this.fileSystemWatcherSharedFolder.EnableRaisingEvents = true;
-			this.fileSystemWatcherSharedFolder.Filter = "*.kzd;*.kzt";
+			this.fileSystemWatcherSharedFolder.Filter = "*.kz?";
 			this.fileSystemWatcherSharedFolder.IncludeSubdirectories = true;
 			this.fileSystemWatcherSharedFolder.SynchronizingObject = this;
 			this.fileSystemWatcherSharedFolder.Changed += new System.IO.FileSystemEventHandler(this.OnSharedFolderChanged);
