@@ -287,6 +287,11 @@ namespace ProcessTemplate
 			// Inserting before the next sibling puts the new part right after the selected node.
 			// For a last sibling this is null, which means no insertion point.
 			TreeNode preChildNode = treeOrderList.SelectedNode.NextNode;
+			if (treeOrderList.SelectedNode.Parent == null)
+			{
+				MessageBox.Show("追加先を選択してください");
+				return;
+			}
 
 			TreeNode moveNode = AddPart(tabPage, listView, treeOrderList.SelectedNode.Parent, preChildNode);
 			if (moveNode == null) return;
@@ -402,8 +407,8 @@ namespace ProcessTemplate
 				int patid = KZConvert.To<int>(row["WNUM"]);
 
 				sc.Creation_AddRecord(patid, dt1, dt2, local1, local2, day, type);
-				sc.Creation_Complete();
 			}
+			sc.Creation_Complete();
 
 			return sc;
 		}
