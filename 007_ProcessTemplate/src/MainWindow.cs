@@ -473,6 +473,7 @@ namespace ProcessTemplate
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.ToString());
+				return;
 			}
 
 			Close();
