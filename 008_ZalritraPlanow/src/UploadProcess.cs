@@ -183,6 +183,16 @@ namespace Zalritra.Planow
 
         private void uploadBackground_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (IsDisposed)
+            {
+                return;
+            }
+            if (e.Error != null)
+            {
+                Logger.ErrorException("Upload Failed", e.Error);
+                ResText = Zalritra.Planow.Properties.Resources.LANG_MSG_FAIL_CONNECT_SERVER;
+                BatchStatus = FAILED;
+            }
             // Releasing the edit lock is offered only when the batch completed and the server
             // allows continued editing.
             if (BatchStatus == COMPLETED && ContinuousEditing)
@@ -206,6 +216,10 @@ namespace Zalritra.Planow
 
         private void uploadBackground_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
+            if (IsDisposed)
+            {
+                return;
+            }
             message.Text = (string)e.UserState;
         }
         #endregion
@@ -218,6 +232,7 @@ namespace Zalritra.Planow
 
         private void cancel_Click(object sender, EventArgs e)
         {
+            IsCanceled = true;
             Close();
         }
 
