@@ -99,7 +99,7 @@ namespace Zalritra.Planow
                 Config.Pwd = password.Text.Trim();
                 Config.Timeout = Convert.ToInt32(timeOut.Value);
                 Config.ViewUserId = chkVibleUserId.Checked;
-                Logger.Info("Save Login Inforamation : {0}", Config.ToString());
+                Logger.Info("Save Login Inforamation : UserId={0}, Timeout={1}, ViewUserId={2}", Config.UserId, Config.Timeout, Config.ViewUserId);
                 PlanowUtils.SaveToBinaryFile(Config, filepath);
                 // Result is set only after the file is written, so a save that throws leaves it
                 // null.
