@@ -231,6 +231,10 @@ namespace PMTC.Documents
 
         private bool IsTargetBar(ActivityBar bar, int index)
         {
+            if (bar.S_ES.Length <= index)
+            {
+                return false;
+            }
             var esStart = bar.S_ES[index];
             var esEnd = bar.S_EF[index];
             return FromDate <= esStart && esEnd <= ToDate;
@@ -238,6 +242,10 @@ namespace PMTC.Documents
 
         private bool IsWarnedBar(ActivityBar bar, int index)
         {
+            if (bar.S_ES.Length <= index)
+            {
+                return false;
+            }
             var esStart = bar.S_ES[index];
             var esEnd = bar.S_EF[index];
 
