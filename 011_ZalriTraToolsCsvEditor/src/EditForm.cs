@@ -101,6 +101,8 @@ namespace ZalriTra.ToolsCsvEditor
 						break;
 					case DialogResult.Yes:
 						this.SaveToolsCsv();
+						// If the save failed, the form stays open so the edits are kept.
+						e.Cancel = this.fileChange;
 						break;
 				}
 			}
@@ -143,6 +145,7 @@ namespace ZalriTra.ToolsCsvEditor
 				ToolsCsvHelper helper = new ToolsCsvHelper(appData);
 				helper.FromItemNode(this.TreeMenuItem.Nodes);
 				helper.SaveToolsCsv();
+				this.fileChange = false;
 			}
 			catch (Exception ex)
 			{
@@ -586,7 +589,6 @@ namespace ZalriTra.ToolsCsvEditor
 				this.UpdateItemNode();
 			}
 			this.SaveToolsCsv();
-			this.fileChange = false;
 			this.dataChange = false;
 		}
 
@@ -1010,10 +1012,16 @@ namespace ZalriTra.ToolsCsvEditor
 			}
 			newItem.Type = type;
 			this.InsertItem(section, newItem, this.TreeMenuItem.SelectedNode);
+			TreeNode prevNode = newItem.PrevNode;
 			// Inserting can leave a loose node after a group at top level, so the top-level rule
 			// is reapplied.
 			this.OperationReadingKzd();
 			this.fileChange = true;
+			if (newItem.TreeView == null && prevNode != null && prevNode.TreeView != null)
+			{
+				// The new node was moved into the group before it as a copy, so the copy is selected.
+				newItem = (ItemNode)prevNode.LastNode;
+			}
 			this.TreeMenuItem.SelectedNode = newItem;
 			this.TreeMenuItem.SelectedNode.Expand();
 		}
