@@ -114,10 +114,17 @@ namespace ZalriTra.ToolsCsvEditor
             item.ExitWaiting = this.exitWaiting;
             item.executePath = this.executePath;
             item.Text = this.Text;
-            item.parameters = this.parameters;
+            item.parameters = this.parameters == null ? null : new List<string>(this.parameters);
             item.tempDirectory = this.tempDirectory;
             item.type = this.type;
             item.Target = this.Target;
+
+            item.Nodes.Clear();
+            foreach (TreeNode child in this.Nodes)
+            {
+                ItemNode childItem = child as ItemNode;
+                item.Nodes.Add(childItem != null ? childItem.CloneItemNode() : (TreeNode)child.Clone());
+            }
 
             return item;
         }
