@@ -378,6 +378,7 @@ namespace ZalriTra.ToolsCsvEditor
 
         public void FromItemNode(TreeNodeCollection root)
         {
+            records.Clear();
             CreateToolsCsvRecords(records, root);
         }
 
