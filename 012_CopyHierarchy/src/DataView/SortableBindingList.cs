@@ -110,8 +110,8 @@ namespace CopyHierarchy.DataView
 			}
 			this.sortProperty = prop;
 			this.sortDirection = direction;
-			// ItemMoved with the property tells bound grids to redraw the whole reordered list.
-			this.OnListChanged(new ListChangedEventArgs(ListChangedType.ItemMoved, prop));
+			// Reset tells bound grids to redraw the whole reordered list.
+			this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
 		}
 
 		/// <summary>
