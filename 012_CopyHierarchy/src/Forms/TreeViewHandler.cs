@@ -72,6 +72,9 @@ namespace CopyHierarchy.Forms
 
         private bool Paste(TreeNode selectedNode, bool detailPaste)
         {
+            if (selectedNode == null) {
+                return true;
+            }
             var clpObj = Program.clipboard.Get();
 
             // クリップボードにノード情報がセットされているのを確認
