@@ -142,7 +142,10 @@ namespace CopyHierarchy.History
 				}
 				doc.ResourceBars.Remove(rbar);
 			}
-			bar.ResourceBars.Clear();
+			foreach(ResourceBar rbar in rbars)
+			{
+				bar.ResourceBars.Remove(rbar);
+			}
 		}
 	}
 }
