@@ -257,7 +257,7 @@ namespace CopyHierarchy.History
 		public void Undo()
 		{
 			// The definition must exist before the resource bars that refer to it are inserted.
-			doc.CreateResourceDef(def.Id, def.Name, def.Force, index, false);
+			def = doc.CreateResourceDef(def.Id, def.Name, def.Force, index, false);
 			for(int i = 0; i < activityBars.Count; i++)
 			{
 				doc.InsertResourceBar(activityBars[i], def, indexes[i], quantities[i], quantityTypes[i], leadRs[i], duRs[i]);
