@@ -49,6 +49,10 @@ namespace CopyHierarchy.History
 			foreach (RemoveResourceBarInformation info in infos)
 			{
 				UpdateResources(info.ActivityBar, info.GetPrevResources().ToArray());
+				foreach (KeyValuePair<ResourceBar, double> pair in info.PrevResources)
+				{
+					pair.Key.S_QTY = pair.Value;
+				}
 			}
 		}
 
@@ -62,6 +66,10 @@ namespace CopyHierarchy.History
 			foreach (RemoveResourceBarInformation info in infos)
 			{
 				UpdateResources(info.ActivityBar, info.GetNewResources().ToArray());
+				foreach (KeyValuePair<ResourceBar, double> pair in info.NewResources)
+				{
+					pair.Key.S_QTY = pair.Value;
+				}
 			}
 		}
 
