@@ -163,6 +163,7 @@ namespace CopyHierarchy.Utils
         {
             this.activityBar = activityBar;
             this.wbsLevel = wbsLevel;
+            this.unit = unit;
             this.treeId = treeId;
         }
 #endregion //コンストラクタ
