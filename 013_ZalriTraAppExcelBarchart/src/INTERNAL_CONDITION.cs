@@ -345,7 +345,10 @@ namespace ZalriTra.AppExcelBarchart
                 this._GroupNameArea_Width += Convert.ToDouble(helper.GetWidth("B:B")) * (GroupNameArea_ColumnCount - 3);
 
                 //B～レベル+1列目まで8文字分とする
-                helper.SetColumnWidth("B:" + ToColumnString(GroupNameArea_ColumnCount - 2), 8);
+                if (GroupNameArea_ColumnCount > 3)
+                {
+                    helper.SetColumnWidth("B:" + ToColumnString(GroupNameArea_ColumnCount - 2), 8);
+                }
 
                 //レベル+2列目を0文字分とする
                 helper.SetColumnWidth(ToColumnString(GroupNameArea_ColumnCount - 1) + ":" + ToColumnString(GroupNameArea_ColumnCount - 1), 0);
@@ -509,13 +512,13 @@ namespace ZalriTra.AppExcelBarchart
             // Cell rectangles are 1-based. Right and Bottom are X+Width and Y+Height, so they name
             // the first cell after the area.
             this._GroupNameArea_ExcelCell.X = 1;
-            this._GroupNameArea_ExcelCell.Y = 1;
+            this._GroupNameArea_ExcelCell.Y = _CalendarArea_ExcelRowCount + _MilestoneArea_ExcelRowCount + 1;
             this._GroupNameArea_ExcelCell.Width = GroupNameArea_ColumnCount;
             this._GroupNameArea_ExcelCell.Height = _BarchartArea_ExcelRowCount;
 
             this._CalendarArea_ExcelCell.X = this._GroupNameArea_ExcelCell.Right;
             this._CalendarArea_ExcelCell.Y = 1;
-            this._CalendarArea_ExcelCell.Width = GroupNameArea_ColumnCount;
+            this._CalendarArea_ExcelCell.Width = _BarchartArea_ColumnCount;
             this._CalendarArea_ExcelCell.Height = _CalendarArea_ExcelRowCount;
 
             this._MilestoneArea_ExcelCell.X = this._GroupNameArea_ExcelCell.Right;
@@ -531,7 +534,7 @@ namespace ZalriTra.AppExcelBarchart
             this._BarchartArea_ExcelCell.Height = _BarchartArea_ExcelRowCount;
 
             this._NoteArea_ExcelCell.X = this._BarchartArea_ExcelCell.Right;
-            this._NoteArea_ExcelCell.Y = _CalendarArea_ExcelCell.Bottom;
+            this._NoteArea_ExcelCell.Y = _BarchartArea_ExcelCell.Y;
             this._NoteArea_ExcelCell.Width = _NoteArea_ColumnCount;
             this._NoteArea_ExcelCell.Height = _BarchartArea_ExcelRowCount;
         }

@@ -572,7 +572,10 @@ namespace ZalriTra.ExcelBarChart
 				helper.SetColumnWidth( "B:B", 8 ) ;
 				_GroupNameArea_Width = _GroupNameArea_Width + Convert.ToDouble( helper.GetWidth( "B:B" ) ) * (GroupNameArea_ColumnCount-3) ;
 
-				helper.SetColumnWidth( "B:" + ToColumnString( GroupNameArea_ColumnCount-2 ), 8 ) ;
+				if ( GroupNameArea_ColumnCount > 3 )
+				{
+					helper.SetColumnWidth( "B:" + ToColumnString( GroupNameArea_ColumnCount-2 ), 8 ) ;
+				}
 
 				// The next-to-last column is width 0 and adds nothing here. LastSettingGroupArea
 				// later widens it to fit the group names.
@@ -807,7 +810,7 @@ namespace ZalriTra.ExcelBarChart
 				// begins at the next column or row. With 5 group name columns, Right is 6, so the
 				// bar area starts in column F.
 				_GroupNameArea_ExcelCell.X = 1 ;
-				_GroupNameArea_ExcelCell.Y = 1 ;
+				_GroupNameArea_ExcelCell.Y = _CalendarArea_ExcelRowCount + _MilestoneArea_ExcelRowCount + 1 ;
 				_GroupNameArea_ExcelCell.Width = GroupNameArea_ColumnCount ;
 				_GroupNameArea_ExcelCell.Height = _BarchartArea_ExcelRowCount ;
 
@@ -828,7 +831,7 @@ namespace ZalriTra.ExcelBarChart
 				_BarchartArea_ExcelCell.Height = _BarchartArea_ExcelRowCount ;
 
 				_NoteArea_ExcelCell.X = _BarchartArea_ExcelCell.Right ;
-				_NoteArea_ExcelCell.Y = _CalendarArea_ExcelCell.Bottom ;
+				_NoteArea_ExcelCell.Y = _BarchartArea_ExcelCell.Y ;
 				_NoteArea_ExcelCell.Width = _NoteArea_ColumnCount ;
 				_NoteArea_ExcelCell.Height = _BarchartArea_ExcelRowCount ;
 			}
