@@ -63,6 +63,7 @@ namespace ZalriTra.ExcelBarChart {
         internal void PageSetup(XlPageOrientation orientation, object paperSize, bool zoom, int fitToPagesWide, int fitToPagesTall) {
             PageSetup pageSetup = Sheet.PageSetup;
             pageSetup.Orientation = orientation;
+            pageSetup.PaperSize = (XlPaperSize)paperSize;
             // Zoom takes false here so that Excel scales the page with FitToPagesWide and
             // FitToPagesTall instead of a fixed percentage.
             pageSetup.Zoom = zoom;
