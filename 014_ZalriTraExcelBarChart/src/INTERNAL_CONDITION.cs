@@ -816,7 +816,7 @@ namespace ZalriTra.ExcelBarChart
 
 				_CalendarArea_ExcelCell.X = _GroupNameArea_ExcelCell.Right ;
 				_CalendarArea_ExcelCell.Y = 1 ;
-				_CalendarArea_ExcelCell.Width = GroupNameArea_ColumnCount ;
+				_CalendarArea_ExcelCell.Width = _BarchartArea_ColumnCount ;
 				_CalendarArea_ExcelCell.Height = _CalendarArea_ExcelRowCount ;
 
 				_MilestoneArea_ExcelCell.X = _GroupNameArea_ExcelCell.Right ;
