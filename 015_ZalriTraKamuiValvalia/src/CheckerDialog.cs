@@ -85,6 +85,9 @@ namespace ZalriTra.Kamui.Valvalia
 		/// <summary>シミュレーション結果のフィニッシュ日時群</summary>
 		private List<DateTime> FinishDates { get; set; } = new List<DateTime>();
 
+		/// <summary>期間変動値の変更回数</summary>
+		private int VarianceGeneration { get; set; }
+
 		#endregion
 
 		#region コンストラクタ
@@ -106,19 +109,26 @@ namespace ZalriTra.Kamui.Valvalia
 		private async Task RandomScheduleStartAsync()
 		{
 			PlanSimulator simulator = new PlanSimulator();
-			// The spinner holds a percentage, so 10 becomes a factor of 1.1 and 0 leaves durations
-			// unvaried.
-			double variance = 1 + Convert.ToDouble(this.numericUpDownDurationVariance.Value) / 100;
 			// The flag is read only between runs, so stopping takes effect once the run in
 			// progress has finished.
 			while (this.SimulationRun)
 			{
+				// The spinner holds a percentage, so 10 becomes a factor of 1.1 and 0 leaves durations
+				// unvaried.
+				double variance = 1 + Convert.ToDouble(this.numericUpDownDurationVariance.Value) / 100;
+				int generation = this.VarianceGeneration;
 				// Each run is scheduled on a worker thread, and the await resumes on the UI
 				// thread, so the update below may touch controls.
 				DateTime? scheduledLatest = await Task.Run(() =>
 				{
 					return this.SimulateOnce(simulator, variance);
 				});
+				// A run started before the variance changed is not counted.
+				if (generation != this.VarianceGeneration)
+				{
+					continue;
+				}
+
 				// A failed run ends the loop and leaves the totals as they were.
 				if (!this.UpdateSimulationResult(scheduledLatest))
 				{
@@ -257,6 +267,7 @@ namespace ZalriTra.Kamui.Valvalia
 			// Results for a different variance must not mix, so the loop is stopped and every
 			// total and the list of finishes is reset.
 			this.SimulationRun = false;
+			this.VarianceGeneration++;
 			this.buttonSimulationStart.Enabled = true;
 			this.buttonSimulationAbort.Enabled = false;
 			this.TimesSimulated = 0;
@@ -277,6 +288,11 @@ namespace ZalriTra.Kamui.Valvalia
 			if (this.GraphDialog == null)
 			{
 				this.GraphDialog = new FinishDateGraphDialog(this.FinishDates);
+				this.GraphDialog.Show(this);
+				if (this.FinishDates.Count > 0)
+				{
+					this.GraphDialog.Redraw();
+				}
 				return;
 			}
 
