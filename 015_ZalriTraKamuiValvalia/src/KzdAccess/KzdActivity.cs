@@ -304,6 +304,7 @@ namespace ZalriTra.Kamui.Valvalia.KzdAccess {
         /// </summary>
         private bool IsEditable() {
             // Editability is always judged in the Milestone tree, regardless of the active view.
+            bool noChange = false;
             for (KzTreeNode hierarchicalNode = Bar.GetTreeNode(TreeId.Milestone)?.Parent;
                 hierarchicalNode != null;
                 hierarchicalNode = hierarchicalNode.Parent) {
@@ -315,12 +316,12 @@ namespace ZalriTra.Kamui.Valvalia.KzdAccess {
                         return true;
                     }
                     else if (hierarchicalNode.S_STATUS.HasFlag(NODESTATUS.NO_CHANGE)) {
-                        return false;
+                        noChange = true;
                     }
                 }
             }
             // With no flagged group above it, the activity is treated as editable.
-            return true;    // 未指定
+            return !noChange;    // 未指定
         }
 
         /// <summary>
