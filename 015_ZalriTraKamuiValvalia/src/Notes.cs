@@ -88,9 +88,9 @@ namespace ZalriTra.Kamui.Valvalia
 
 		public override int GetHashCode()
 		{
-			// Hashes the concatenation, so ["ab"] and ["a","b"] collide. Aggregate throws on an
-			// empty list.
-			return (this.Aggregate((x, y) => x + y) ?? "").GetHashCode();
+			// Hashes the concatenation, so ["ab"] and ["a","b"] collide. An empty list hashes as
+			// the empty string.
+			return (this.Aggregate("", (x, y) => x + y) ?? "").GetHashCode();
 		}
 	}
 }
