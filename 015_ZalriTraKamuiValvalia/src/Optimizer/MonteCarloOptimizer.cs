@@ -108,9 +108,9 @@ namespace ZalriTra.Kamui.Valvalia.Optimizer
                         needPrecedings.ToList().ForEach(act =>
                         {
                             candidates.Remove(act);
-                            // The predecessors added here can include activities that are already
-                            // numbered; such an entry can still be chosen on the following line.
-                            candidates.AddRange(preceders[act].Select(cons => (ValvaliaActivity)cons.PrecedingActivity).ToList());
+                            // Only predecessors that are still unnumbered are added here, so no
+                            // numbered entry can be chosen on the following line.
+                            candidates.AddRange(preceders[act].Where(cons => remainings.Contains(cons.PrecedingActivity)).Select(cons => (ValvaliaActivity)cons.PrecedingActivity).ToList());
                         });
                     }
 
@@ -135,7 +135,7 @@ namespace ZalriTra.Kamui.Valvalia.Optimizer
                         needSuccessings.ToList().ForEach(act =>
                         {
                             candidates.Remove(act);
-                            candidates.AddRange(succeeders[act].Select(cons => (ValvaliaActivity)cons.SucceedingActivity).ToList());
+                            candidates.AddRange(succeeders[act].Where(cons => remainings.Contains(cons.SucceedingActivity)).Select(cons => (ValvaliaActivity)cons.SucceedingActivity).ToList());
                         });
                     }
 
@@ -168,9 +168,9 @@ namespace ZalriTra.Kamui.Valvalia.Optimizer
                             candidates.Remove(act);
 
                             if (act.Direction == Direction.Forward)
-                                candidates.AddRange(preceders[act].Select(cons => (ValvaliaActivity)cons.PrecedingActivity).ToList());
+                                candidates.AddRange(preceders[act].Where(cons => remainings.Contains(cons.PrecedingActivity)).Select(cons => (ValvaliaActivity)cons.PrecedingActivity).ToList());
                             else
-                                candidates.AddRange(succeeders[act].Select(cons => (ValvaliaActivity)cons.SucceedingActivity).ToList());
+                                candidates.AddRange(succeeders[act].Where(cons => remainings.Contains(cons.SucceedingActivity)).Select(cons => (ValvaliaActivity)cons.SucceedingActivity).ToList());
                         });
                     }
 
