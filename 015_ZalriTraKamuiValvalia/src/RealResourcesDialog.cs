@@ -306,7 +306,7 @@ namespace ZalriTra.Kamui.Valvalia
             }
 
             // チェックボックスにチェックが入っていないと、比率編集はできない
-            if (!this.checkedListBoxSkills.CheckedItems.Contains(itm))
+            if (!this.checkedListBoxSkills.CheckedItems.Cast<ListBoxItem>().Any(ci => ci.ResourceCode == itm.ResourceCode))
             {
                 // Checked after Save, so a tick that was just saved counts as held.
                 MessageBox.Show("選択中のスキルは保有していません", "確認", MessageBoxButtons.OK, MessageBoxIcon.Stop);
