@@ -204,8 +204,8 @@ namespace PMTC.Documents
         public DateTime GetLateBarEnd(KzNW.ActivityBar bar)
         {
             // Index 0 holds the actual finish and index 1 the planned one; the later of the two is
-            // returned.
-            return PMTCUtils.Max(bar.S_EF[0], bar.S_EF[1]);
+            // returned (index 0 alone for a bar with one entry).
+            return bar.S_EF.Length > 1 ? PMTCUtils.Max(bar.S_EF[0], bar.S_EF[1]) : bar.S_EF[0];
         }
 
         private bool IsRootBar(KzNW.ActivityBar bar)
