@@ -197,6 +197,15 @@ namespace Enterprise.Tests
             var groups = SortAndGrouping.GroupByWindow(bars, b => new DateTimeRange(d.AddDays(b.Item2), d.AddDays(b.Item3)), windows, true)
                 .Select(g => string.Join(" ", g.Select(b => b.Item1))).ToList();
             Assert.Equal(new[] { "first run", "run second", "" }, groups);
+            // A bar that starts and ends at a window's start shows in that window only, with or without a sort parameter
+            // (its place among bars of the same start is not fixed).
+            bars = bars.Concat(new[] { Tuple.Create("point", 20, 20) }).ToArray();
+            groups = SortAndGrouping.GroupByWindow(bars, b => new DateTimeRange(d.AddDays(b.Item2), d.AddDays(b.Item3)), windows, true)
+                .Select(g => string.Join(" ", g.Select(b => b.Item1))).ToList();
+            Assert.Equal(new[] { false, true, false }, groups.Select(g => g.Contains("point")));
+            groups = SortAndGrouping.GroupByWindowWithParam(bars, b => new DateTimeRange(d.AddDays(b.Item2), d.AddDays(b.Item3)), windows, b => b.Item2, true)
+                .Select(g => string.Join(" ", g.Select(b => b.Item1))).ToList();
+            Assert.Equal(new[] { false, true, false }, groups.Select(g => g.Contains("point")));
         }
 
         [Fact]
@@ -214,6 +223,9 @@ namespace Enterprise.Tests
             // Past the activity's duration the rest is clock time after its finish.
             res.S_LEADR = 1200;
             Assert.Equal(day.AddDays(2).AddHours(20), res.GetEndDate(calendars));
+            // An activity with no duration counts as none, so the whole lead is clock time after its finish.
+            act.S_DU = null;
+            Assert.Equal(day.AddDays(3).AddHours(12), res.GetStartDate(calendars));
         }
 
         [Fact]
