@@ -321,6 +321,18 @@ namespace Enterprise.Tests
                 Assert.Equal("2026/03/02,\"A100\",\"製番A\",\"納期\",,,,\r\n" + cut + "\"部品X\",\"M01\",\"旋盤\"\r\n", read("20260302-I-A100.csv"));
                 Assert.Equal("2026/03/02," + cut + "\"A100\",\"製番A\",\"納期\",,,,,\"部品X\",\"M01\",\"旋盤\",\"W1\",\"作業者1\"\r\n", read("20260302-ALL.csv"));
                 Assert.Equal(4, Directory.GetFiles(dir.Path).Length);
+                // A bar whose process row was deleted leaves the process columns empty.
+                new KZCommand(kz).RemoveNode(kz.GetRootNode(TreeId.Manufacture).Nodes[0], false);
+                foreach (string file in Directory.GetFiles(dir.Path))
+                    File.Delete(file);
+                using (var dialog = new OutputCsv(kz, new CsvDialogSetting(932, true, dir.Path, true, true, true, true)))
+                {
+                    foreach (string job in new[] { "OutputCsvMachinData", "OutputCsvResourceData", "OutputCsvAllData" })
+                        Call(dialog, job, new DateTime(2026, 3, 2), dir.Path, new ProcessData(kz));
+                }
+                Assert.Equal("2026/03/02,\"M01\",\"旋盤\"\r\n" + cut + ",,,,,,,\r\n", read("20260302-M-M01.csv"));
+                Assert.Equal("2026/03/02,\"W1\",\"作業者1\"\r\n" + cut + ",,,,,,,,\"M01\",\"旋盤\"\r\n", read("20260302-R-作業者1.csv"));
+                Assert.Equal("2026/03/02," + cut + ",,,,,,,,\"M01\",\"旋盤\",\"W1\",\"作業者1\"\r\n", read("20260302-ALL.csv"));
             }
         }
 
