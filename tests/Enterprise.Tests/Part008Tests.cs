@@ -187,6 +187,10 @@ namespace Enterprise.Tests
             {
                 Assert.Equal(Resources.LANG_MSG_USER_MISSMATCH_NOUPLOAD, Find(form, "message").Text);
             }
+            using (UploadProcess form = Upload(Transport("u1", "pw1", "http://127.0.0.1:1/"), Resources.LANG_MSG_FAIL_CONNECT_SERVER))
+            {
+                Assert.Equal(Resources.LANG_MSG_FAIL_CONNECT_SERVER, Find(form, "message").Text);
+            }
             Assert.Equal("ID,NAME\n1,local\n", File.ReadAllText(Path.Combine(dir, "transport", "A_GLOBAL.csv")));
             Assert.False(File.Exists(Path.Combine(dir, "data", "7.kzd")));
         }
