@@ -215,6 +215,7 @@ namespace Enterprise.Tests
             Insert(form, Tree(form).Nodes[0], "MenuInsertNext", "OnClickMenuItem");
             Assert.Equal(1, Tree(form).Nodes.Count);
             Assert.Equal(new[] { "a", "New Item" }, Tree(form).Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Same(Tree(form).Nodes[0].Nodes[1], Tree(form).SelectedNode);
         }
 
         [Fact]
