@@ -47,9 +47,9 @@ namespace Enterprise.Tests
 
         /// <summary>Runs the main window's Create on the schedule as a .kzd (progress date 18 March);
         /// returns the workbook Excel shows, or null when it shows none.</summary>
-        private static string Chart(int unit, DateTime from, DateTime to, bool milestones = true)
+        private static string Chart(int unit, DateTime from, DateTime to, bool milestones = true, bool flat = false)
         {
-            using (var doc = Schedule())
+            using (var doc = flat ? Schedule().Table("A_TREE1", "S_STORED_NODEID,S_PARENT_STORED_NODEID", "R,", "N1,R", "N2,R", "H,R", "N3,R") : Schedule())
             using (var output = new TransportFolder())
             using (var view = new EBView())
             {
@@ -96,7 +96,7 @@ namespace Enterprise.Tests
             Assert.Equal(38, Number(book, @"Rectangle \d+: left [\d.]+ top [\d.]+ width ([\d.]+) height 12; fill #000000; line #000000 0.75pt msoLineSolid; xlMove\r?\n    Group"));
             Assert.Equal(3 * 14.25, -Number(book, @"from \(([\d.]+),") + Number(book, @"from \([\d.]+, [\d.]+\) to \(([\d.]+),"), 2);
             Assert.Contains("line #808080 0.25pt msoLineDash", book);
-            Assert.Contains("Page setup: xlLandscape", book);
+            Assert.Contains("Page setup: xlLandscape xlPaperA3", book);
         }
 
         [Fact]
@@ -106,6 +106,13 @@ namespace Enterprise.Tests
             Assert.Contains("B5 = Phase 1", book);                   // bar rows follow the calendar rows
             Assert.DoesNotContain("Oval", book);                     // the milestone Review is not drawn
             Assert.Contains("  4: 15pt", book);                      // row 4 keeps its height
+        }
+
+        [Fact]
+        public void RowsDirectlyUnderTheRootKeepColumnAAsWideAsCounted()
+        {
+            string book = Chart(0, new DateTime(2026, 3, 1), new DateTime(2026, 4, 15), true, true);
+            Assert.Contains("  A: 5 (", book);
         }
 
         [Fact]
