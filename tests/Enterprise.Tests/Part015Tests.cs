@@ -141,6 +141,14 @@ namespace Enterprise.Tests
                 Assert.Equal(2, code);
                 Assert.Contains("ライセンスがありません", errors);
                 Assert.Equal("A1 04/10-04/12 0", bars[0]);
+
+                // Group priority, here over rows directly under the root whose activities have no group notes.
+                chart.Table("A_NODE1", "S_STORED_NODEID,S_GROUP", "R,1", "N1,0", "N2,0", "N3,0")
+                    .Table("A_TREE1", "S_STORED_NODEID,S_PARENT_STORED_NODEID", "R,", "N1,R", "N2,R", "N3,R")
+                    .Table("A_REL1", "S_STORED_OBJID,S_STORED_NODEID", "A1,N1", "A2,N2", "A3,N3");
+                (code, errors, bars, _) = Batch(Basic.Replace("<key>EarlyStart</key>", "<key>Group</key>"), chart.Path);
+                Assert.Equal(2, code);
+                Assert.Contains("ライセンスがありません", errors);
             }
         }
 
