@@ -730,7 +730,7 @@ namespace CopyHierarchy.DataView
 		/// </summary>
 		protected bool InnerUpdateObject(DataGridViewCellEventArgs e, DataGridViewRow row, DataGridViewCell cell)
 		{
-			// Added for Bug Fix
+			// A row beyond the bound items has no item to update.
 			if (bindingSource.Count - 1 < e.RowIndex)
 			{
 				return false;

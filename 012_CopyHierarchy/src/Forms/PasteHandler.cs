@@ -24,20 +24,20 @@ namespace CopyHierarchy.Forms
         private bool Paste(KZDocument sourceDocument, TreeId sourceTreeId, IEnumerable<KzTreeNode> nodeList, bool activityBarsCopyFlag, GroupMergeOption pasteModeThisHierarchy)
         {
             // コピー-貼り付け対象ノードの貼付け先ノードを保存する
-            var clp_cn2cn = new Dictionary<KzTreeNode, KzTreeNode>();
+            var pastedNodeMap = new Dictionary<KzTreeNode, KzTreeNode>();
 
             // 先にソースノードリストを作っておく．
-            List<KZCommand.COPY_SRCINFO> arg_SrcInfo = MakeSrcinfo(nodeList, true);
+            List<KZCommand.COPY_SRCINFO> sourceInfos = MakeSrcinfo(nodeList, true);
 
             // 貼付け先treedocumentにコピー元ノード群を反映する
             targetDoc.CopyTree(pasteModeThisHierarchy, targetNode, sourceDocument,
-                       arg_SrcInfo, clp_cn2cn);
+                       sourceInfos, pastedNodeMap);
 
             // ActivityBarのコピー (リンクしているACTのコピーが発生しうる)
             List<ActivityBar> barList = MakeBarList(nodeList, activityBarsCopyFlag);
-            // Bars go after the tree copy, because clp_cn2cn is only filled by CopyTree and maps
+            // Bars go after the tree copy, because pastedNodeMap is only filled by CopyTree and maps
             // each source node to its pasted node.
-            targetDoc.CopyActivityBars(targetNode, sourceDocument, sourceTreeId, barList, clp_cn2cn);
+            targetDoc.CopyActivityBars(targetNode, sourceDocument, sourceTreeId, barList, pastedNodeMap);
 
             // Always reports success; callers treat false only as a cancelled paste.
             return true;
@@ -75,7 +75,7 @@ namespace CopyHierarchy.Forms
         /// </summary>
         private List<KZCommand.COPY_SRCINFO> MakeSrcinfo(IEnumerable<KzTreeNode> nodeList, bool bCopyActivityBars)
         {
-            List<KZCommand.COPY_SRCINFO> arg_SrcInfo = new List<KZCommand.COPY_SRCINFO>();
+            List<KZCommand.COPY_SRCINFO> sourceInfos = new List<KZCommand.COPY_SRCINFO>();
 
             foreach (KzTreeNode copyRoot in nodeList) {
                 KZCommand.COPY_SRCINFO srcinfo = new KZCommand.COPY_SRCINFO();
@@ -84,9 +84,9 @@ namespace CopyHierarchy.Forms
                 srcinfo.iDepth = -1; // 階層の深さは無限に
                 srcinfo.bCopyActivityBars = bCopyActivityBars;
                 srcinfo.bCopyOnlyNodesOfBars = false;
-                arg_SrcInfo.Add(srcinfo);
+                sourceInfos.Add(srcinfo);
             }
-            return arg_SrcInfo;
+            return sourceInfos;
         }
     }
 }

@@ -75,15 +75,15 @@ namespace CopyHierarchy.Forms
             if (selectedNode == null) {
                 return true;
             }
-            var clpObj = Program.clipboard.Get();
+            var clipboardContent = Program.clipboard.Get();
 
             // クリップボードにノード情報がセットされているのを確認
-            if (clpObj == null || !(clpObj is StructureCopy)) {
+            if (clipboardContent == null || !(clipboardContent is StructureCopy)) {
                 // Returns true with an empty or foreign clipboard; false means only that the user
                 // cancelled.
                 return true;
             }
-            var ssc = (StructureCopy)clpObj;
+            var structureCopy = (StructureCopy)clipboardContent;
 
             // ActivityBarのコピー
             bool activityBarsCopyFlag = true;
@@ -95,7 +95,7 @@ namespace CopyHierarchy.Forms
 
                 // Shows the bar-copy option only when some copied subtree holds bars; the mode
                 // defaults to merge only when no copied root is a group.
-                SettingDialogViewStatus(ref pasteDlg, ssc.Nodes); // クリップボード上のデータを評価して FormのViewstatusを決める
+                SettingDialogViewStatus(ref pasteDlg, structureCopy.Nodes); // クリップボード上のデータを評価して FormのViewstatusを決める
 
                 if (pasteDlg.ShowDialog() == DialogResult.OK) {
                     // PasteMode 0 means merge into same-named groups; any other value inserts.
@@ -107,11 +107,11 @@ namespace CopyHierarchy.Forms
             } else { // 詳細指定なし
                      // 単純貼付けの場合
 
-                var xotherNodes = Utilities.FindNodeByName(ssc.Nodes, selectedNode);
+                var sameNameNodes = Utilities.FindNodeByName(structureCopy.Nodes, selectedNode);
                 // For a plain paste the user is only asked when a same-named node is found under
                 // the target: Yes inserts, No merges, Cancel aborts.
-                if (xotherNodes.Count > 0) {
-                    DialogResult dr = MessageBox.Show(Resources.LANG_MSG_THISGROUP1 + xotherNodes[0].Text +
+                if (sameNameNodes.Count > 0) {
+                    DialogResult dr = MessageBox.Show(Resources.LANG_MSG_THISGROUP1 + sameNameNodes[0].Text +
                                    Resources.LANG_MSG_THISGROUP2 + Resources.LANG_MSG_MERGEGROUP,
                                    Resources.LANG_MSG_CONF, MessageBoxButtons.YesNoCancel);
                     if (dr == DialogResult.Cancel) {
@@ -125,9 +125,9 @@ namespace CopyHierarchy.Forms
             if (PasteHandler.Paste(
                     container.Document,
                     (KzTreeNode)selectedNode.Tag,
-                    ssc.Document,
-                    ssc.TreeId,
-                    ssc.Nodes,
+                    structureCopy.Document,
+                    structureCopy.TreeId,
+                    structureCopy.Nodes,
                     activityBarsCopyFlag,
                     pasteModeThisHierarchy)) {
                 container.UpdateTreeView();
@@ -142,7 +142,7 @@ namespace CopyHierarchy.Forms
         private static bool AssortListObject(System.Collections.IEnumerable list,
                     ref List<ActivityBar> activityList, ref List<KzTreeNode> nodeList)
         {
-            bool xbRet = true;
+            bool allAccepted = true;
 
             foreach (object ob in list) { // KzTreeNode,ActivityBarのみ受け付け，他は除外
                 if (ob is ActivityBar) {
@@ -150,15 +150,15 @@ namespace CopyHierarchy.Forms
                 } else if (ob is KzTreeNode) {
                     nodeList.Add((KzTreeNode)ob);
                 } else // 全体で不正な要素があればreturn false
-                    xbRet = false;
+                    allAccepted = false;
             }
-            return xbRet;
+            return allAccepted;
         }
 
         private static void SettingDialogViewStatus(ref PasteDialog pasteDlg, IEnumerable<KzTreeNode> nodeList)
         {
             // クリップボードにActivityBarと構成を一緒に受け取ったかどうかのチェック
-            bool bBars = false;
+            bool hasBars = false;
             KZCommand.NODEPOSITION pos = new KZCommand.NODEPOSITION();
             foreach (KzTreeNode ntemp in nodeList) {
                 KzTreeNode tnode = KZCommand.FirstNode(ntemp, -1, true, ref pos);
@@ -166,23 +166,23 @@ namespace CopyHierarchy.Forms
                 // pos is reused across roots; FirstNode is called with it again for each root.
                 while (tnode != null) {
                     if (tnode.AbstractBars.Count > 0) {
-                        bBars = true;
+                        hasBars = true;
                         break;
                     }
                     tnode = KZCommand.NextNode(ref pos);
                 }
-                if (bBars) break;
+                if (hasBars) break;
             }
             // クリップボードにグループを受け取ったかどうかのチェック
-            int xiGroups = 0;
+            int groupCount = 0;
             foreach (KzTreeNode ntemp in nodeList) {
                 if (KZCommand.IsGroupNode(ntemp)) {
-                    xiGroups++;
+                    groupCount++;
                 }
             }
 
-            if (bBars) {
-                if (xiGroups == 0) {
+            if (hasBars) {
+                if (groupCount == 0) {
                     pasteDlg.Initialize(
                         true, // ボタン詳細enable
                         true, false, // ボタン詳細表示チェックON
@@ -196,7 +196,7 @@ namespace CopyHierarchy.Forms
                         0);   // Detail
                 }
             } else {
-                if (xiGroups == 0) {
+                if (groupCount == 0) {
                     pasteDlg.Initialize(
                         true, // ボタン詳細enable
                         false, false, // ボタン詳細表示チェックON

@@ -574,9 +574,8 @@ namespace CopyHierarchy.History
 			foreach (ActivityBar bar in this.bars)
 			{
 				doc.ActivityBars.Add(bar);
-				foreach (TreeId id in BarAddRecord.treeIds)
+				foreach (TreeId tid in BarAddRecord.treeIds)
 				{
-					TreeId tid = (TreeId)id;
 					KzTreeNode node = bar.GetTreeNode(tid);
 					if (node != null)
 					{
@@ -701,14 +700,14 @@ namespace CopyHierarchy.History
 		/// </summary>
 		private System.Data.DataRow CopyDataRow(System.Data.DataRow r)
 		{
-			System.Data.DataTable a_t = r.Table;
-			int len = a_t.Columns.Count;
-			System.Data.DataRow d_r = a_t.NewRow();
+			System.Data.DataTable table = r.Table;
+			int len = table.Columns.Count;
+			System.Data.DataRow copy = table.NewRow();
 			for (int i = 0; i < len; ++i)
 			{
-				d_r[i] = r[i];
+				copy[i] = r[i];
 			}
-			return d_r;
+			return copy;
 		}
 	}
 	public class BarDeleteRecord : IOperationHistoryRecord
