@@ -326,22 +326,22 @@ namespace ProcessTemplate
                         case "CSVSETTINGNEWLINE":
                             // Only "true" in any case gives true. "1", "yes" or empty text all
                             // give false.
-                            this.csvSettingNewLine = reader.ReadElementContentAsString().ToLower() == "true" ? true : false;
+                            this.csvSettingNewLine = reader.ReadElementContentAsString().ToLower() == "true";
                             break;
                         case "CSVTEXTOUTPUTDIRECTORY":
                             this.csvOutputDirectory = reader.ReadElementContentAsString();
                             break;
                         case "CSVCHECKMACHINE":
-                            this.csvCheckMachine = reader.ReadElementContentAsString().ToLower() == "true" ? true : false;
+                            this.csvCheckMachine = reader.ReadElementContentAsString().ToLower() == "true";
                             break;
                         case "CSVCHECKRESOURCE":
-                            this.csvCheckResource = reader.ReadElementContentAsString().ToLower() == "true" ? true : false;
+                            this.csvCheckResource = reader.ReadElementContentAsString().ToLower() == "true";
                             break;
                         case "CSVCHECKMANUFACTURENUMBER":
-                            this.csvCheckManufactureNumber = reader.ReadElementContentAsString().ToLower() == "true" ? true : false;
+                            this.csvCheckManufactureNumber = reader.ReadElementContentAsString().ToLower() == "true";
                             break;
                         case "CSVCHECKALL":
-                            this.csvCheckAll = reader.ReadElementContentAsString().ToLower() == "true" ? true : false;
+                            this.csvCheckAll = reader.ReadElementContentAsString().ToLower() == "true";
                             break;
                         // Whitespace, comments and unknown elements land here. Skip moves past
                         // them so the loop always advances.

@@ -163,7 +163,7 @@ namespace ProcessTemplate
 			{
 				if (!bTestOnly)
 				{
-					MessageBox.Show(m_settings.bkgd.m_szControlLabels[2] + "と、" + m_settings.bkgd.m_szControlLabels[3] + "を入力してください。");
+					MessageBox.Show(m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_CODE] + "と、" + m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_DES] + "を入力してください。");
 				}
 				return false;
 			}
@@ -177,7 +177,7 @@ namespace ProcessTemplate
 					if ((kznode.S_CODE).CompareTo(new UPString(textCODE.Text)) == 0)
 					{
 						if (DialogResult.OK != MessageBox.Show(
-							"指定された" + m_settings.bkgd.m_szControlLabels[2] + "は、使われていますがよろしいですか？", "確認",
+							"指定された" + m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_CODE] + "は、使われていますがよろしいですか？", "確認",
 							MessageBoxButtons.OKCancel)) return false;
 					}
 				}

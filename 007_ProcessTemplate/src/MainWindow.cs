@@ -81,16 +81,16 @@ namespace ProcessTemplate
 			}
 
 			// 表示
-			this.Text = m_settings.bkgd.m_szControlLabels[0];
+			this.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.FrameTitle];
 			// Indices 2 to 8 and 10 to 17 of m_szControlLabels are read here. The array must
 			// therefore hold at least 18 entries, even after Clear.
-			labelCODE.Text			= m_settings.bkgd.m_szControlLabels[2];
-			labelDES.Text			= m_settings.bkgd.m_szControlLabels[3];
-			labelNOTE1.Text			= m_settings.bkgd.m_szControlLabels[4];
-			labelNOTE2.Text			= m_settings.bkgd.m_szControlLabels[5];
-			labelNOTE3.Text			= m_settings.bkgd.m_szControlLabels[6];
-			labelNOTE4.Text			= m_settings.bkgd.m_szControlLabels[7];
-			labelNOTE5.Text			= m_settings.bkgd.m_szControlLabels[8];
+			labelCODE.Text			= m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_CODE];
+			labelDES.Text			= m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_DES];
+			labelNOTE1.Text			= m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_NOTE1];
+			labelNOTE2.Text			= m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_NOTE2];
+			labelNOTE3.Text			= m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_NOTE3];
+			labelNOTE4.Text			= m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_NOTE4];
+			labelNOTE5.Text			= m_settings.bkgd.m_szControlLabels[(int)LabelIndex.WBSINFO_NOTE5];
 			// Four ideographic spaces keep an emptied AutoSize label wide enough to be
 			// double-clicked and renamed again.
 			if (labelCODE.Text.Length == 0) labelCODE.Text = "\u3000\u3000\u3000\u3000";
@@ -100,15 +100,15 @@ namespace ProcessTemplate
 			if (labelNOTE3.Text.Length == 0) labelNOTE3.Text = "\u3000\u3000\u3000\u3000";
 			if (labelNOTE4.Text.Length == 0) labelNOTE4.Text = "\u3000\u3000\u3000\u3000";
 			if (labelNOTE5.Text.Length == 0) labelNOTE5.Text = "\u3000\u3000\u3000\u3000";
-			labelOrderList.Text = m_settings.bkgd.m_szControlLabels[17];
-			tabPageStandard.Text = m_settings.bkgd.m_szControlLabels[10];
-			tabPageShared.Text = m_settings.bkgd.m_szControlLabels[11];
-			tabPageNewOrder.Text = m_settings.bkgd.m_szControlLabels[12];
-			buttonAddOther1.Text = m_settings.bkgd.m_szControlLabels[13];
-			buttonAddOrder2.Text = m_settings.bkgd.m_szControlLabels[13];
-			buttonAddPart2.Text = m_settings.bkgd.m_szControlLabels[14];
-			buttonAddParts1.Text = m_settings.bkgd.m_szControlLabels[15];
-			buttonAddParts2.Text = m_settings.bkgd.m_szControlLabels[16];
+			labelOrderList.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.OrderList];
+			tabPageStandard.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.StandardFiles];
+			tabPageShared.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.SharedFiles];
+			tabPageNewOrder.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.NewOrder];
+			buttonAddOther1.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.ButtonAddOrder];
+			buttonAddOrder2.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.ButtonAddOrder];
+			buttonAddPart2.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.ButtonAddPart];
+			buttonAddParts1.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.ButtonAddParts1];
+			buttonAddParts2.Text = m_settings.bkgd.m_szControlLabels[(int)LabelIndex.ButtonAddParts2];
 
 			textOrderFolderPath.Text = m_settings.bkgd.m_szOrderFolderPath;
 			textStandardFolderPath.Text = m_settings.bkgd.m_szStandardFolderPath;

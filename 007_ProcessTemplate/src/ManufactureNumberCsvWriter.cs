@@ -25,7 +25,7 @@ namespace ProcessTemplate
             // string are skipped and produce no file.
             foreach (KzTreeNode n in processData.GetProcNodeList(TreeId.TREE_ITEM))
             {
-                if ((((object)n.S_CODE)).ToString() != "")
+                if (n.S_CODE.ToString() != "")
                 {
                     // Built before the name so the header row always leads, even when no activity
                     // falls on the day.

@@ -63,7 +63,7 @@ namespace ProcessTemplate
 
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                textFilePath.Text = dialog.SelectedPath.ToString();
+                textFilePath.Text = dialog.SelectedPath;
             }
         }
 

@@ -140,14 +140,14 @@ namespace ProcessTemplate.Appender
         {
             List<ActivityBar> bars = new List<ActivityBar>();
             KZCommand.NODEPOSITION nodePosition = new KZCommand.NODEPOSITION();
-            KzTreeNode kzrnCalendar = docPart.GetRootNode(Kouteizu.Network.TreeId.TREE1);
+            KzTreeNode tree1Root = docPart.GetRootNode(Kouteizu.Network.TreeId.TREE1);
             // Count - 1 skips the last child of the root, here and in both tree copies; all three
             // loops must cover the same nodes.
-            for (int idx = 0, cnt = kzrnCalendar.Nodes.Count - 1; idx < cnt; idx++)
+            for (int idx = 0, cnt = tree1Root.Nodes.Count - 1; idx < cnt; idx++)
             {
                 // Depth -1 walks the whole subtree, so bars come out in tree 1 order, which the
                 // copy relies on.
-                KzTreeNode kzrn = KZCommand.FirstNode(kzrnCalendar.Nodes[idx], -1, true, ref nodePosition);
+                KzTreeNode kzrn = KZCommand.FirstNode(tree1Root.Nodes[idx], -1, true, ref nodePosition);
                 for (; kzrn != null; kzrn = KZCommand.NextNode(ref nodePosition))
                     foreach (AbstractBar bar in kzrn.AbstractBars)
                         bars.Add(bar.GetActivityBar());
@@ -181,14 +181,14 @@ namespace ProcessTemplate.Appender
         private Dictionary<KzTreeNode, KzTreeNode> CreateTree1(KZDocument docPart)
         {
             Dictionary<KzTreeNode, KzTreeNode> mapping = new Dictionary<KzTreeNode, KzTreeNode>();
-            KzTreeNode kzrnCalendar = docPart.GetRootNode(Kouteizu.Network.TreeId.TREE1);
+            KzTreeNode tree1Root = docPart.GetRootNode(Kouteizu.Network.TreeId.TREE1);
             //ツリー１の親ノードの下にあるノードごとにイテレータを回す
-            for (int cnt = kzrnCalendar.Nodes.Count - 1, idx = 0; idx < cnt; idx++)
+            for (int cnt = tree1Root.Nodes.Count - 1, idx = 0; idx < cnt; idx++)
             {
                 //ﾂﾘ-ノード用の構造体を作る
                 KZCommand.COPY_SRCINFO COPY_SRCINFO = new KZCommand.COPY_SRCINFO()
                 {
-                    nodeSource = kzrnCalendar.Nodes[idx],   //親ノードの下にあるノード
+                    nodeSource = tree1Root.Nodes[idx],   //親ノードの下にあるノード
                     iDepth = -1,			    //すべて（不定）
                     bCopyOnlyNodesOfBars = false,
                     bCopyActivityBars = false
@@ -215,12 +215,12 @@ namespace ProcessTemplate.Appender
         private Dictionary<KzTreeNode, KzTreeNode> CreateTree2(KZDocument docPart)
         {
             Dictionary<KzTreeNode, KzTreeNode> mapping = new Dictionary<KzTreeNode, KzTreeNode>();
-            KzTreeNode kzrnCalendar = docPart.GetRootNode(Kouteizu.Network.TreeId.TREE1);
-            for (int cnt = kzrnCalendar.Nodes.Count - 1, idx = 0; idx < cnt; idx++)
+            KzTreeNode tree1Root = docPart.GetRootNode(Kouteizu.Network.TreeId.TREE1);
+            for (int cnt = tree1Root.Nodes.Count - 1, idx = 0; idx < cnt; idx++)
             {
                 KZCommand.COPY_SRCINFO COPY_SRCINFO = new KZCommand.COPY_SRCINFO()
                 {
-                    nodeSource = kzrnCalendar.Nodes[idx],
+                    nodeSource = tree1Root.Nodes[idx],
                     iDepth = -1,
                     bCopyOnlyNodesOfBars = true,
                     bCopyActivityBars = false
