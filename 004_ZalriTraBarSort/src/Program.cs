@@ -17,16 +17,15 @@ namespace ZalriTra.BarSort
             Application.SetCompatibleTextRenderingDefault(false);
 
             // With no arguments args[0] throws, and the message is shown by the catch below as a
-            // system error. The result file name stays empty when only the group file path is
-            // given.
+            // system error. The group id stays empty when only the transport folder is given.
             try
             {
                 //引数の取得
-                string groupFilePath = args[0];
-                string resultFileName = string.Empty;
+                string transportDir = args[0];
+                string groupId = string.Empty;
                 if (args.Count() > 1)
                 {
-                    resultFileName = args[1];
+                    groupId = args[1];
                 }
 
                 //表示スタイル
@@ -37,7 +36,7 @@ namespace ZalriTra.BarSort
                 System.Threading.Thread.CurrentThread.CurrentUICulture = ZalriTra.KzdLib.KzTools.UiCulture.GetUICulture();
 
                 //フォームの表示
-                Application.Run(new MainForm(groupFilePath, resultFileName));
+                Application.Run(new MainForm(transportDir, groupId));
 
             }
             catch (Exception ex)

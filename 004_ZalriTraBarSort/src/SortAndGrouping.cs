@@ -61,7 +61,7 @@ namespace ZalriTra.BarSort
             Action<T> remover = (t) => removees.Add(t);
             Action<T> remover2 = (t) => list.Remove(t);
 
-            var zip = targets
+            var events = targets
                 .SelectMany(o =>
                 {
                     DateTimeRange range = barStartEndDate(o);
@@ -80,7 +80,7 @@ namespace ZalriTra.BarSort
                 .ThenBy(p => p.Time2)
                 .ThenBy(p => p.Order);
 
-            var ienum = zip.GetEnumerator();
+            var ienum = events.GetEnumerator();
             // A null current means the events are used up. Lifted comparisons with null are false,
             // so every loop below stops.
             DateTime? current = null;
@@ -170,7 +170,7 @@ namespace ZalriTra.BarSort
 
             // Unlike GroupByWindow, there is no Time2 key. Equal-time events keep their input
             // order, since OrderBy is stable.
-            var zip = targets
+            var events = targets
                 .SelectMany(o =>
                 {
                     DateTimeRange range = barStartEndDate(o);
@@ -187,7 +187,7 @@ namespace ZalriTra.BarSort
 
 
 
-            var ienum = zip.GetEnumerator();
+            var ienum = events.GetEnumerator();
             DateTime? current = null;
             if(!ienum.MoveNext())
                 current = null;

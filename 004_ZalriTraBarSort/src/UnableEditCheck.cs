@@ -183,10 +183,10 @@ namespace ZalriTra.BarSort
             {
                 foreach (System.Data.DataRow node in cmd.Document.KZDataSet.Tables[tableName].Rows)
                 {
-                    int unableToWrit = Convert.ToInt32(node["S_STATUS"]) & SUBGENABL;
+                    int subgroupEnabled = Convert.ToInt32(node["S_STATUS"]) & SUBGENABL;
                     var keyNode = (UPString)node["S_STORED_NODEID"];
 
-                    if (unableToWrit == SUBGENABL)
+                    if (subgroupEnabled == SUBGENABL)
                     {
                         output.Add(keyNode);
                     }
