@@ -89,7 +89,7 @@ namespace BarRelocator
                     .ToDictionary(tpl => tpl.Item1, tpl => tpl.Item2);
                 
                 //移動終了の行を記録しておく
-                HashSet<KzTreeNode> hashSet = new HashSet<KzTreeNode>();
+                HashSet<KzTreeNode> vacatedRows = new HashSet<KzTreeNode>();
 
                 //バーごとに、ひな型の行へ移動
                 foreach (var bar in targetBars)
@@ -98,7 +98,7 @@ namespace BarRelocator
                     if (bar.CanAttachToTreeNode(destinationNode.TreeId))
                     {
                         //移動終了の行に入れておく
-                        hashSet.Add(bar.GetTreeNode(destinationNode.TreeId));
+                        vacatedRows.Add(bar.GetTreeNode(destinationNode.TreeId));
                         var sourceNode = bar.GetTreeNode(SourceNode.TreeId);
                         // Zip pairs rows by position, so each source row maps to the new row
                         // created at the same index.
@@ -110,7 +110,7 @@ namespace BarRelocator
                 // Each recorded row is the bar's row in the destination tree before the move. It
                 // is removed only if the move left it without bars and it has a sibling, so a
                 // parent never loses its last row.
-                foreach (KzTreeNode node in hashSet)
+                foreach (KzTreeNode node in vacatedRows)
                 {
                     // バーがなく、兄弟行のある行は削除対象
                     if (node.AbstractBars.Count == 0 && node.Parent.Nodes.Count > 1)

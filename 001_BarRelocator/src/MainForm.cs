@@ -137,16 +137,16 @@ namespace BarRelocator
 				.ToDictionary(treeId => treeId, treeId => kzDocument.GetViewName(treeId));
 
 			var nodeIds = new HashSet<UPString>(initialNodeIds.Select(id => new UPString(id)));
-			KzTreeNode nodeTagWithTreeId = null;
+			KzTreeNode sourceNode = null;
 			try
 			{
 				// First throws when no initial id matches any node, and a match in the All tree
 				// throws on purpose, so both cases end in the same BadViewSelected error. Trees
 				// are searched in row order, so the earliest matching view wins.
-				nodeTagWithTreeId = treeIdsInterestted
+				sourceNode = treeIdsInterestted
 					.SelectMany(treeId => kzDocument.GetRootNode(treeId).Descendants()).Where(node => nodeIds.Contains(node.S_STORED_NODEID))
 					.First();
-				if (nodeTagWithTreeId.TreeId == TreeId.All)
+				if (sourceNode.TreeId == TreeId.All)
 				{
 					throw new Exception();
 				}
@@ -170,10 +170,10 @@ namespace BarRelocator
 				rowControl.ViewName = treeIdDictionary[rowControl.TreeId];
 				// Only the view holding the found node becomes the source; every other row stays a
 				// possible destination.
-				if (rowControl.TreeId == nodeTagWithTreeId.TreeId)
+				if (rowControl.TreeId == sourceNode.TreeId)
 				{
 					rowControl.IsSource = true;
-					rowControl.TreeNode = nodeTagWithTreeId;
+					rowControl.TreeNode = sourceNode;
 				}
 			}
 		}
