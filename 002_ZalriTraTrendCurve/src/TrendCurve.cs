@@ -223,11 +223,11 @@ namespace ZalriTra.TrendCurve {
             }
             // Wall-clock minutes, used only when the pattern has no calendar. For example, one
             // full day is 1440.
-            var onedaymm = (int)((to.Ticks - from.Ticks) / TimeSpan.TicksPerMinute);
+            var wallClockMinutes = (int)((to.Ticks - from.Ticks) / TimeSpan.TicksPerMinute);
             // A bar without a work pattern uses pattern 0.
             var cal = calendars.GetOneCalendar(wpn ?? 0);
             if (cal == null) {
-                return onedaymm;
+                return wallClockMinutes;
             }
 
             // Counts only working time in the calendar. For example, a day with an 8-hour work
