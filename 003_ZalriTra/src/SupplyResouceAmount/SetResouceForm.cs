@@ -96,10 +96,10 @@ namespace ZalriTra.SupplyResouceAmount
         private bool CheckReadOnly(KZCommand cmd)
         {
             // ネットワーク閲覧者権限装置の取得
-            foreach (DataRow var in cmd.Document.KZDataSet.Tables["A_GLOBAL"].Rows)
+            foreach (DataRow row in cmd.Document.KZDataSet.Tables["A_GLOBAL"].Rows)
             {
                 // [/NA]防止のためこのコードのみ
-                if (var["S_KEY"].Equals("DOCUMENT") && var["S_STATUS"].Equals((int)GLOBALREADONLY))
+                if (row["S_KEY"].Equals("DOCUMENT") && row["S_STATUS"].Equals(GLOBALREADONLY))
                 {
                     MessageBox.Show(Resources.LANG_MSG_WRITEPROTECTED, Resources.LANG_MSGTITLE_INFO, MessageBoxButtons.OK);
                     return true;
@@ -252,13 +252,13 @@ namespace ZalriTra.SupplyResouceAmount
             return availabilityDic;
         }
 
-        private void SetResource(DataTable addAv, UPString resourceCode, DateTime beginDate, DateTime endDate, double mount)
+        private void SetResource(DataTable addAv, UPString resourceCode, DateTime beginDate, DateTime endDate, double quantity)
         {
             DataRow row = addAv.NewRow();
             row["S_CODE"] = resourceCode;
             row["S_DFRA"] = beginDate;
             row["S_DTOA"] = endDate;
-            row["S_QTYA"] = mount;
+            row["S_QTYA"] = quantity;
             addAv.Rows.Add(row);
         }
 
