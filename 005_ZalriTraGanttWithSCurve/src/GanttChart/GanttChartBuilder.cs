@@ -215,9 +215,9 @@ namespace ZalriTra.GanttWithSCurve.GanttChart {
             // Milestones snap to one of the month's three columns: days 1-9 go to 0, days 10-19 to
             // 1, and day 20 onward to 2.
             var offset = GetMonths(BaseDate, d) * columnsPerMonth + Math.Min(d.Day / 10, 2);
-            var icarus = excel.ToRectangle(row, BaseColumn + offset, 1, 1);
-            icarus.Inflate(-2f, -2f);
-            var ellipse = new OvalShape(excel, ToSquare(icarus), black, c);
+            var markerCell = excel.ToRectangle(row, BaseColumn + offset, 1, 1);
+            markerCell.Inflate(-2f, -2f);
+            var ellipse = new OvalShape(excel, ToSquare(markerCell), black, c);
             var label = excel.ToRectangle(row + 1, BaseColumn + offset, 1, 1);
             var text = new VerticalText(excel, label, milestone.S_DES);
             StepProgress();
@@ -404,8 +404,8 @@ namespace ZalriTra.GanttWithSCurve.GanttChart {
                 var formula = $"=IF(ISBLANK({reference}),\"\",{reference}*0.01)";
                 excel.SetFormula(TrendRow, cc, formula);
                 excel.SetFormula(TrendRow + 1, cc, formula);
-                excel.MergeCells(TrendRow, cc, 1, 3);
-                excel.MergeCells(TrendRow + 1, cc, 1, 3);
+                excel.MergeCells(TrendRow, cc, 1, columnsPerMonth);
+                excel.MergeCells(TrendRow + 1, cc, 1, columnsPerMonth);
             }
             excel.SetNumberFormat(TrendRow, BaseColumn, 2, Months * columnsPerMonth, "0%");
         }
