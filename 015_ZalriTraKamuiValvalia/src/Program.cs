@@ -49,15 +49,15 @@ namespace ZalriTra.Kamui.Valvalia
             }
             else if (args.Length == 4) // CSV出力処理
             {
-				var csvPass = args[0];
-                var ikkatu = args[1];
-                var mention = args[2];
+				var optionFile = args[0];
+                var inFile = args[1];
+                var outFile = args[2];
 
                 try
                 {
                     // The error file is overwritten, not appended, and written as UTF-8.
                     var error = new StreamWriter(args[3], false, Encoding.UTF8);
-                    var exitcode = new ValvaliaBatch().KamuiSchedule(csvPass, ikkatu, mention, error);
+                    var exitcode = new ValvaliaBatch().KamuiSchedule(optionFile, inFile, outFile, error);
                     
                     error.Close();
 

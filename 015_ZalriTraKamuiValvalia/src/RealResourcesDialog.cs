@@ -139,7 +139,7 @@ namespace ZalriTra.Kamui.Valvalia
                 // unticked and without ratio columns.
                 var ar = ValvaliaSkill.GetAlternatives(kr.ResName, this.ValvaliaNetwork.Resources).FirstOrDefault(iar => iar.Resource == this.selectedResource);
                 var rs = this.ValvaliaNetwork.Resources.Get(kr.ResCode);
-                skillResourceItemList.Add(new ListBoxItem(rs.ResCode, 0, ValvaliaResource.GetResourceCoreName(rs.Alternatives, this.ValvaliaNetwork.Resources), 0, ar));
+                skillResourceItemList.Add(new ListBoxItem(rs.ResCode, 0, ValvaliaResource.GetResourceCoreName(rs.ResName, this.ValvaliaNetwork.Resources), 0, ar));
             }
 
             // Max throws on an empty sequence, hence the guard.
@@ -341,7 +341,7 @@ namespace ZalriTra.Kamui.Valvalia
 
             public override string ToString()
             {
-                return $"{this.Resource.ResCode}\t:{this.Resource.Alternatives}";
+                return $"{this.Resource.ResCode}\t:{this.Resource.ResName}";
             }
         }
 

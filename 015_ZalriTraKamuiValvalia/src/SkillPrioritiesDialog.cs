@@ -74,12 +74,12 @@ namespace ZalriTra.Kamui.Valvalia
             // throws if there are no alternatives. Every Resource must be an ValvaliaResource, or
             // the cast yields null and reading it fails. The sequence is walked three times, so it
             // must give the same items on each pass.
-            int codeWidth = alternatives.Max(alt => Encoding.Default.GetByteCount(((object)alt.Resource as ValvaliaResource).ResCode));
-            int nameWidth = alternatives.Max(alt => Encoding.Default.GetByteCount(((object)alt.Resource as ValvaliaResource).Alternatives));
+            int codeWidth = alternatives.Max(alt => Encoding.Default.GetByteCount((alt.Resource as ValvaliaResource).ResCode));
+            int nameWidth = alternatives.Max(alt => Encoding.Default.GetByteCount((alt.Resource as ValvaliaResource).ResName));
             foreach (IAlternativeResource alt in alternatives)
             {
-                ValvaliaResource altRes = (object)alt.Resource as ValvaliaResource;
-                this.listBoxAlternatives.Items.Add(new ListBoxItem(altRes.ResCode, codeWidth, altRes.Alternatives, nameWidth, alt));
+                ValvaliaResource altRes = alt.Resource as ValvaliaResource;
+                this.listBoxAlternatives.Items.Add(new ListBoxItem(altRes.ResCode, codeWidth, altRes.ResName, nameWidth, alt));
             }
         }
 

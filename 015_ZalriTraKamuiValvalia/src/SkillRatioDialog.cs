@@ -72,7 +72,7 @@ namespace ZalriTra.Kamui.Valvalia
         private void SkillRatioDialog_Load(object sender, EventArgs e)
         {
             textBoxResourceCode.Text = this.RealResource.ResCode;
-            textBoxResourceName.Text = this.RealResource.Alternatives;
+            textBoxResourceName.Text = this.RealResource.ResName;
 
             textBoxSkillCode.Text = this.SkillResource.ResCode;
             textBoxSkillName.Text = ValvaliaResource.GetResourceCoreName(this.SkillResource.ResName, this.ResourceMaster);

@@ -205,7 +205,7 @@ namespace ZalriTra.Kamui.Valvalia
                     skill.Parent = skill.GetParentLinkedSkillResource(valvaliaNetwork.Resources);
                 }
 
-                var alternatives = ValvaliaSkill.GetAlternatives(skill.Alternatives, valvaliaNetwork.Resources);
+                var alternatives = ValvaliaSkill.GetAlternatives(skill.ResName, valvaliaNetwork.Resources);
                 valvaliaNetwork.Skills.Add(new ValvaliaSkill(skill, alternatives));
             }
         }

@@ -45,7 +45,7 @@ namespace ZalriTra.Kamui.Valvalia
             get;
         }
 
-        internal string Alternatives
+        internal string ResName
         {
             get;
         }
@@ -221,10 +221,10 @@ namespace ZalriTra.Kamui.Valvalia
             get;
         }
 
-        internal ValvaliaResource(string resCode, string alternatives, decimal cost, ICalendar calendar, bool ignorable, bool forceSkill)
+        internal ValvaliaResource(string resCode, string resName, decimal cost, ICalendar calendar, bool ignorable, bool forceSkill)
         {
             this.ResCode = resCode;
-            this.Alternatives = alternatives;
+            this.ResName = resName;
             this.ForceSkill = forceSkill;
             this.Ignorable = ignorable;
             // Must run after ResCode and ForceSkill are set, because InnerResType reads both.
