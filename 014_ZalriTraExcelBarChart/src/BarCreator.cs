@@ -292,7 +292,7 @@ namespace ZalriTra.ExcelBarChart
                         // Centre example: ES day 10 at 00:00 and EF day 12 give day 11; with
                         // progress date day 10 the limit is day 11, so it counts as complete.
                         DateTime    datCenter   = new DateTime((bar.S_ES[0].Ticks + bar.S_EF[0].Ticks)/ 2);
-                        if (datCenter.Ticks <= icond.DateProgressed.Ticks + 24 * 3600 * 10000000L)
+                        if (datCenter.Ticks <= icond.DateProgressed.Ticks + TimeSpan.TicksPerDay)
                             return true;
                     }
                 }
@@ -327,7 +327,7 @@ namespace ZalriTra.ExcelBarChart
             // the edge still ends.
             DateTime    dat         = dateRight.AddDays(2);
 
-            bool    workday = cal.IsWorkday(dateLeft.Ticks) ? true : false;
+            bool    workday = cal.IsWorkday(dateLeft.Ticks);
             DateTime DatLoop = dateLeft;
             do
             {
@@ -395,7 +395,7 @@ namespace ZalriTra.ExcelBarChart
             DateTime dateRight   = icond.PtToDateTime(ptRight);
             DateTime dat         = dateRight.AddDays(2);
 
-            bool    workday  = cal.IsWorkday(dateLeft.Ticks) ? true : false;
+            bool    workday  = cal.IsWorkday(dateLeft.Ticks);
             DateTime datLoop    = dateLeft;
             do 
             {
@@ -434,7 +434,7 @@ namespace ZalriTra.ExcelBarChart
         {
             // The search starts at midnight of the day after dateCurrent and moves one day at a
             // time, so the border it returns is always a day start after the current run began.
-            for (long ticks = dateCurrent.Ticks / (24 * 3600 * 10000000L) * (24 * 3600 * 10000000L) + 24 * 3600 * 10000000L; ; ticks += 24 * 3600 * 10000000L)
+            for (long ticks = dateCurrent.Ticks / TimeSpan.TicksPerDay * TimeSpan.TicksPerDay + TimeSpan.TicksPerDay; ; ticks += TimeSpan.TicksPerDay)
             {
                 var current = new DateTime(ticks);
                 if (dateMaximum < current)
@@ -529,7 +529,7 @@ namespace ZalriTra.ExcelBarChart
             // A set progress date pushes the split to at least the next day after that date, and
             // never past EF.
             if (0 < icond.DateProgressed.Ticks)
-                span = Math.Min(bar.S_EF[0].Ticks, Math.Max(span, icond.DateProgressed.Ticks + 24 * 3600 * 10000000L));
+                span = Math.Min(bar.S_EF[0].Ticks, Math.Max(span, icond.DateProgressed.Ticks + TimeSpan.TicksPerDay));
 
             switch (percent)
             {
@@ -551,7 +551,7 @@ namespace ZalriTra.ExcelBarChart
         {
             // Adding half a day before cutting to whole days rounds; day 5 at 13:00 becomes day 6
             // at 00:00, while day 5 at 11:00 stays day 5.
-            return new DateTime((dt.Ticks + 12 * 3600 * 10000000L) / (24 * 3600 * 10000000L) * (24 * 3600 * 10000000L));
+            return new DateTime((dt.Ticks + TimeSpan.TicksPerDay / 2) / TimeSpan.TicksPerDay * TimeSpan.TicksPerDay);
         }
 
         //--------------------
