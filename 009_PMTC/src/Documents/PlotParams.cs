@@ -235,9 +235,9 @@ namespace PMTC.Documents
             {
                 return false;
             }
-            var esStart = bar.S_ES[index];
-            var esEnd = bar.S_EF[index];
-            return FromDate <= esStart && esEnd <= ToDate;
+            var start = bar.S_ES[index];
+            var finish = bar.S_EF[index];
+            return FromDate <= start && finish <= ToDate;
         }
 
         private bool IsWarnedBar(ActivityBar bar, int index)
@@ -246,14 +246,14 @@ namespace PMTC.Documents
             {
                 return false;
             }
-            var esStart = bar.S_ES[index];
-            var esEnd = bar.S_EF[index];
+            var start = bar.S_ES[index];
+            var finish = bar.S_EF[index];
 
             // Three cases: the bar crosses the start, crosses the end, or covers the whole window.
             // The third is already inside the first two whenever the window has positive length.
-            return (esStart < FromDate && FromDate < esEnd)
-                || (esStart < ToDate && ToDate < esEnd)
-                || (esStart < FromDate && ToDate < esEnd);
+            return (start < FromDate && FromDate < finish)
+                || (start < ToDate && ToDate < finish)
+                || (start < FromDate && ToDate < finish);
         }
 
         private ICollection<ActivityBar> GetPredecessors(ActivityBar bar)
