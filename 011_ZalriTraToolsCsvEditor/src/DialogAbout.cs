@@ -45,7 +45,7 @@ namespace ZalriTra.ToolsCsvEditor
             try
             {
                 found = Shell32.SHGetFileInfo(myAssemblyInfo.Location, 0, ref sfi,
-                    (uint)Marshal.SizeOf(sfi), 0x100);
+                    (uint)Marshal.SizeOf(sfi), Shell32.SHGFI_ICON);
             }
             catch (DllNotFoundException)
             {

@@ -1015,7 +1015,7 @@ namespace ZalriTra.ToolsCsvEditor
 			TreeNode prevNode = newItem.PrevNode;
 			// Inserting can leave a loose node after a group at top level, so the top-level rule
 			// is reapplied.
-			this.OperationReadingKzd();
+			this.MoveLooseTopLevelItemsIntoGroups();
 			this.fileChange = true;
 			if (newItem.TreeView == null && prevNode != null && prevNode.TreeView != null)
 			{
@@ -1029,7 +1029,7 @@ namespace ZalriTra.ToolsCsvEditor
 		/// <summary>
 		/// kzdアイテム処理メソッド
 		/// </summary>
-		private void OperationReadingKzd()
+		private void MoveLooseTopLevelItemsIntoGroups()
 		{
 			try
 			{
