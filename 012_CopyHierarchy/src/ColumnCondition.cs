@@ -103,10 +103,10 @@ namespace CopyHierarchy
 
             // Each column gets its own style object, so setting one column's alignment does not
             // affect another column.
-            DataGridViewCellStyle dataGridViewCellStyle39 =
+            DataGridViewCellStyle style =
             new DataGridViewCellStyle();
-            dataGridViewCellStyle39.Alignment = alignment;
-            column.DefaultCellStyle = dataGridViewCellStyle39;
+            style.Alignment = alignment;
+            column.DefaultCellStyle = style;
 
             return column;
         }
@@ -174,8 +174,8 @@ namespace CopyHierarchy
             table.Columns.Add("Display", typeof(string));
             table.Columns.Add("Value", typeof(int));
 
-            table.Rows.Add(new object[] { ZalriTra.WbsEditor.Properties.Resources.LANG_MSG_RESLEVEL, 0 });
-            table.Rows.Add(new object[] { ZalriTra.WbsEditor.Properties.Resources.LANG_MSG_TOTAL, 1 });
+            table.Rows.Add(new object[] { ZalriTra.WbsEditor.Properties.Resources.LANG_MSG_RESLEVEL, (int)CopyHierarchy.DataView.ResourceProtype.Level });
+            table.Rows.Add(new object[] { ZalriTra.WbsEditor.Properties.Resources.LANG_MSG_TOTAL, (int)CopyHierarchy.DataView.ResourceProtype.Total });
             return table;
         }
 

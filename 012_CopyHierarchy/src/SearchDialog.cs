@@ -27,7 +27,7 @@ namespace CopyHierarchy
             InitializeComponent();
         }
 
-        private void FormClosedSubstitutionDialog(object sender, FormClosedEventArgs e)
+        private void FormClosedSearchDialog(object sender, FormClosedEventArgs e)
         {
             SearchDialog.existence = false;
         }
@@ -282,7 +282,7 @@ namespace CopyHierarchy
             this.Name = "SearchDialog";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormClosedSubstitutionDialog);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormClosedSearchDialog);
             this.menuSearchDialog.ResumeLayout(false);
             this.menuSearchDialog.PerformLayout();
             this.ResumeLayout(false);

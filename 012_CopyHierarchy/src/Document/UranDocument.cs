@@ -92,7 +92,7 @@ namespace CopyHierarchy.Document
 
         public void Undo()
         {
-            if (history.IsUndoing())
+            if (history.CanUndo())
             {
                 history.Undo();
                 Modified = true;
@@ -101,7 +101,7 @@ namespace CopyHierarchy.Document
 
         public void Redo()
         {
-            if (history.IsRedoing())
+            if (history.CanRedo())
             {
                 history.Redo();
                 Modified = true;

@@ -276,11 +276,11 @@ namespace CopyHierarchy.Forms
         public bool GetShowDescdentFlag() { return checkDescendant.Checked; }
         public TreeNode GetSelectedTreeNode() { return treeView.SelectedNode; }
 
-        public int[] GroupColumnWidth { get { return Widths[0]; } }
-        public int[] ActivityColumnWidth { get { return Widths[1]; } }
-        public int[] MilestoneColumnWidth { get { return Widths[2]; } }
-        public int[] ResourceDefColumnWidth { get { return Widths[3]; } }
-        public int[] ResourceBarColumnWidth { get { return Widths[4]; } }
+        public int[] GroupColumnWidth { get { return Widths[(int)DataTypes.GROUP_COLUMN]; } }
+        public int[] ActivityColumnWidth { get { return Widths[(int)DataTypes.ACTIVITY_COLUMN]; } }
+        public int[] MilestoneColumnWidth { get { return Widths[(int)DataTypes.MILESTONE_COLUMN]; } }
+        public int[] ResourceDefColumnWidth { get { return Widths[(int)DataTypes.RESOURCE_COLUMN]; } }
+        public int[] ResourceBarColumnWidth { get { return Widths[(int)DataTypes.RESOURCE_BAR_COLUMN]; } }
 
         private KzTreeNode SelectedRow
         {

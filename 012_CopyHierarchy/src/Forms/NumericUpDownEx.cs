@@ -39,16 +39,16 @@ namespace CopyHierarchy.Forms {
         }
         public override void DownButton() {
             if (ValueChanging != null) {
-                decimal diff = Value;
+                decimal newValue = Value;
                 bool updating = false;
                 // Mirrors UpButton: below Minimum the proposed value stays at the current one and
                 // Updating is false.
                 if (Value - Increment >= Minimum) {
-                    diff -= Increment;
+                    newValue -= Increment;
                     updating = true;
                 }
 
-                ValueChangingEventArgs e = new ValueChangingEventArgs(diff, updating);
+                ValueChangingEventArgs e = new ValueChangingEventArgs(newValue, updating);
                 ValueChanging(this, e);
 
                 if (e.Cancel) return;

@@ -99,7 +99,7 @@ namespace CopyHierarchy.Forms
 
                 if (pasteDlg.ShowDialog() == DialogResult.OK) {
                     // PasteMode 0 means merge into same-named groups; any other value inserts.
-                    pasteModeThisHierarchy = (pasteDlg.PasteMode == 0) ? GroupMergeOption.MERGE : GroupMergeOption.INSERT;
+                    pasteModeThisHierarchy = (pasteDlg.PasteMode == (int)GroupMergeOption.MERGE) ? GroupMergeOption.MERGE : GroupMergeOption.INSERT;
                     activityBarsCopyFlag = pasteDlg.ActivityBarsCopyFlag;
                 } else {
                     return false;

@@ -46,12 +46,12 @@ namespace CopyHierarchy.History{
 		private void ChangeMenuEnabled(){
 			bool enable;
 
-			enable = IsUndoing();
+			enable = CanUndo();
 			foreach(ToolStripMenuItem item in undoMenus){
 				item.Enabled = enable;
 			}
 
-			enable = IsRedoing();
+			enable = CanRedo();
 			foreach(ToolStripMenuItem item in redoMenus){
 				item.Enabled = enable;
 			}                          
@@ -75,7 +75,7 @@ namespace CopyHierarchy.History{
 		}
 
 		/// <summary>
-		/// Throws InvalidOperationException on an empty stack; callers check IsUndoing first.
+		/// Throws InvalidOperationException on an empty stack; callers check CanUndo first.
 		/// </summary>
 		public IOperationHistoryRecord Undo(){
 			GatheredUpRecord record =  undoOperationHistoryRecords.Pop();
@@ -85,7 +85,7 @@ namespace CopyHierarchy.History{
 			return record;
 		}
 
-		public bool IsUndoing(){
+		public bool CanUndo(){
 			if(undoOperationHistoryRecords.Count > 0){
 				return true;
 			}else{
@@ -101,7 +101,7 @@ namespace CopyHierarchy.History{
 			return record;
 		}
 
-		public bool IsRedoing(){
+		public bool CanRedo(){
 			if(redoOperationHistoryRecords.Count > 0){
 				return true;
 			}else{

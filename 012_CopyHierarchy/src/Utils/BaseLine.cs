@@ -176,12 +176,12 @@ namespace CopyHierarchy.Utils
         {
             // Walks up until Level equals wbsLevel + 1. The caller must make sure the start node
             // is at least that deep; GetGroup checks this before calling.
-            Kouteizu.Network.KzTreeNode root = group;
-            while (root.Level != wbsLevel + 1)
+            Kouteizu.Network.KzTreeNode ancestor = group;
+            while (ancestor.Level != wbsLevel + 1)
             {
-                root = root.Parent;
+                ancestor = ancestor.Parent;
             }
-            return root;
+            return ancestor;
         }
 #endregion //プライベート
 #region BaseLine implementation
