@@ -757,8 +757,8 @@ new EarlyTargetComboBoxItem(EarlyTarget.PlanStart , TargetComboBoxItems.PlanStar
                     // back into the network before they are serialized.
                     using (var stream = new StreamWriter(new FileStream(dialog.FileName, FileMode.Create)))
                     {
-                        var saveOption = new XmlSerializer(typeof(SchedulingOptions));
-                        saveOption.Serialize(new XmlTextWriter(stream), this.UpdateScheduleOptions(this.Network.SchedulingOptions));
+                        var serializer = new XmlSerializer(typeof(SchedulingOptions));
+                        serializer.Serialize(new XmlTextWriter(stream), this.UpdateScheduleOptions(this.Network.SchedulingOptions));
                     }
                 }
             }

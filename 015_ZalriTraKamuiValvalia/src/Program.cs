@@ -83,7 +83,7 @@ namespace ZalriTra.Kamui.Valvalia
                 {
                     dlg.ShowDialog();
                 }
-                Environment.Exit(0);
+                Environment.Exit((int)ExitCode.Normal);
             }
 
             // Reached when no branch matched, because each matched branch exits the process before

@@ -371,13 +371,13 @@ namespace ZalriTra.Kamui.Valvalia
                 // Min and Max over nullable values skip nulls and return null for an empty set, so
                 // a group with no scheduled activities keeps its notes. The ActivityResult of each
                 // activity must not be null.
-                var minTimeNow = valvaliaActivities.Min(act => act.ActivityResult.EarlyStart);
-                var maxTimeNow = valvaliaActivities.Max(act => act.ActivityResult.EarlyFinish);
-                if (minTimeNow.HasValue && maxTimeNow.HasValue)
+                var minEarlyStart = valvaliaActivities.Min(act => act.ActivityResult.EarlyStart);
+                var maxEarlyFinish = valvaliaActivities.Max(act => act.ActivityResult.EarlyFinish);
+                if (minEarlyStart.HasValue && maxEarlyFinish.HasValue)
                 {
                     // Note 1 is the span from the earliest early start to the latest early finish.
                     // For example, Mon 8:00 to Wed 8:00 is 2 日 when the unit is 1440.
-                    node.S_NOTE[1] = GetDurationString(maxTimeNow.Value.Subtract(minTimeNow.Value), command.DurationDisplayUnit);
+                    node.S_NOTE[1] = GetDurationString(maxEarlyFinish.Value.Subtract(minEarlyStart.Value), command.DurationDisplayUnit);
                 }
 
                 var minPlanStart = valvaliaActivities.Min(act => act.ActivityResult.ScheduledStart);
@@ -558,9 +558,9 @@ namespace ZalriTra.Kamui.Valvalia
         {
             // Runs only when the activity already has a skill-based resource bar. Its non-skill
             // bars are then rebuilt from the scheduled requirements, and the skill bars are kept.
-            if (resourceDict.TryGetValue(new UPString(scheduledActivity.ActivityId), out var repdictionary) && repdictionary.Any(bar => valvaliaNetwork.Resources.Get(bar.S_RES_CODE).IsSkill))
+            if (resourceDict.TryGetValue(new UPString(scheduledActivity.ActivityId), out var activityResourceBars) && activityResourceBars.Any(bar => valvaliaNetwork.Resources.Get(bar.S_RES_CODE).IsSkill))
             {
-                foreach (var bar in repdictionary.Where(bar => !valvaliaNetwork.Resources.Get(bar.S_RES_CODE).IsSkill).ToList())
+                foreach (var bar in activityResourceBars.Where(bar => !valvaliaNetwork.Resources.Get(bar.S_RES_CODE).IsSkill).ToList())
                 {
                     kzDocument.ResourceBars.Remove(bar);
                 }

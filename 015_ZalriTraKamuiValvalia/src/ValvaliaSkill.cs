@@ -89,7 +89,7 @@ namespace ZalriTra.Kamui.Valvalia
         }
         public override string ToString()
         {
-            return ((ValvaliaResource)this.EquivalentResource).ToString();
+            return this.EquivalentResource.ToString();
         }
     }
 }

@@ -89,29 +89,29 @@ namespace ZalriTra.Kamui.Valvalia.Optimizer {
                 return base.GenerateNetworkForTrial(seedNetwork, isAlternativeResourceTarget);
             }
 
-            Specimen firstSator = RouletteSelection();
-            Specimen secondSator = RouletteSelection();
+            Specimen firstParent = RouletteSelection();
+            Specimen secondParent = RouletteSelection();
             // The child starts as a clone of the first parent and then gets every priority
             // overwritten, so the parents are left unchanged.
-            ValvaliaNetwork evolutedNetwork = firstSator.Network.Clone();
+            ValvaliaNetwork childNetwork = firstParent.Network.Clone();
             bool fathersGene = true;
-            foreach (ValvaliaActivity activity in evolutedNetwork.Activities.GetAll()) {
+            foreach (ValvaliaActivity activity in childNetwork.Activities.GetAll()) {
                 // 突然変異が起こる場合は突然変異
                 if (MutationRatio > 0 && random.Next(MutationRatio) == 0) {
-                    activity.Priority = random.Next(evolutedNetwork.Activities.GetAll().Count());
+                    activity.Priority = random.Next(childNetwork.Activities.GetAll().Count());
                 }
                 else {
                     // 交叉が起こる場合、親を交換
                     if (random.Next(CrossRatio) == 0) {
                         fathersGene = !fathersGene;
                     }
-                    Specimen master = fathersGene ? firstSator : secondSator;
+                    Specimen parent = fathersGene ? firstParent : secondParent;
                     // The parent's schedule order is copied in as the priority, so the child
                     // inherits the order the parent actually achieved.
-                    activity.Priority = master.Network.Activities.Get(activity.ActivityId).ActivityResult.ScheduleOrder;
+                    activity.Priority = parent.Network.Activities.Get(activity.ActivityId).ActivityResult.ScheduleOrder;
                 }
             }
-            return evolutedNetwork;
+            return childNetwork;
         }
 
         protected Specimen RouletteSelection() {
