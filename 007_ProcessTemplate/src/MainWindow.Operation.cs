@@ -423,7 +423,7 @@ namespace ProcessTemplate
 			RecreateOrderList();
 		}
 
-		TreeNode __CreateViewNode(KzTreeNode kznode)
+		TreeNode CreateChildViewNode(KzTreeNode kznode)
 		{
 			var treenode = new TreeNode
 			{
@@ -434,13 +434,13 @@ namespace ProcessTemplate
 			{
 				if (KZCommand.IsGroupNode(kznode.Nodes[i]))
 				{
-					treenode.Nodes.Add(__CreateViewNode(kznode.Nodes[i]));
+					treenode.Nodes.Add(CreateChildViewNode(kznode.Nodes[i]));
 				}
 			}
 			return treenode;
 		}
 
-		private TreeNode _CreateViewNode(KzTreeNode kznodeMainGroup)
+		private TreeNode CreateTopLevelViewNode(KzTreeNode kznodeMainGroup)
 		{
 			// Top-level entries show "code:name" and nested ones only the name. Only group nodes
 			// become tree entries.
@@ -453,7 +453,7 @@ namespace ProcessTemplate
 			{
 				if (KZCommand.IsGroupNode(kznodeMainGroup.Nodes[i]))
 				{
-					treenode.Nodes.Add(__CreateViewNode(kznodeMainGroup.Nodes[i]));
+					treenode.Nodes.Add(CreateChildViewNode(kznodeMainGroup.Nodes[i]));
 				}
 			}
 			return treenode;
@@ -507,7 +507,7 @@ namespace ProcessTemplate
 			{
 				if (KZCommand.IsGroupNode(rootGroup.Nodes[i]))
 				{
-					treeOrderList.Nodes.Add(_CreateViewNode(rootGroup.Nodes[i]));
+					treeOrderList.Nodes.Add(CreateTopLevelViewNode(rootGroup.Nodes[i]));
 				}
 			}
 

@@ -45,11 +45,11 @@ namespace ProcessTemplate
             {
                 // The day window is [dateFrom, dateFrom + 1 day); e.g. from 0:00 on the 5th the
                 // window ends at 0:00 on the 6th.
-                DateTime l_date = dateFrom + TimeSpan.FromDays(1);
+                DateTime dateTo = dateFrom + TimeSpan.FromDays(1);
                 // Keeps activities that overlap the window: finishing after its start and starting
                 // before its end. A bar ending exactly at dateFrom or starting exactly at the next
                 // midnight is excluded. Only the first start and finish entries are used.
-                if (bar.S_EF[0] > dateFrom && bar.S_ES[0] < l_date)
+                if (bar.S_EF[0] > dateFrom && bar.S_ES[0] < dateTo)
                 {
                     object[] l_item = MakeDataLine(bar);
                     l_recs.Add(l_item);
@@ -78,7 +78,7 @@ namespace ProcessTemplate
 
         private object[] MakeDataLine(ActivityBar activityBar)
         {
-            ActivityInfo l_pathName = new ActivityInfo(activityBar);
+            ActivityInfo activityInfo = new ActivityInfo(activityBar);
             // Data row order: description, start, finish, duration, part name, machine number,
             // machine name.
             object[] l_item = new object[7]
@@ -87,14 +87,14 @@ namespace ProcessTemplate
                 new StartTime(activityBar.S_ES[0]),
                 new FinishTime(activityBar.S_EF[0]),
                 activityBar.S_DU,
-                l_pathName.PartName,
-                l_pathName.MachineNumber,
-                l_pathName.MachineName
+                activityInfo.PartName,
+                activityInfo.MachineNumber,
+                activityInfo.MachineName
             };
             return l_item;
         }
 
-        private string MakeFileName(DateTime date, string path, KzTreeNode a_nodex)
+        private string MakeFileName(DateTime date, string path, KzTreeNode node)
         {
             DateTime dateTime = date;
             object[] args = new object[3]
@@ -105,7 +105,7 @@ namespace ProcessTemplate
             };
             OutputTime l_time = new OutputTime(dateTime);
             args[1] = l_time.ToString("yyyyMMdd");
-            args[2] = (string)a_nodex.S_CODE;
+            args[2] = (string)node.S_CODE;
             // For example, path C:\out, date 2024-03-05 and code A12 give
             // C:\out\20240305-I-A12.csv.
             return string.Format(@"{0}\{1}-I-{2}.csv", args);
