@@ -22,8 +22,8 @@ namespace Zalritra.Planow
             try
             {
                 using (StreamReader sr = new StreamReader(path)) {
-                    String sArray = sr.ReadToEnd();
-                    return CSVAnalyzer.CsvToArrayList(sArray);
+                    String csvText = sr.ReadToEnd();
+                    return CSVAnalyzer.CsvToArrayList(csvText);
 
                 }
             }
