@@ -28,7 +28,7 @@ namespace ZalriTra.AppExcelBarchart
                 tempTextBox = new ShapeObject(helper, TextBoxOrientation.Horizontal, (System.Drawing.Font)settings.appSettings.FontName, 0, 0, 10, 10);
                 tempTextBox.TempTextBoxSetting((System.Drawing.Font)settings.appSettings.FontName, icond.PointsPerPixel);
 
-                SortNode(doc, tempTextBox);
+                WriteGroupNames(doc, tempTextBox);
             }
             finally
             {
@@ -43,7 +43,7 @@ namespace ZalriTra.AppExcelBarchart
 
         }
 
-        private void SortNode(KZDocument doc, ShapeObject tempTextBox)
+        private void WriteGroupNames(KZDocument doc, ShapeObject tempTextBox)
         {
 
             // Three of the group name columns are not used for levels, so the array holds one slot

@@ -28,10 +28,10 @@ namespace ZalriTra.ExcelBarChart
         /// </summary>
         internal void CreateGroupNameArea(KZDocument doc)
         {
-            SortNode(doc);
+            WriteGroupNames(doc);
         }
 
-        private void SortNode(KZDocument doc)
+        private void WriteGroupNames(KZDocument doc)
         {
             // Three columns of the group-name area are not used for names, so names fill the
             // remaining columns from column B.
