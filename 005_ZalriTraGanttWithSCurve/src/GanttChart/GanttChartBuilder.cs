@@ -287,10 +287,10 @@ namespace ZalriTra.GanttWithSCurve.GanttChart {
             // A bar that starts and ends in the same half-column is widened to half a column so it
             // stays visible.
             if (xTo == xFrom) xTo = xFrom + 0.5f;
-            var bar1A = excel.ToRectangle(row + 1, BaseColumn + xFrom, 1, xTo - xFrom);
-            var bar1 = new RectangleShape(excel, bar1A, black, fillColor);
-            var bar2A = excel.ToRectangle(row, BaseColumn + xFrom, 1, xTo - xFrom);
-            var bar2 = new HorizontalText(excel, bar2A, bar.S_DES);
+            var barArea = excel.ToRectangle(row + 1, BaseColumn + xFrom, 1, xTo - xFrom);
+            var barShape = new RectangleShape(excel, barArea, black, fillColor);
+            var captionArea = excel.ToRectangle(row, BaseColumn + xFrom, 1, xTo - xFrom);
+            var caption = new HorizontalText(excel, captionArea, bar.S_DES);
             StepProgress();
         }
 
