@@ -39,7 +39,7 @@ namespace ProcessTemplate
         {
             get
             {
-                return procNode == null ? null : procNode.S_NOTE;
+                return procNode == null ? new string[5] : procNode.S_NOTE;
             }
         }
 

@@ -65,8 +65,8 @@ namespace ProcessTemplate
         }
 
         /// <summary>
-        /// Column order here defines the CSV layout; ProcNote is indexed 0 to 4, so when present it
-        /// must hold at least five entries; without a process node these columns are left empty.
+        /// Column order here defines the CSV layout; ProcNote is indexed 0 to 4, so it must hold at
+        /// least five entries; without a process node they are all empty.
         /// </summary>
         private object[] MakeLine(DateTime date, ActivityBar activityBar, string resourceCode, string resourceName)
         {
@@ -81,11 +81,11 @@ namespace ProcessTemplate
                 activityBar.S_DU,
                 actInfo.ProcNumber,
                 actInfo.ProcName,
-                actInfo.ProcNote != null ? actInfo.ProcNote[0] : null,
-                actInfo.ProcNote != null ? actInfo.ProcNote[1] : null,
-                actInfo.ProcNote != null ? actInfo.ProcNote[2] : null,
-                actInfo.ProcNote != null ? actInfo.ProcNote[3] : null,
-                actInfo.ProcNote != null ? actInfo.ProcNote[4] : null,
+                actInfo.ProcNote[0],
+                actInfo.ProcNote[1],
+                actInfo.ProcNote[2],
+                actInfo.ProcNote[3],
+                actInfo.ProcNote[4],
                 actInfo.PartName,
                 actInfo.MachineNumber,
                 actInfo.MachineName,

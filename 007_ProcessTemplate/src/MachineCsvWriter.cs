@@ -67,10 +67,10 @@ namespace ProcessTemplate
 		{
 			ActivityInfo activityInfo = new ActivityInfo(activityBar);
 
-			// Assumes ProcNote, when present, holds at least five entries; fewer would throw.
+			// Assumes ProcNote holds at least five entries; fewer would throw.
 			object[] ret = new object[] { activityBar.S_DES, new StartTime(activityBar.S_ES[0]), new FinishTime(activityBar.S_EF[0]),
-				activityBar.S_DU, activityInfo.ProcNumber, activityInfo.ProcName, activityInfo.ProcNote != null ? activityInfo.ProcNote[0] : null, activityInfo.ProcNote != null ? activityInfo.ProcNote[1] : null,
-				activityInfo.ProcNote != null ? activityInfo.ProcNote[2] : null, activityInfo.ProcNote != null ? activityInfo.ProcNote[3] : null, activityInfo.ProcNote != null ? activityInfo.ProcNote[4] : null, activityInfo.PartName};
+				activityBar.S_DU, activityInfo.ProcNumber, activityInfo.ProcName, activityInfo.ProcNote[0], activityInfo.ProcNote[1],
+				activityInfo.ProcNote[2], activityInfo.ProcNote[3], activityInfo.ProcNote[4], activityInfo.PartName};
 			return ret;
 		}
 

@@ -90,7 +90,7 @@ namespace ZalriTra.Kamui.Valvalia
 		{
 			// Hashes the concatenation, so ["ab"] and ["a","b"] collide. An empty list hashes as
 			// the empty string.
-			return (this.Aggregate("", (x, y) => x + y) ?? "").GetHashCode();
+			return this.Aggregate("", (x, y) => x + y).GetHashCode();
 		}
 	}
 }
