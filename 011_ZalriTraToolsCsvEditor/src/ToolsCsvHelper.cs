@@ -84,8 +84,9 @@ namespace ZalriTra.ToolsCsvEditor
             records.Clear();
             // This differs in case from TOOLS.csv above, which matches because Windows paths
             // ignore case.
-            string fileName = GetToolsCsvFilePath() + @"\Tools.csv";
-            if (!File.Exists(fileName))
+            string folder = GetToolsCsvFilePath();
+            string fileName = folder + @"\Tools.csv";
+            if (folder == null || !File.Exists(fileName))
             {
                 return;
             }
@@ -128,8 +129,15 @@ namespace ZalriTra.ToolsCsvEditor
 
         public void SaveToolsCsv()
         {
+            string folder = GetToolsCsvFilePath();
+            if (folder == null)
+            {
+                // No install folder holds the file yet, so there is nowhere to write it.
+                throw new DirectoryNotFoundException();
+            }
+
             Encoding enc = Encoding.GetEncoding(932);
-            using (StreamWriter sw = new StreamWriter(GetToolsCsvFilePath() + @"\Tools.csv", false, enc))
+            using (StreamWriter sw = new StreamWriter(folder + @"\Tools.csv", false, enc))
             {
                 foreach (ToolsCsvRecord record in records)
                 {

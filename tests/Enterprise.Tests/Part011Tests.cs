@@ -170,6 +170,14 @@ namespace Enterprise.Tests
             Assert.Equal(R.LANG_MSG_CONFIRMATION, Answer(Say(DialogResult.Yes), () => Call(form, "OnClosing", form, closing)));
             Assert.False(closing.Cancel);
             Assert.Equal(Csv(@"'B',,,,"), Read());
+
+            // The install folder is unknown (no registry key): the save fails and the edit stays unsaved.
+            typeof(EditForm).GetField("appData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+            Field<TextBox>(form, "TextItemName").Text = "C";
+            bool atRoot = File.Exists("/Tools.csv");
+            Assert.Equal(R.LANG_MSG_ERROR, Answer(Say(DialogResult.OK), () => Call(form, "OnClickMenuSave", null, EventArgs.Empty)));
+            Assert.True(Field<bool>(form, "fileChange"));
+            Assert.Equal(atRoot, File.Exists("/Tools.csv"));
         }
 
         void Insert(EditForm form, TreeNode at, string submenu, string click)
