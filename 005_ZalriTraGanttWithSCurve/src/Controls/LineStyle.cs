@@ -4,7 +4,8 @@ using ZalriTra.GanttWithSCurve.Properties;
 
 namespace ZalriTra.GanttWithSCurve.Controls {
     /// <summary>
-    /// Marker shared by the style and width choices offered for chart lines.
+    /// Shared by the style and width choices offered for chart lines. The combo boxes draw each
+    /// choice's preview with CreatePen.
     /// </summary>
     public interface LineAttribute {
         Pen CreatePen(Color color, float width);
